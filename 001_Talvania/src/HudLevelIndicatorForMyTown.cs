@@ -1,0 +1,10 @@
+public class HudLevelIndicatorForMyTown : HudLevelIndicatorBase 
+{	
+	protected override int XPOfCurrentTownUser {
+		get
+		{
+			// Always the local player's XP, whichever town is shown.
+			return GlobalParams.Instance.PlayerXP;
+		}
+	}
+}

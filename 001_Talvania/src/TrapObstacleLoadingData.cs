@@ -1,0 +1,7 @@
+public class TrapObstacleLoadingData : ObstacleLoadingData
+{
+	/// <summary>
+	/// The obstacle subtype this trap acts on.
+	/// </summary>
+	public ObstacleSubtype Victim { get; set;}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using P31RestKit.Signals;
+
+public class UISimpleBase : UIBase
+{
+	public  UISimpleBase () {
+	}
+	/// <summary>
+	/// Empty override leaves nothing to do when the scene loads.
+	/// </summary>
+	public override void OnSceneLoaded()
+	{
+	}
+}

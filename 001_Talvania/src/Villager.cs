@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for villager components; holds no members.
+/// </summary>
+public abstract class Villager : MonoBehaviour
+{    
+}

@@ -1,0 +1,88 @@
+using System;
+
+/// <summary>
+/// Breeding outcome: three dice plus essences are summed, and the sum maps to a dragon type through
+/// fixed ranges.
+/// </summary>
+public class DragonBreedingShared
+{
+    public static string GetDragonType_(string dragon1Type, string dragon2Type, int dragon1Level, int dragon2Level, int essences)
+    {
+        // Enum.Parse here is case-sensitive and throws ArgumentException for an unknown name.
+        DragonType dragon1Type2 = (DragonType)(int)Enum.Parse(typeof(DragonType), dragon1Type);
+        DragonType dragon2Type2 = (DragonType)(int)Enum.Parse(typeof(DragonType), dragon2Type);
+        return GetDragonType(dragon1Type2, dragon2Type2, dragon1Level, dragon2Level, essences).ToString();
+    }
+
+    /// <summary>
+    /// Uses fixed values instead of random dice. Example: levels 10 and 10 with 9 essences give 55
+    /// + 15 + 15 + 9 = 94, which is Epic.
+    /// </summary>
+    public static DragonType GetBestPossible(int dragon1Level, int dragon2Level, int essences)
+    {
+        int dice = 55;
+        int num = (int)((double)dragon1Level * 1.5);
+        int num2 = (int)((double)dragon2Level * 1.5);
+        int diceResult = GetDiceResult(dice, num, num2, essences);
+        return GetDragonTypeFromResult(diceResult);
+    }
+
+    private static DragonType GetDragonType(DragonType dragon1Type, DragonType dragon2Type, int dragon1Level, int dragon2Level, int essences)
+    {
+        int result = Roll(dragon1Type, dragon2Type, dragon1Level, dragon2Level, essences);
+        return GetDragonTypeFromResult(result);
+    }
+
+    /// <summary>
+    /// Levels must be at least 1. A level of 0 makes Random.Next(1, 0) throw
+    /// ArgumentOutOfRangeException.
+    /// </summary>
+    private static int Roll(DragonType dragon1Type, DragonType dragon2Type, int dragon1Level, int dragon2Level, int essences)
+    {
+        Random random = new Random();
+        int dragonTypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragon1Type);
+        int dragonTypeMultiplier2 = DragonTypeUtils.GetDragonTypeMultiplier(dragon2Type);
+        // The lower bound grows with both parents' multipliers. A product of 54 or more makes Next
+        // throw.
+        int dice = random.Next(1 + dragonTypeMultiplier * dragonTypeMultiplier2, 55);
+        int dice2 = random.Next(1, (int)((double)dragon1Level * 1.5));
+        int dice3 = random.Next(1, (int)((double)dragon2Level * 1.5));
+        return GetDiceResult(dice, dice2, dice3, essences);
+    }
+
+    private static int GetDiceResult(int dice1, int dice2, int dice3, int essences)
+    {
+        return dice1 + dice2 + dice3 + essences;
+    }
+
+    /// <summary>
+    /// Ranges are checked in array order and the first match wins. A roll outside 1–114 gives
+    /// Invalid.
+    /// </summary>
+    private static DragonType GetDragonTypeFromResult(int roll)
+    {
+        DragonBreedingRange[] breedingRanges = GetBreedingRanges();
+        foreach (DragonBreedingRange dragonBreedingRange in breedingRanges)
+        {
+            if (roll >= dragonBreedingRange.MinValue && roll <= dragonBreedingRange.MaxValue)
+            {
+                return dragonBreedingRange.DragonType;
+            }
+        }
+
+        return DragonType.Invalid;
+    }
+
+    /// <summary>
+    /// The bounds are inclusive and contiguous: 1–50, 51–70, 71–85, 86–114.
+    /// </summary>
+    private static DragonBreedingRange[] GetBreedingRanges()
+    {
+        DragonBreedingRange[] array = new DragonBreedingRange[4];
+        array[0] = new DragonBreedingRange(DragonType.Common, 1, 50);
+        array[1] = new DragonBreedingRange(DragonType.Uncommon, 51, 70);
+        array[2] = new DragonBreedingRange(DragonType.Rare, 71, 85);
+        array[3] = new DragonBreedingRange(DragonType.Epic, 86, 114);
+        return array;
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members to LevelAttributes.
+/// </summary>
+public class DragonLevelAttributes : LevelAttributes
+{
+}

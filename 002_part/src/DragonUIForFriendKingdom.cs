@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The friend kingdom UI adds nothing to UIForTownBase.
+/// </summary>
+public class DragonUIForFriendKingdom : UIForTownBase
+{
+}

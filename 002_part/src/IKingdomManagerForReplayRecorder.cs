@@ -1,0 +1,8 @@
+/// <summary>
+/// Exposes only the raid time and star count a replay recorder reads.
+/// </summary>
+public interface IKingdomManagerForReplayRecorder
+{
+    float ElapsedTimeInSeconds { get; }
+    int AwardedStars { get; }
+}

@@ -1,0 +1,10 @@
+public class LeaveMessage : Message
+{
+    public LeaveMessage (string userId) : base (userId)
+    {
+    }
+
+    protected override ChatMessageType Type {
+        get { return ChatMessageType.Leave; }
+    }
+}

@@ -1,0 +1,6 @@
+using System.Collections;
+
+public abstract class Notification : INotificaton
+{
+    public abstract void Populate(Hashtable data);
+}

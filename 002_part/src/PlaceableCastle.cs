@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; stores resources exactly like DragonPlaceableResourceContainer.
+/// </summary>
+public class PlaceableCastle : DragonPlaceableResourceContainer
+{
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Chat-specific list container with no behaviour of its own.
+/// </summary>
+class UIChatMessageItemContainer : UIDragonListItemContainer
+{}
