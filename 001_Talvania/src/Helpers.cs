@@ -28,7 +28,7 @@ public class Helpers
         return callback.Method.Name;
     }
 
-    public static object GetHashtableValue(Hashtable table, string key, object defaultValue, bool isNullable)
+    public static object GetHashtableValue(Hashtable table, string key, object defaultValue, bool isNullable = false)
     {
         if(table == null)
         {

@@ -1,6 +1,66 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Something the player did that the server must learn: its Type and the data of its components.
+/// A transaction with a UniqueTransactionComponent is unique: a newer one of the same Type and
+/// element replaces it while both wait to be sent.
+/// </summary>
+public abstract class Transaction
+{
+	private const string TYPE_KEY = "type";
+	private const string TIMESTAMP_KEY = "timestamp";
+
+	private List<TransactionComponent> components = new List<TransactionComponent>();
+	private int timestamp;
+
+	protected Transaction()
+	{
+		timestamp = Helpers.GetCurrentTimeStamp();
+	}
+
+	public abstract int Type { get; }
+
+	public string UniqueID { get; private set; }
+
+	public bool IsUnique
+	{
+		get { return UniqueID != null; }
+	}
+
+	protected void AddComponent(TransactionComponent component)
+	{
+		components.Add(component);
+		UniqueTransactionComponent unique = component as UniqueTransactionComponent;
+		if (unique != null)
+		{
+			UniqueID = unique.ElementID;
+		}
+	}
+
+	/// <summary>
+	/// Runs once the transaction waits in the queue to be sent.
+	/// </summary>
+	public virtual void OnEnqueued()
+	{
+	}
+
+	/// <summary>
+	/// The type, the time it happened (seconds since 1970) and every component's entries.
+	/// </summary>
+	public System.Collections.Hashtable ToHashtable()
+	{
+		System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
+		hashtable.Add(TYPE_KEY, Type);
+		hashtable.Add(TIMESTAMP_KEY, timestamp);
+		foreach (TransactionComponent component in components)
+		{
+			component.PopulateHashtable(hashtable);
+		}
+		return hashtable;
+	}
+}
+
 public abstract class BuildingHealthTransaction : Transaction
 {
 	/// <summary>

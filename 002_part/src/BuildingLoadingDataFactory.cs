@@ -1,5 +1,4 @@
 using UnityEngine;
-using KingdomLookUpTablesSystem;
 
 public class BuildingLoadingDataFactory
 {

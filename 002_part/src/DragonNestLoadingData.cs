@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using States.TimeGate;
-using KingdomLookUpTablesSystem;
 using UnityEngine;
 
 [System.Serializable]

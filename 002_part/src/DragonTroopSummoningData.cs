@@ -1,4 +1,3 @@
-using Talvania.Localization;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Talvania.Sound;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class EnemyKingdomTutorialPreLoadOperations : TutorialPreLoadOperation
 {

@@ -1,4 +1,3 @@
-using KingdomLookUpTablesSystem;
 
 public class GizmoData : IContainer
 {

@@ -1,5 +1,4 @@
 using System;
-using Data.MainConfigData;
 
 /// <summary>
 /// One entry pairing alreadyPurchasedCount with its cost, passed to AddExtraCostByAlreadyPurchased.

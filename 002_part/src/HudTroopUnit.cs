@@ -11,7 +11,7 @@ public class HudTroopUnit : HudAttackUnit
 	                    SpawnableUnitInfo spawnableInfo) : 
 		base(kingdomManager, spawnableInfo)
 	{
-		Type = (TroopSubtype)(spawnableInfo != null ? spawnableInfo.Subtype : (int)TroopSubtype.invalid);
+		Type = (TroopSubtype)(spawnableInfo != null ? spawnableInfo.Subtype : (int)TroopSubtype.Invalid);
 	}
 
 	public override void Press ()

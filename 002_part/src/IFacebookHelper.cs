@@ -1,6 +1,11 @@
 using System;
 using UnityEngine;
 
+public interface IFacebookHelper
+{
+	void OpenFanPage(string appPage, string address);
+}
+
 public class FacebookHelperiOS : IFacebookHelper
 {
 	public void OpenFanPage(string appPage, string address)

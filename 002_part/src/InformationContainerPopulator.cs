@@ -413,11 +413,14 @@ public class InformationContainerPopulator
     /// </summary>
     public bool Populate(IContainer container, Hashtable liveData, IContainer simulatedData)
     {
-        // DeclaredOnly means only fields declared on the concrete type are filled. Marked fields
-        // in base classes are skipped.
+        // DeclaredOnly gives each class's own fields, so the walk up the bases fills the marked
+        // fields that loading data inherits (subtype, tile, level, amount), base classes first.
         const BindingFlags bFlags = (BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-        Type type = container.GetType();
-        FieldInfo[] fields = type.GetFields(bFlags);
+        List<FieldInfo> fields = new List<FieldInfo>();
+        for (Type type = container.GetType(); type != null; type = type.BaseType)
+        {
+            fields.InsertRange(0, type.GetFields(bFlags));
+        }
         foreach (var field in fields)
         {
             if (!CheckField(field, container, liveData, simulatedData))

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using KingdomLookUpTablesSystem;
 
 [System.Serializable]
 public class KingdomBuildingLoadingData : BuildingLoadingData

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using States.TimeGate;
 
 [System.Serializable]
 public class ResourceProducerBuildingLoadingData : ResourceBuildingLoadingData

@@ -21,7 +21,7 @@ public static class ResourceTypeUtils
 	/// </summary>
 	public static ResourceType GetFromHashtable(Hashtable table, string key)
 	{
-		string resourceTypeName = (string) Helpers.GetHashtableValue(table, key, string.Empty);
+		string resourceTypeName = (string) Helpers.GetHashtableValue(table, key, string.Empty, false);
 		object enumMember = Helpers.GetEnumMemberFromName(typeof(ResourceType), resourceTypeName);
 
 		if(enumMember != null)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Talvania.Localization;
 
 /// <summary>
 /// Shared web-service flow: build the request, run it for real or simulated, race it against a

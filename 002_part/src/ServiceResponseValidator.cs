@@ -49,7 +49,7 @@ public class ServiceResponseValidator
 	{
 		// A missing "code" key defaults to the ServerError name, so the result is treated as a
 		// server error.
-		string serverErrorCode = (string) Helpers.GetHashtableValue(data, ServiceBase.RESPONSE_CODE_KEY, WebServiceErrorCode.ServerError.ToString(), skipValidation: false); 
+		string serverErrorCode = (string) Helpers.GetHashtableValue(data, ServiceBase.RESPONSE_CODE_KEY, WebServiceErrorCode.ServerError.ToString(), isNullable: false); 
 		object serverEnum = Helpers.GetEnumMemberFromName(typeof(WebServiceErrorCode), serverErrorCode);
 		
 		if (serverEnum != null)
@@ -69,7 +69,7 @@ public class ServiceResponseValidator
 		if (errorCode != WebServiceErrorCode.Ok)
 		{
 			// On failure the server's "message" is used, or an empty string when there is none.
-			errorMessage = (string) Helpers.GetHashtableValue(data, ServiceBase.RESPONSE_ERROR_MESSAGE_KEY, string.Empty, skipValidation: false);
+			errorMessage = (string) Helpers.GetHashtableValue(data, ServiceBase.RESPONSE_ERROR_MESSAGE_KEY, string.Empty, isNullable: false);
 			return false;
 		}
 		

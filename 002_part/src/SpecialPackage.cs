@@ -53,7 +53,7 @@ public class SpecialPackage : ISpecialPackage {
     }
     public string Name { get; private set; }
     public IAPProductID ProductID { get; private set; }
-    public SpecialPackageType Type { get; private set; }
+    public SpecialPackageImageType Type { get; private set; }
     public string Price { get; private set; }
     public string OriginalPrice { get; private set; }
     public float PriceValue { get; private set; }

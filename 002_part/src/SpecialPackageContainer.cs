@@ -15,9 +15,9 @@ public class SpecialPackageContainer : IContainer
     [SerializeField]
     public string name;
 
-    [DataSource(DataSourceType.File, defaultValue = SpecialPackageType.OpenChest, optional = true)]
+    [DataSource(DataSourceType.File, defaultValue = SpecialPackageImageType.OpenChest, optional = true)]
     [SerializeField]
-    public SpecialPackageType type;
+    public SpecialPackageImageType type;
 
     [DataSource(DataSourceType.File, defaultValue = 0, optional = true)]
     [SerializeField]

@@ -36,7 +36,7 @@ public class UIAskForGizmosTabContent : MonoBehaviour, IUITabContent
 		get
 		{
 			int buildingLevel = ((BuildingLoadingData)MyTownManager.Instance.SelectedBuilding.BasicInfo.LoadingData).level;
-			GuildOracleLevelData data = (GuildOracleLevelData)GlobalParams.Instance.BuildingsData.GetData((int)eBuildingType.GuildOracle).GetLevelData(buildingLevel);
+			GuildOracleLevelData data = (GuildOracleLevelData)GlobalParams.Instance.BuildingsData.GetData((int)BuildingSubtype.GuildOracle).GetLevelData(buildingLevel);
 			return data.AskForGizmoCooldown;
 		}
 	}

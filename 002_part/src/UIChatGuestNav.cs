@@ -1,4 +1,3 @@
-using SmartLocalization;
 using UnityEngine;
 
 public class UIChatGuestNav : UIChatNav

@@ -93,11 +93,11 @@ public class UISpecialPackages : UIPopUpBase
 		originalPrice.Text = package.OriginalPrice;
 	}
 	
-    private void SetupContainer(SpecialPackageType packageType)
+    private void SetupContainer(SpecialPackageImageType packageType)
 	{
        // Gnome packages use the gnome container and every other type uses the resources container.
        // Exactly one container is visible.
-       var isGnome = packageType == SpecialPackageType.Gnomes;
+       var isGnome = packageType == SpecialPackageImageType.Gnomes;
 		if (isGnome)
 		{
 			gnomePackage.Setup(package);

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The colour of each ColorType, for labels, buttons and text fields, loaded lazily from Resources
+/// under ASSET_NAME. A colour not listed is white.
+/// </summary>
+public class ColorSettings : ScriptableObject
+{
+    public const string ASSET_NAME = "ColorSettings";
+
+    private static ColorSettings instance;
+
+    [Serializable]
+    public class NamedColor
+    {
+        public ColorType type;
+        public Color color = Color.white;
+    }
+
+    [SerializeField]
+    private List<NamedColor> labelColors = new List<NamedColor>();
+    [SerializeField]
+    private List<NamedColor> buttonColors = new List<NamedColor>();
+    [SerializeField]
+    private List<NamedColor> textFieldColors = new List<NamedColor>();
+
+    public static ColorSettings Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = Resources.Load(ASSET_NAME) as ColorSettings;
+            }
+            return instance;
+        }
+    }
+
+    /// <summary>
+    /// T is the kind of control coloured: UITextField, a button (UIButtonBase), or else a label.
+    /// </summary>
+    public Color GetColor<T>(ColorType type)
+    {
+        List<NamedColor> colors = labelColors;
+        if (typeof(UITextField).IsAssignableFrom(typeof(T)))
+        {
+            colors = textFieldColors;
+        }
+        else if (typeof(UIButtonBase).IsAssignableFrom(typeof(T)))
+        {
+            colors = buttonColors;
+        }
+        NamedColor found = colors.Find(delegate(NamedColor c) { return c.type == type; });
+        return found != null ? found.color : Color.white;
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Shows the device's own alerts (the Etcetera plug-in). The scene's object registers itself as
+/// Instance. Pressing an alert's button runs its action.
+/// </summary>
+public class EtceteraBridge : MonoBehaviour
+{
+    private string[] alertButtons = new string[0];
+    private List<Action> alertActions = new List<Action>();
+
+    public static EtceteraBridge Instance { get; private set; }
+
+    private void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+    }
+
+    private void OnDestroy()
+    {
+        if (Instance == this)
+        {
+            Instance = null;
+        }
+    }
+
+    public void ShowNativeAlert(string title, string description, string[] buttons, List<Action> actions)
+    {
+        Debug.Log("Native alert: " + title + " - " + description + " [" + string.Join(", ", buttons) + "]");
+        alertButtons = buttons;
+        alertActions = actions;
+    }
+
+    /// <summary>
+    /// The device's answer when the player presses the alert's button with that text.
+    /// </summary>
+    public void OnAlertButtonClicked(string buttonText)
+    {
+        int index = Array.IndexOf(alertButtons, buttonText);
+        if (index >= 0 && index < alertActions.Count && alertActions[index] != null)
+        {
+            alertActions[index]();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Something on screen that can be shown and hidden.
+/// </summary>
+public interface IHideable
+{
+	bool IsVisible { get; set; }
+}

@@ -1,0 +1,5 @@
+public enum InfoWindowType
+{
+	Info,
+	Upgrade
+}

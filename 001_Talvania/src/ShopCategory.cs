@@ -1,0 +1,5 @@
+public enum ShopCategory
+{
+	Funds,
+	ResourceBuildings
+}

@@ -1,0 +1,5 @@
+public enum CollectIconState
+{
+	Off,
+	Collect
+}

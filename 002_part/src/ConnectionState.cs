@@ -1,0 +1,5 @@
+public enum ConnectionState
+{
+	Offline,
+	Online
+}

@@ -1,0 +1,6 @@
+public enum DragonButtonState
+{
+	Deselected,
+	Selected,
+	Healing
+}

@@ -1,0 +1,6 @@
+public enum DragonSkillType
+{
+	None,
+	Firebreath,
+	Spell
+}

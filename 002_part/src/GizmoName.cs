@@ -1,0 +1,6 @@
+public enum GizmoName
+{
+	Invalid,
+	StandardEggHeater,
+	MiniatureEggHeater
+}

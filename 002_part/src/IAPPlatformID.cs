@@ -1,0 +1,8 @@
+/// <summary>
+/// The store that an in-app purchase goes through.
+/// </summary>
+public enum IAPPlatformID
+{
+    GooglePlay,
+    AppStore
+}

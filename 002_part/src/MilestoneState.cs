@@ -1,0 +1,6 @@
+public enum MilestoneState
+{
+	Acitve,
+	Complete,
+	Claimed
+}

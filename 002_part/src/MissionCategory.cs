@@ -1,0 +1,14 @@
+/// <summary>
+/// What a daily mission counts.
+/// </summary>
+public enum MissionCategory
+{
+	Attack,
+	Collect,
+	Destroy,
+	Hatch,
+	Sacrifice,
+	Snatch,
+	Steal,
+	Win
+}

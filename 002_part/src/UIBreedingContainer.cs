@@ -1,0 +1,9 @@
+/// <summary>
+/// The panels of the breeding window.
+/// </summary>
+public enum UIBreedingContainer
+{
+	Principal,
+	SelectDragon,
+	ImproveOdds
+}

@@ -1,0 +1,36 @@
+// Stand-in for EZ GUI (UI kit): a panel manager that shows one of its child panels at a time.
+using UnityEngine;
+
+public class UIPanelManager : MonoBehaviour
+{
+    private UIPanelBase currentPanel;
+
+    public UIPanelBase CurrentPanel
+    {
+        get { return currentPanel; }
+    }
+
+    /// <summary>Dismisses the panel shown now and brings in the child panel with that index.</summary>
+    public void BringIn(int panelIndex)
+    {
+        foreach (UIPanelBase panel in GetComponentsInChildren<UIPanelBase>(true))
+        {
+            if (panel.index == panelIndex)
+            {
+                BringIn(panel);
+                return;
+            }
+        }
+        Debug.LogWarning("UIPanelManager " + name + ": no panel with index " + panelIndex);
+    }
+
+    private void BringIn(UIPanelBase panel)
+    {
+        if (currentPanel != null && currentPanel != panel)
+        {
+            currentPanel.Dismiss();
+        }
+        currentPanel = panel;
+        panel.BringIn();
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine: AnimationClip, a named animation with a length; holds no curves.
+namespace UnityEngine
+{
+    public class AnimationClip : Object
+    {
+        public float length { get; set; } = AnimationState.PlaceholderLength;
+
+        public float frameRate { get; set; } = 30f;
+
+        public WrapMode wrapMode { get; set; }
+    }
+}

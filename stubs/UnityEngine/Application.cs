@@ -1,0 +1,91 @@
+// Stand-in for the Unity engine: Application, platform, paths, level loading, URLs and quitting.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        /// <summary>Set by the host through EngineHost.Platform (Android by default).</summary>
+        public static RuntimePlatform platform
+        {
+            get { return EngineHost.Platform; }
+        }
+
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static string version
+        {
+            get { return "1.0"; }
+        }
+
+        /// <summary>Set by the host through EngineHost.InternetReachability (reachable by default).</summary>
+        public static NetworkReachability internetReachability
+        {
+            get { return EngineHost.InternetReachability; }
+        }
+
+        /// <summary>The folder "persistent" under the working directory (or EngineHost.PersistentDataPath); created.</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = EngineHost.PersistentDataPath ?? Path.Combine(Directory.GetCurrentDirectory(), "persistent");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        public static string dataPath
+        {
+            get { return Directory.GetCurrentDirectory(); }
+        }
+
+        public static string loadedLevelName
+        {
+            get { return EngineHost.LoadedSceneName; }
+        }
+
+        public static int loadedLevel
+        {
+            get { return EngineHost.SceneIndex(EngineHost.LoadedSceneName); }
+        }
+
+        /// <summary>Destroys what isn't kept and runs what the host registered for the scene (at the end of the frame while a frame runs).</summary>
+        public static void LoadLevel(string name)
+        {
+            EngineHost.RequestSceneLoad(name, false);
+        }
+
+        public static void LoadLevel(int index)
+        {
+            EngineHost.RequestSceneLoad(EngineHost.SceneName(index), false);
+        }
+
+        /// <summary>Runs what the host registered for the scene without destroying anything.</summary>
+        public static void LoadLevelAdditive(string name)
+        {
+            EngineHost.RequestSceneLoad(name, true);
+        }
+
+        public static void OpenURL(string url)
+        {
+            Console.Out.WriteLine("[Application] OpenURL " + url);
+        }
+
+        /// <summary>Logs, sends OnApplicationQuit and sets EngineHost.QuitRequested.</summary>
+        public static void Quit()
+        {
+            Console.Out.WriteLine("[Application] Quit");
+            EngineHost.Quit();
+        }
+    }
+}

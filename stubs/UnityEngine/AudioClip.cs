@@ -1,0 +1,23 @@
+// Stand-in for the Unity engine: AudioClip, a sound known by name and length; holds no samples.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        /// <summary>Length in seconds (0 for a placeholder clip).</summary>
+        public float length { get; set; }
+
+        public int frequency { get; set; } = 44100;
+
+        public int channels { get; set; } = 1;
+
+        public int samples
+        {
+            get { return (int)(length * frequency); }
+        }
+
+        public bool isReadyToPlay
+        {
+            get { return true; }
+        }
+    }
+}

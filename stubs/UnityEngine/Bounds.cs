@@ -1,0 +1,97 @@
+// Stand-in for the Unity engine: Bounds, an axis-aligned box given by centre and extents.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Bounds : IEquatable<Bounds>
+    {
+        private Vector3 centerValue;
+        private Vector3 extentsValue;
+
+        public Bounds(Vector3 center, Vector3 size)
+        {
+            centerValue = center;
+            extentsValue = size * 0.5f;
+        }
+
+        public Vector3 center { get { return centerValue; } set { centerValue = value; } }
+        public Vector3 extents { get { return extentsValue; } set { extentsValue = value; } }
+        public Vector3 size { get { return extentsValue * 2f; } set { extentsValue = value * 0.5f; } }
+        public Vector3 min { get { return centerValue - extentsValue; } set { SetMinMax(value, max); } }
+        public Vector3 max { get { return centerValue + extentsValue; } set { SetMinMax(min, value); } }
+
+        public void SetMinMax(Vector3 min, Vector3 max)
+        {
+            extentsValue = (max - min) * 0.5f;
+            centerValue = min + extentsValue;
+        }
+
+        public void Encapsulate(Vector3 point)
+        {
+            SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
+        }
+
+        public void Encapsulate(Bounds bounds)
+        {
+            Encapsulate(bounds.min);
+            Encapsulate(bounds.max);
+        }
+
+        public void Expand(float amount)
+        {
+            extentsValue += new Vector3(amount, amount, amount) * 0.5f;
+        }
+
+        public bool Contains(Vector3 point)
+        {
+            Vector3 lo = min;
+            Vector3 hi = max;
+            return point.x >= lo.x && point.x <= hi.x
+                && point.y >= lo.y && point.y <= hi.y
+                && point.z >= lo.z && point.z <= hi.z;
+        }
+
+        public bool Intersects(Bounds bounds)
+        {
+            Vector3 lo = min;
+            Vector3 hi = max;
+            Vector3 otherLo = bounds.min;
+            Vector3 otherHi = bounds.max;
+            return lo.x <= otherHi.x && hi.x >= otherLo.x
+                && lo.y <= otherHi.y && hi.y >= otherLo.y
+                && lo.z <= otherHi.z && hi.z >= otherLo.z;
+        }
+
+        public static bool operator ==(Bounds lhs, Bounds rhs)
+        {
+            return lhs.centerValue == rhs.centerValue && lhs.extentsValue == rhs.extentsValue;
+        }
+
+        public static bool operator !=(Bounds lhs, Bounds rhs)
+        {
+            return !(lhs == rhs);
+        }
+
+        public bool Equals(Bounds other)
+        {
+            return centerValue.Equals(other.centerValue) && extentsValue.Equals(other.extentsValue);
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is Bounds && Equals((Bounds)other);
+        }
+
+        public override int GetHashCode()
+        {
+            return centerValue.GetHashCode() ^ (extentsValue.GetHashCode() << 2);
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", centerValue, extentsValue);
+        }
+    }
+}

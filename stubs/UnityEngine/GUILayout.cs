@@ -1,0 +1,34 @@
+// Stand-in for the Unity engine: GUILayout, automatically laid-out controls that draw nothing.
+namespace UnityEngine
+{
+    public static class GUILayout
+    {
+        public static void BeginArea(Rect screenRect)
+        {
+        }
+
+        public static void EndArea()
+        {
+        }
+
+        public static void Label(string text, params GUILayoutOption[] options)
+        {
+            GUI.Label(new Rect(0f, 0f, 0f, 0f), text);
+        }
+
+        public static bool Button(string text, params GUILayoutOption[] options)
+        {
+            return GUI.TakePress(text);
+        }
+
+        public static GUILayoutOption Width(float width)
+        {
+            return new GUILayoutOption();
+        }
+
+        public static GUILayoutOption Height(float height)
+        {
+            return new GUILayoutOption();
+        }
+    }
+}

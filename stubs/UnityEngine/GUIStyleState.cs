@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: GUIStyleState, a GUIStyle's background and text colour in one state.
+namespace UnityEngine
+{
+    public class GUIStyleState
+    {
+        public Texture2D background { get; set; }
+
+        public Color textColor { get; set; }
+    }
+}

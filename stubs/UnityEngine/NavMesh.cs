@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine: NavMesh, path queries over a walkable world with no obstacles.
+namespace UnityEngine
+{
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+
+        /// <summary>Nothing blocks the way here: the path goes straight from source to target.</summary>
+        public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int passableMask, NavMeshPath path)
+        {
+            path.SetCorners(new Vector3[] { sourcePosition, targetPosition }, NavMeshPathStatus.PathComplete);
+            return true;
+        }
+    }
+}

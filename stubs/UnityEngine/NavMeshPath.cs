@@ -1,0 +1,46 @@
+// Stand-in for the Unity engine: NavMeshPath, the corners of a path and whether it is complete.
+namespace UnityEngine
+{
+    public sealed class NavMeshPath
+    {
+        private Vector3[] cornerList = new Vector3[0];
+
+        public NavMeshPath()
+        {
+            status = NavMeshPathStatus.PathInvalid;
+        }
+
+        public Vector3[] corners
+        {
+            get { return (Vector3[])cornerList.Clone(); }
+        }
+
+        public NavMeshPathStatus status { get; internal set; }
+
+        public int GetCornersNonAlloc(Vector3[] results)
+        {
+            int count = System.Math.Min(results.Length, cornerList.Length);
+            System.Array.Copy(cornerList, results, count);
+            return count;
+        }
+
+        public void ClearCorners()
+        {
+            cornerList = new Vector3[0];
+            status = NavMeshPathStatus.PathInvalid;
+        }
+
+        internal void SetCorners(Vector3[] newCorners, NavMeshPathStatus newStatus)
+        {
+            cornerList = (Vector3[])newCorners.Clone();
+            status = newStatus;
+        }
+
+        internal NavMeshPath Copy()
+        {
+            NavMeshPath copy = new NavMeshPath();
+            copy.SetCorners(cornerList, status);
+            return copy;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine: OffMeshLink, a jump between two points that agents may take; keeps its settings.
+namespace UnityEngine
+{
+    public class OffMeshLink : Component
+    {
+        public bool activated { get; set; } = true;
+
+        public bool occupied { get; internal set; }
+
+        /// <summary>The cost of crossing; negative means the area's own cost.</summary>
+        public float costOverride { get; set; } = -1f;
+
+        public bool biDirectional { get; set; } = true;
+
+        public bool autoUpdatePositions { get; set; }
+
+        public Transform startTransform { get; set; }
+
+        public Transform endTransform { get; set; }
+
+        public void UpdatePositions()
+        {
+        }
+    }
+}

@@ -1,0 +1,128 @@
+// Stand-in for the Unity engine: Rect, a 2D rectangle given by position and size.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Rect : IEquatable<Rect>
+    {
+        private float xPos;
+        private float yPos;
+        private float widthValue;
+        private float heightValue;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            xPos = x;
+            yPos = y;
+            widthValue = width;
+            heightValue = height;
+        }
+
+        public Rect(Vector2 position, Vector2 size)
+            : this(position.x, position.y, size.x, size.y)
+        {
+        }
+
+        public float x { get { return xPos; } set { xPos = value; } }
+        public float y { get { return yPos; } set { yPos = value; } }
+        public float width { get { return widthValue; } set { widthValue = value; } }
+        public float height { get { return heightValue; } set { heightValue = value; } }
+
+        public Vector2 position
+        {
+            get { return new Vector2(xPos, yPos); }
+            set { xPos = value.x; yPos = value.y; }
+        }
+
+        public Vector2 size
+        {
+            get { return new Vector2(widthValue, heightValue); }
+            set { widthValue = value.x; heightValue = value.y; }
+        }
+
+        public Vector2 center
+        {
+            get { return new Vector2(xPos + widthValue / 2f, yPos + heightValue / 2f); }
+            set { xPos = value.x - widthValue / 2f; yPos = value.y - heightValue / 2f; }
+        }
+
+        public float xMin
+        {
+            get { return xPos; }
+            set { float oldMax = xMax; xPos = value; widthValue = oldMax - xPos; }
+        }
+
+        public float yMin
+        {
+            get { return yPos; }
+            set { float oldMax = yMax; yPos = value; heightValue = oldMax - yPos; }
+        }
+
+        public float xMax
+        {
+            get { return xPos + widthValue; }
+            set { widthValue = value - xPos; }
+        }
+
+        public float yMax
+        {
+            get { return yPos + heightValue; }
+            set { heightValue = value - yPos; }
+        }
+
+        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
+
+        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax)
+        {
+            return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
+        }
+
+        public bool Contains(Vector2 point)
+        {
+            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+        }
+
+        public bool Contains(Vector3 point)
+        {
+            return Contains(new Vector2(point.x, point.y));
+        }
+
+        public bool Overlaps(Rect other)
+        {
+            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
+        }
+
+        public static bool operator ==(Rect lhs, Rect rhs)
+        {
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(Rect lhs, Rect rhs)
+        {
+            return !lhs.Equals(rhs);
+        }
+
+        public bool Equals(Rect other)
+        {
+            return xPos.Equals(other.xPos) && yPos.Equals(other.yPos)
+                && widthValue.Equals(other.widthValue) && heightValue.Equals(other.heightValue);
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is Rect && Equals((Rect)other);
+        }
+
+        public override int GetHashCode()
+        {
+            return xPos.GetHashCode() ^ (widthValue.GetHashCode() << 2) ^ (yPos.GetHashCode() >> 2) ^ (heightValue.GetHashCode() >> 1);
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", xPos, yPos, widthValue, heightValue);
+        }
+    }
+}

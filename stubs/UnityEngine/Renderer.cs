@@ -1,0 +1,127 @@
+// Stand-in for the Unity engine: Renderer, keeps its materials and whether it is shown; draws nothing.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        private Material[] sharedMaterialList = new Material[0];
+        // The instance id of the renderer that made the material copies; a clone made by Instantiate
+        // has another id, so it makes its own copies instead of sharing the original's.
+        private int materialOwnerId;
+        private bool rendererEnabled = true;
+
+        public bool enabled
+        {
+            get { return rendererEnabled; }
+            set { rendererEnabled = value; }
+        }
+
+        /// <summary>Shown when enabled on an active object: nothing culls it here.</summary>
+        public bool isVisible
+        {
+            get { return rendererEnabled && gameObject != null && gameObject.activeInHierarchy; }
+        }
+
+        public bool castShadows { get; set; }
+
+        public bool receiveShadows { get; set; }
+
+        public int sortingOrder { get; set; }
+
+        public int lightmapIndex { get; set; } = -1;
+
+        /// <summary>Scale in x and y, offset in z and w.</summary>
+        public Vector4 lightmapTilingOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
+
+        public Bounds bounds
+        {
+            get
+            {
+                MeshFilter filter = GetComponent<MeshFilter>();
+                if (filter != null && filter.sharedMesh != null)
+                {
+                    Bounds local = filter.sharedMesh.bounds;
+                    return new Bounds(transform.TransformPoint(local.center), Vector3.Scale(local.size, transform.lossyScale));
+                }
+                return new Bounds(transform.position, Vector3.zero);
+            }
+        }
+
+        public Material sharedMaterial
+        {
+            get { return sharedMaterialList.Length > 0 ? sharedMaterialList[0] : null; }
+            set
+            {
+                if (sharedMaterialList.Length == 0)
+                {
+                    sharedMaterialList = new Material[1];
+                }
+                sharedMaterialList[0] = value;
+                materialOwnerId = 0;
+            }
+        }
+
+        public Material[] sharedMaterials
+        {
+            get { return (Material[])sharedMaterialList.Clone(); }
+            set
+            {
+                sharedMaterialList = value != null ? (Material[])value.Clone() : new Material[0];
+                materialOwnerId = 0;
+            }
+        }
+
+        /// <summary>
+        /// This renderer's own copy of its material: the first read copies the shared material,
+        /// later reads return the same copy.
+        /// </summary>
+        public Material material
+        {
+            get
+            {
+                MakeMaterialsOwn();
+                return sharedMaterialList[0];
+            }
+            set
+            {
+                sharedMaterial = value;
+                materialOwnerId = GetInstanceID();
+            }
+        }
+
+        public Material[] materials
+        {
+            get
+            {
+                MakeMaterialsOwn();
+                return (Material[])sharedMaterialList.Clone();
+            }
+            set
+            {
+                sharedMaterials = value;
+                materialOwnerId = GetInstanceID();
+            }
+        }
+
+        private void MakeMaterialsOwn()
+        {
+            if (sharedMaterialList.Length == 0)
+            {
+                sharedMaterialList = new Material[] { new Material() };
+                materialOwnerId = GetInstanceID();
+                return;
+            }
+            if (materialOwnerId == GetInstanceID())
+            {
+                return;
+            }
+            for (int i = 0; i < sharedMaterialList.Length; i++)
+            {
+                Material shared = sharedMaterialList[i] ?? new Material();
+                Material copy = new Material(shared);
+                copy.name = shared.name + " (Instance)";
+                sharedMaterialList[i] = copy;
+            }
+            materialOwnerId = GetInstanceID();
+        }
+    }
+}
