@@ -51,5 +51,9 @@ public enum Availability
 
 	MaximumDragonTypeAlreadyReached,
 	MaximumDragonLevelNotReached,
-	NotEnoughDragonsRequiredToEvolve
+	NotEnoughDragonsRequiredToEvolve,
+
+	ShieldInCooldown,
+	MaximumTroopLevelReached,
+	BootCampLevelTooLow
 }

@@ -12,6 +12,11 @@ public abstract class UIPopUpBase : MonoBehaviour
     private UIButtonBase closeButton;
 
     /// <summary>
+    /// What IsVisible was last set to.
+    /// </summary>
+    protected bool isVisible;
+
+    /// <summary>
     /// The object that holds the window's content.
     /// </summary>
     protected GameObject ContainerPanel
@@ -22,7 +27,11 @@ public abstract class UIPopUpBase : MonoBehaviour
     public virtual bool IsVisible
     {
         get { return gameObject.activeSelf; }
-        set { gameObject.SetActive(value); }
+        set
+        {
+            isVisible = value;
+            gameObject.SetActive(value);
+        }
     }
 
     /// <summary>

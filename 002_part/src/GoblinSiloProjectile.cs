@@ -14,7 +14,7 @@ public class GoblinSiloProjectile : Projectile {
         } 
     }
 
-    public override void Shoot(Vector3 _startPos, AttackableElement _victim, DataForReceivingAttack _targetData) {
+    public override void Shoot(Vector3 _startPos, IAttackableElement _victim, DataForReceivingAttack _targetData) {
         base.Shoot(_startPos, _victim, _targetData);
         this.SetCurve(_startPos);
     }

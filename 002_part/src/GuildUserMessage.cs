@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class GuildUserMessage : IChatMessage
+public class GuildUserMessage : IChatMessageData
 {
     private const string ID = "_id";
     private const string PREVIOUS_ID = "legacyId";

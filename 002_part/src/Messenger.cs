@@ -3,6 +3,7 @@ using System.Collections;
 using Talvania.Utils;
 using UnityEngine;
 using WebSocketSharp;
+using Logger = Talvania.Utils.Logger;
 
 public class Messenger
 {

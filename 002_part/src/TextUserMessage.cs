@@ -6,7 +6,7 @@ using UnityEngine;
 /// Chat message with no gizmo, receiver or previous id. Those stay null, and the member type is
 /// always Invalid.
 /// </summary>
-public class TextUserMessage : IChatMessage
+public class TextUserMessage : IChatMessageData
 {
     private const string ID = "_id";
     private const string ISSUER_ID = "senderId";

@@ -1,0 +1,6 @@
+/// <summary>
+/// A log shown on the screen.
+/// </summary>
+public interface IScreenLogger
+{
+}

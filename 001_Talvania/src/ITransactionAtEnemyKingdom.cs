@@ -1,0 +1,13 @@
+/// <summary>
+/// Reports what happens in a raid or a replay to the server, as transactions.
+/// </summary>
+public interface ITransactionAtEnemyKingdom
+{
+	void ReportDestroyedBuildingTransaction(string elementId);
+
+	void ReportStealEggTransaction(string elementId);
+
+	void ReportingReplayID(string id, string content);
+
+	void ReportDragonHealthTransaction(string elementId, float healthPercentage);
+}

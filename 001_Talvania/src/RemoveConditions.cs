@@ -1,0 +1,6 @@
+/// <summary>
+/// Checks for removing an obstacle: a free builder and enough resources.
+/// </summary>
+public class RemoveConditions : BuildingOperationConditions
+{
+}

@@ -1,0 +1,405 @@
+// Stand-in for the game's chat server: a websocket-sharp WebSocketServer relaying messages by room.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.Json.Nodes;
+using WebSocketSharp;
+using WebSocketSharp.Server;
+
+namespace Talvania.Server
+{
+    /// <summary>
+    /// The chat: each client registers with its user, guild and language, and so belongs to the
+    /// public room of its language and, in a guild, to the guild's room. A message is relayed to
+    /// the other clients of its room as the notification the game reads ("type" a
+    /// NotificationType name): "text" as TextMessage in the public room; "guildText" and
+    /// "askForGizmo" as GuildTextMessage in the guild room, which keeps them as its history
+    /// (sent as GuildHistory on registering); "sendGizmo" as SendGizmo; the membership messages
+    /// change the guild in the server's state and go out as UserState.
+    /// </summary>
+    public class ChatServer
+    {
+        private const int HISTORY_LENGTH = 50;
+
+        private readonly GameState state;
+        private readonly Dictionary<string, ChatClient> clients = new Dictionary<string, ChatClient>();
+        private readonly Dictionary<string, List<JsonObject>> guildHistories = new Dictionary<string, List<JsonObject>>();
+        private WebSocketServer server;
+        private WebSocketSessionManager sessions;
+        private int messageNumber;
+
+        public ChatServer(GameState state)
+        {
+            this.state = state;
+        }
+
+        public int Port { get; private set; }
+
+        public void Start(int port)
+        {
+            Port = port;
+            server = new WebSocketServer(IPAddress.Loopback, port);
+            server.Log.Level = LogLevel.Fatal;
+            server.AddWebSocketService<ChatSession>("/", () => new ChatSession(this));
+            server.Start();
+        }
+
+        public void Stop()
+        {
+            if (server != null)
+            {
+                server.Stop();
+                server = null;
+            }
+        }
+
+        private class ChatClient
+        {
+            public string UserId = string.Empty;
+            public string GuildId = string.Empty;
+            public string Language = string.Empty;
+            public bool IsRegistered;
+        }
+
+        /// <summary>
+        /// One client's connection; websocket-sharp makes one for each.
+        /// </summary>
+        private class ChatSession : WebSocketBehavior
+        {
+            private readonly ChatServer chat;
+
+            public ChatSession(ChatServer chat)
+            {
+                this.chat = chat;
+            }
+
+            protected override void OnOpen()
+            {
+                chat.Open(ID, Sessions);
+            }
+
+            protected override void OnMessage(MessageEventArgs e)
+            {
+                chat.Receive(ID, e.Data);
+            }
+
+            protected override void OnClose(CloseEventArgs e)
+            {
+                chat.Close(ID);
+            }
+
+            protected override void OnError(ErrorEventArgs e)
+            {
+                GameServer.Log("chat: error " + e.Message);
+            }
+        }
+
+        private void Open(string sessionId, WebSocketSessionManager manager)
+        {
+            lock (clients)
+            {
+                sessions = manager;
+                clients[sessionId] = new ChatClient();
+            }
+        }
+
+        private void Close(string sessionId)
+        {
+            lock (clients)
+            {
+                clients.Remove(sessionId);
+            }
+        }
+
+        private void Receive(string sessionId, string text)
+        {
+            JsonObject message;
+            try
+            {
+                message = Json.Parse(text) as JsonObject;
+            }
+            catch (System.Text.Json.JsonException)
+            {
+                GameServer.Log("chat: not JSON: " + text);
+                return;
+            }
+
+            lock (clients)
+            {
+                ChatClient client;
+                if (message == null || !clients.TryGetValue(sessionId, out client))
+                {
+                    return;
+                }
+
+                string type = Json.GetString(message, "type");
+                JsonObject body = Json.GetObject(message, "body") ?? new JsonObject();
+                GameServer.Log("chat: " + type + " from " + Json.GetString(body, "userId"));
+                lock (state.Lock)
+                {
+                    Handle(sessionId, client, type, body);
+                }
+            }
+        }
+
+        private void Handle(string sessionId, ChatClient client, string type, JsonObject body)
+        {
+            string userId = Json.GetString(body, "userId", client.UserId);
+            switch (type)
+            {
+                case "register":
+                    client.UserId = userId;
+                    client.GuildId = GetGuildId(body);
+                    client.Language = Json.GetString(body, "language");
+                    client.IsRegistered = true;
+                    if (client.GuildId.Length > 0)
+                    {
+                        SendTo(sessionId, new JsonObject
+                        {
+                            ["type"] = "GuildHistory",
+                            ["history"] = new JsonArray(GetHistory(client.GuildId).Select(entry => (JsonNode)entry.DeepClone()).ToArray())
+                        });
+                    }
+                    break;
+
+                case "text":
+                    string language = Json.GetString(body, "language", client.Language);
+                    RelayToRoom(sessionId, c => c.Language == language, new JsonObject
+                    {
+                        ["type"] = "TextMessage",
+                        ["message"] = GetUserMessage(userId, Json.GetString(body, "text"), null)
+                    });
+                    break;
+
+                case "guildText":
+                case "askForGizmo":
+                {
+                    string guildId = GetGuildId(body, client.GuildId);
+                    JsonObject entry = GetUserMessage(userId, Json.GetString(body, "text"), type == "askForGizmo" ? "AskForGizmo" : "Text");
+                    AddToHistory(guildId, entry);
+                    RelayToGuild(sessionId, guildId, new JsonObject { ["type"] = "GuildTextMessage", ["message"] = entry.DeepClone() });
+                    break;
+                }
+
+                case "sendGizmo":
+                {
+                    string guildId = GetGuildId(body, client.GuildId);
+                    string requestId = Json.GetString(body, "requestId");
+                    JsonObject request = GetHistory(guildId).FirstOrDefault(entry => Json.GetString(entry, "_id") == requestId);
+                    string receiverId = request == null ? string.Empty : Json.GetString(request, "senderId");
+                    if (request != null)
+                    {
+                        request["type"] = "Text";
+                    }
+
+                    RelayToGuild(sessionId, guildId, new JsonObject
+                    {
+                        ["type"] = "SendGizmo",
+                        ["id"] = requestId,
+                        ["date"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                        ["guildId"] = guildId,
+                        ["sender"] = new JsonObject { ["id"] = userId, ["name"] = GetUserName(userId) },
+                        ["receiver"] = new JsonObject { ["id"] = receiverId, ["name"] = GetUserName(receiverId) },
+                        ["gizmoId"] = Json.GetString(body, "gizmoId")
+                    });
+                    break;
+                }
+
+                case "join":
+                {
+                    string guildId = GetGuildId(body);
+                    SetMembership(userId, guildId, "Regular");
+                    client.GuildId = guildId;
+                    RelayToGuild(null, guildId, GetUserState(userId));
+                    break;
+                }
+
+                case "leave":
+                {
+                    string guildId = client.GuildId;
+                    SetMembership(userId, string.Empty, "NoMember");
+                    client.GuildId = string.Empty;
+                    RelayToGuild(null, guildId, GetUserState(userId));
+                    SendTo(sessionId, GetUserState(userId));
+                    break;
+                }
+
+                case "kickOut":
+                case "promote":
+                case "demote":
+                case "promoteToLeader":
+                {
+                    string affectedId = Json.GetString(body, "affectedId");
+                    string guildId = client.GuildId;
+                    if (type == "kickOut")
+                    {
+                        SetMembership(affectedId, string.Empty, "NoMember");
+                    }
+                    else
+                    {
+                        SetMembership(affectedId, guildId, type == "promote" ? "Officer" : type == "demote" ? "Regular" : "Leader");
+                    }
+
+                    JsonObject userState = GetUserState(affectedId);
+                    RelayToGuild(null, guildId, userState);
+                    foreach (KeyValuePair<string, ChatClient> other in clients.Where(pair => pair.Value.UserId == affectedId).ToList())
+                    {
+                        other.Value.GuildId = Json.GetString(userState, "guildId");
+                        if (other.Value.GuildId != guildId)
+                        {
+                            SendTo(other.Key, userState);
+                        }
+                    }
+                    break;
+                }
+
+                default:
+                    GameServer.Log("chat: unknown message type " + type);
+                    break;
+            }
+        }
+
+        private static string GetGuildId(JsonObject body, string fallback = "")
+        {
+            string guildId = Json.GetString(body, "guildId", fallback);
+            return guildId == "None" ? string.Empty : guildId;
+        }
+
+        /// <summary>
+        /// A chat line as the game's messages read it: its id, sender, sender's name and rider
+        /// family, date (Unix seconds) and content.
+        /// </summary>
+        private JsonObject GetUserMessage(string userId, string text, string guildMessageType)
+        {
+            JsonObject user = state.FindUser(userId);
+            JsonObject guild = user == null ? null : state.FindGuild(Json.GetString(user, "guildId"));
+            var message = new JsonObject
+            {
+                ["_id"] = "msg" + (++messageNumber),
+                ["senderId"] = userId,
+                ["userName"] = GetUserName(userId),
+                ["riderFamily"] = user == null ? "Fire" : Json.GetString(user, "riderFamily", "Fire"),
+                ["date"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                ["content"] = text,
+                ["guildName"] = guild == null ? string.Empty : Json.GetString(guild, "guildName")
+            };
+
+            if (guildMessageType != null)
+            {
+                message["type"] = guildMessageType;
+                message["issuerMemberType"] = user == null ? "Regular" : Json.GetString(user, "guildMemberType", "Regular");
+            }
+
+            return message;
+        }
+
+        private string GetUserName(string userId)
+        {
+            JsonObject user = state.FindUser(userId);
+            return user == null ? userId : Json.GetString(user, "userName");
+        }
+
+        private JsonObject GetUserState(string userId)
+        {
+            JsonObject user = state.FindUser(userId);
+            string guildId = user == null ? string.Empty : Json.GetString(user, "guildId");
+            return new JsonObject
+            {
+                ["type"] = "UserState",
+                ["userId"] = userId,
+                ["memberType"] = guildId.Length == 0 ? "NoMember" : Json.GetString(user, "guildMemberType", "Regular"),
+                ["guildId"] = guildId
+            };
+        }
+
+        /// <summary>
+        /// Moves the user into the guild with that rank, or out of any guild for an empty id.
+        /// </summary>
+        private void SetMembership(string userId, string guildId, string memberType)
+        {
+            JsonObject user = state.FindUser(userId);
+            if (user == null)
+            {
+                return;
+            }
+
+            JsonObject oldGuild = state.FindGuild(Json.GetString(user, "guildId"));
+            if (oldGuild != null)
+            {
+                GameState.RemoveFromArray(Json.GetArray(oldGuild, "members"), userId);
+            }
+
+            JsonObject newGuild = state.FindGuild(guildId);
+            if (newGuild == null)
+            {
+                user["guildId"] = string.Empty;
+                user["guildMemberType"] = "NoMember";
+                return;
+            }
+
+            JsonArray members = Json.GetArray(newGuild, "members");
+            if (members == null)
+            {
+                members = new JsonArray();
+                newGuild["members"] = members;
+            }
+
+            members.Add(userId);
+            user["guildId"] = guildId;
+            user["guildMemberType"] = memberType;
+        }
+
+        private List<JsonObject> GetHistory(string guildId)
+        {
+            List<JsonObject> history;
+            if (!guildHistories.TryGetValue(guildId, out history))
+            {
+                history = new List<JsonObject>();
+                guildHistories[guildId] = history;
+            }
+
+            return history;
+        }
+
+        private void AddToHistory(string guildId, JsonObject entry)
+        {
+            List<JsonObject> history = GetHistory(guildId);
+            history.Add((JsonObject)entry.DeepClone());
+            if (history.Count > HISTORY_LENGTH)
+            {
+                history.RemoveAt(0);
+            }
+        }
+
+        private void RelayToGuild(string senderSessionId, string guildId, JsonObject notification)
+        {
+            if (guildId.Length > 0)
+            {
+                RelayToRoom(senderSessionId, client => client.GuildId == guildId, notification);
+            }
+        }
+
+        /// <summary>
+        /// Sends to every registered client the room test picks, except the sender.
+        /// </summary>
+        private void RelayToRoom(string senderSessionId, Func<ChatClient, bool> isInRoom, JsonObject notification)
+        {
+            foreach (KeyValuePair<string, ChatClient> client in clients.ToList())
+            {
+                if (client.Key != senderSessionId && client.Value.IsRegistered && isInRoom(client.Value))
+                {
+                    SendTo(client.Key, notification);
+                }
+            }
+        }
+
+        private void SendTo(string sessionId, JsonObject notification)
+        {
+            if (sessions != null)
+            {
+                sessions.SendTo(Json.Write(notification), sessionId);
+            }
+        }
+    }
+}
