@@ -1,4 +1,3 @@
-using Interfaces;
 
 public static class AttackableElementTypeUtils
 {

@@ -25,6 +25,8 @@ public class ColorSettings : ScriptableObject
     private List<NamedColor> buttonColors = new List<NamedColor>();
     [SerializeField]
     private List<NamedColor> textFieldColors = new List<NamedColor>();
+    [SerializeField]
+    private List<ColorType> airTroopColors = new List<ColorType>();
 
     public static ColorSettings Instance
     {
@@ -54,5 +56,13 @@ public class ColorSettings : ScriptableObject
         }
         NamedColor found = colors.Find(delegate(NamedColor c) { return c.type == type; });
         return found != null ? found.color : Color.white;
+    }
+
+    /// <summary>
+    /// The colour of a dragon type, by the type's number; White when not listed.
+    /// </summary>
+    public ColorType GetAirTroopColor(int type)
+    {
+        return type >= 0 && type < airTroopColors.Count ? airTroopColors[type] : ColorType.White;
     }
 }

@@ -17,4 +17,23 @@ public interface IGameInfo
 	int GetBuilderBuildingSubtype();
 
 	List<int> GetAllResourceTypesContainedByBuildings();
+
+	/// <summary>
+	/// How many buildings of the subtype the player may have now; -1 when there is no limit.
+	/// </summary>
+	int GetBuildingMaxBuildableQuantity(int buildingSubtype);
+
+	int GetBuildingRequiredMainBuildingLevel(int buildingSubtype);
+
+	/// <summary>
+	/// The points of the server's price ranges for buying the resource: the i-th amount of it costs
+	/// the i-th point of the ranges of the resource that buys resources. Null when the resource has
+	/// no ranges.
+	/// </summary>
+	List<int> GetResourceRanges(int resourceType);
+
+	/// <summary>
+	/// A new, empty summoning queue entry of the game's own kind for the troop subtype.
+	/// </summary>
+	TroopSummoningData CreateTroopSummoningDataInstance(int troopSubtype);
 }

@@ -89,18 +89,19 @@ public class ResourcePool : MonoBehaviour
 
     /// <summary>
     /// Plays an instance of the particles at a position and gives it back when they have run for
-    /// their duration.
+    /// their duration. Returns the instance, or null without a prefab.
     /// </summary>
-    public void SpawnParticles(ParticleSystem prefab, Vector3 position)
+    public ParticleSystem SpawnParticles(ParticleSystem prefab, Vector3 position)
     {
         if (prefab == null)
         {
-            return;
+            return null;
         }
         ParticleSystem particles = GetInstance(prefab);
         particles.transform.position = position;
         particles.Play(true);
         FreeInstance(prefab, particles, prefab.duration + prefab.startLifetime);
+        return particles;
     }
 
     private IEnumerator FreeInstanceAfterDelay(Object prefab, Object instance, float delay)

@@ -4,8 +4,11 @@
 public enum StringValidatorStatus
 {
     OK,
-    Valid,
-    NamePassedValidation,
+    /// <summary>
+    /// The same answer as OK: the guild and chat validators and the text fields name it so.
+    /// </summary>
+    Valid = OK,
+    NamePassedValidation = OK,
     EMPTY,
     WRONGLENGTH,
     HASINVILLEGALSYMBOLS,

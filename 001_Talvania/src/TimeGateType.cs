@@ -11,6 +11,7 @@ public enum TimeGateType
 	DragonSentryCooldown,
 	Healing,
 	BreedingCooldown,
+	Boost,
 
 	DragonHealing = Healing,
 	BREEDING = BreedingCooldown,

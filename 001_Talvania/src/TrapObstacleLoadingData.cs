@@ -4,4 +4,6 @@ public class TrapObstacleLoadingData : ObstacleLoadingData
 	/// The obstacle subtype this trap acts on.
 	/// </summary>
 	public ObstacleSubtype Victim { get; set;}
+
+	public ResourceAmount reward;
 }

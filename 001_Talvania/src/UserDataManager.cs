@@ -25,11 +25,12 @@ public abstract class ReplayUserDataManager : IContainer, IContainerToHashtable
 	protected bool canStealBrightsteel = false;
 	
     /// <summary>
-    /// Only xp and the steal flag are copied, so name and guildName stay null even though the
-    /// descriptor carries them.
+    /// Copies the descriptor's names, xp and steal flag.
     /// </summary>
     public ReplayUserDataManager(DragonReplayDataDescriptor data)
     {
+        this.name = data.userName;
+        this.guildName = data.guildName;
         this.xp = data.xp;
         this.canStealBrightsteel = data.canStealBrightsteel;
     }

@@ -23,6 +23,7 @@ public class AndroidRewardService : ServiceBase
             Hashtable postData = new Hashtable();
             postData.Add(GIFT, giftData);
             postData.Add(UUID, RalratiaManager.Instance.Platform.GetUUID());
+            this.info = new AddRewardAmberAndroid();
             this.RequestOnlineService(caller, CALL_STRING, userId, postData);
         }
     }

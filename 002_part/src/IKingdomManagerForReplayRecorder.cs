@@ -5,4 +5,7 @@ public interface IKingdomManagerForReplayRecorder
 {
     float ElapsedTimeInSeconds { get; }
     int AwardedStars { get; }
+    int HonorGained { get; }
+    bool CanStealBrightsteel { get; }
+    EggsInRaid Eggs { get; }
 }

@@ -7,9 +7,25 @@ public class InboxMessageDataContainer : IContainer
 	[DataSource(DataSourceType.Backend, defaultValue = 0)]
 	private int elapsedTime;
 
+	[DataSource(DataSourceType.Backend, defaultValue = "", optional = true)]
+	private string senderName = string.Empty;
+
+	[DataSource(DataSourceType.Backend, defaultValue = "", optional = true)]
+	private string message = string.Empty;
+
 	public int ElapsedTime
 	{
 		get { return elapsedTime; }
+	}
+
+	public string SenderName
+	{
+		get { return senderName; }
+	}
+
+	public string Message
+	{
+		get { return message; }
 	}
 
 	public void OnDataPopulated()

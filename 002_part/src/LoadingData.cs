@@ -74,4 +74,6 @@ public class DragonLoadingDataForReplay : LoadingDataForReplay
     }
 
     public ReplayResultsData resultsData;
+
+    public DragonFamily family;
 }

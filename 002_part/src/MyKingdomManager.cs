@@ -202,10 +202,10 @@ public class MyKingdomManager : MyKingdomManagerBase
     
     private void SetChallenges()
     {
-        Locator.ChallengesData.GameAchievements = DragonLevelLoader.Instance.DataForMyKingdom.GameAchievements;
-        Locator.ChallengesData.UserAchievements = DragonLevelLoader.Instance.DataForMyKingdom.UserAchievements;
-        Locator.ChallengesData.QuestManager = DragonLevelLoader.Instance.DataForMyKingdom.QuestManager;
-        Locator.ChallengesData.DailyMissions = DragonLevelLoader.Instance.DataForMyKingdom.DailyMissionManager;
+        (Locator.ChallengesData as ChallengesData).GameAchievements = DragonLevelLoader.Instance.DataForMyKingdom.GameAchievements;
+        (Locator.ChallengesData as ChallengesData).UserAchievements = DragonLevelLoader.Instance.DataForMyKingdom.UserAchievements;
+        (Locator.ChallengesData as ChallengesData).QuestManager = DragonLevelLoader.Instance.DataForMyKingdom.QuestManager;
+        (Locator.ChallengesData as ChallengesData).DailyMissions = DragonLevelLoader.Instance.DataForMyKingdom.DailyMissionManager;
     }
 
     protected override void ShowSpecialPackages()

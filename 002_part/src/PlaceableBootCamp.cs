@@ -144,7 +144,7 @@ public class PlaceableBootCamp : PlaceableBuildingBase, IPortrayable
 		PreEditionOperationValidator.ValidatePurchase(
 			missingResourceAmount,
 			missingResourceAmount.Price,
-			onConfirm);
+			onConfirm, null, null);
 	}
 
 	void StartTroopUpgrade(TroopSubtype troopSubtype, bool wasResourcePurchased)

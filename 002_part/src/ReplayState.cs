@@ -1,4 +1,9 @@
+/// <summary>
+/// Where a replay is: its town loading, its raid playing, or its raid over.
+/// </summary>
 public enum ReplayState
 {
-	Running
+	Loading,
+	Running,
+	Finished
 }

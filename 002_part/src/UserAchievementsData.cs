@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The player's progress in one achievement, and which of its milestones are claimed.
 /// </summary>
 [System.Serializable]
-public class UserAchievementsData : IContainer
+public class UserAchievementsData : IContainer, IUserAchievementContainer
 {
 	[DataSource(DataSourceType.Backend, defaultValue = "")]
 	protected string identifier;

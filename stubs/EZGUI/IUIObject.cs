@@ -3,4 +3,6 @@
 public interface IUIObject
 {
     bool controlIsEnabled { get; set; }
+
+    UnityEngine.GameObject gameObject { get; }
 }

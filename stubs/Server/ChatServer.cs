@@ -12,7 +12,7 @@ namespace Talvania.Server
     /// <summary>
     /// The chat: each client registers with its user, guild and language, and so belongs to the
     /// public room of its language and, in a guild, to the guild's room. A message is relayed to
-    /// the other clients of its room as the notification the game reads ("type" a
+    /// clients of its room, the sender included, as the notification the game reads ("type" a
     /// NotificationType name): "text" as TextMessage in the public room; "guildText" and
     /// "askForGizmo" as GuildTextMessage in the guild room, which keeps them as its history
     /// (sent as GuildHistory on registering); "sendGizmo" as SendGizmo; the membership messages
@@ -153,6 +153,7 @@ namespace Talvania.Server
                     client.GuildId = GetGuildId(body);
                     client.Language = Json.GetString(body, "language");
                     client.IsRegistered = true;
+                    SendTo(sessionId, GetUserState(userId));
                     if (client.GuildId.Length > 0)
                     {
                         SendTo(sessionId, new JsonObject
@@ -165,7 +166,7 @@ namespace Talvania.Server
 
                 case "text":
                     string language = Json.GetString(body, "language", client.Language);
-                    RelayToRoom(sessionId, c => c.Language == language, new JsonObject
+                    RelayToRoom(null, c => c.Language == language, new JsonObject
                     {
                         ["type"] = "TextMessage",
                         ["message"] = GetUserMessage(userId, Json.GetString(body, "text"), null)
@@ -178,7 +179,7 @@ namespace Talvania.Server
                     string guildId = GetGuildId(body, client.GuildId);
                     JsonObject entry = GetUserMessage(userId, Json.GetString(body, "text"), type == "askForGizmo" ? "AskForGizmo" : "Text");
                     AddToHistory(guildId, entry);
-                    RelayToGuild(sessionId, guildId, new JsonObject { ["type"] = "GuildTextMessage", ["message"] = entry.DeepClone() });
+                    RelayToGuild(null, guildId, new JsonObject { ["type"] = "GuildTextMessage", ["message"] = entry.DeepClone() });
                     break;
                 }
 
@@ -191,6 +192,17 @@ namespace Talvania.Server
                     if (request != null)
                     {
                         request["type"] = "Text";
+                        GiveGizmo(userId, receiverId, requestId, Json.GetString(body, "gizmoId"));
+
+                        // The guild reads the gift as a "SentGizmo" line whose legacyId marks the
+                        // request as answered.
+                        JsonObject sent = GetUserMessage(userId, string.Empty, "SentGizmo");
+                        sent["legacyId"] = requestId;
+                        sent["gizmoId"] = Json.GetString(body, "gizmoId");
+                        sent["receiverId"] = receiverId;
+                        sent["receiverName"] = GetUserName(receiverId);
+                        AddToHistory(guildId, sent);
+                        RelayToGuild(null, guildId, new JsonObject { ["type"] = "GuildTextMessage", ["message"] = sent.DeepClone() });
                     }
 
                     RelayToGuild(sessionId, guildId, new JsonObject
@@ -258,6 +270,31 @@ namespace Talvania.Server
                     GameServer.Log("chat: unknown message type " + type);
                     break;
             }
+        }
+
+        /// <summary>
+        /// The gizmo sent for a request goes to the requester's unused gizmos, under the request's
+        /// id; both members' gizmo counts grow.
+        /// </summary>
+        private void GiveGizmo(string senderId, string receiverId, string requestId, string gizmoId)
+        {
+            JsonObject sender = state.FindUser(senderId);
+            JsonObject receiver = state.FindUser(receiverId);
+            if (sender == null || receiver == null)
+            {
+                return;
+            }
+
+            JsonArray gizmos = Json.GetArray(receiver, "gizmos");
+            if (gizmos == null)
+            {
+                gizmos = new JsonArray();
+                receiver["gizmos"] = gizmos;
+            }
+
+            gizmos.Add(new JsonObject { ["id"] = requestId, ["gizmo"] = gizmoId, ["sender"] = Json.GetString(sender, "userName") });
+            sender["gizmosDonated"] = Json.GetInt(sender, "gizmosDonated") + 1;
+            receiver["gizmosReceived"] = Json.GetInt(receiver, "gizmosReceived") + 1;
         }
 
         private static string GetGuildId(JsonObject body, string fallback = "")

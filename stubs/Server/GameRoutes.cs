@@ -48,11 +48,17 @@ namespace Talvania.Server
                 { "user/enemyKingdom", EnemyKingdom },
                 { "user/visitableKingdom", VisitableKingdom },
                 { "user/searchGuilds", SearchGuilds },
+                { "user/getGuildInfo", GetGuildInfo },
+                { "user/createGuild", CreateGuild },
+                { "user/editGuild", EditGuild },
+                { "user/sendGuildMessage", SendGuildMessage },
+                { "user/getGizmos", GetGizmos },
                 { "ranking/getLeaderBoards", GetLeaderBoards },
                 { "user/eggBreeding", EggBreeding },
                 { "user/setRiderFamily", SetRiderFamily },
                 { "user/setRalratiaReward", SetRalratiaReward },
-                { "user/addAmber", AddAmber }
+                { "user/addAmber", AddAmber },
+                { "replays/download", DownloadReplay }
             };
         }
 
@@ -285,6 +291,7 @@ namespace Talvania.Server
                 ["honor"] = Json.GetInt(user, "honor"),
                 ["riderFamily"] = Json.GetString(user, "riderFamily", "Fire"),
                 ["inbox"] = TakeInbox(user, true),
+                ["raidHistory"] = TakeRaidHistory(user),
                 ["guildData"] = new JsonObject
                 {
                     ["type"] = guild == null ? "NoMember" : Json.GetString(user, "guildMemberType", "Regular"),
@@ -402,9 +409,14 @@ namespace Talvania.Server
                     ["type"] = "Raid",
                     ["attackerId"] = Json.GetString(user, "userId"),
                     ["attackerName"] = Json.GetString(user, "userName"),
+                    ["senderName"] = Json.GetString(user, "userName"),
                     ["time"] = Now,
                     ["read"] = false
                 });
+
+                int honor = Json.AsInt(FindKey(data, "honor"));
+                AddRaidToHistory(user, "attack", enemy, honor, true);
+                AddRaidToHistory(enemy, "defense", user, -honor, false);
             }
 
             return Ok(GetTransactionResults(user));
@@ -650,6 +662,238 @@ namespace Talvania.Server
         }
         #endregion
 
+        #region Guild services, gizmos and raid history
+        private JsonObject GetGuildDetails(JsonObject guild, string userId)
+        {
+            JsonObject details = GetGuildSummary(guild);
+            var members = new JsonArray();
+            string playerMemberType = "NoMember";
+            foreach (JsonObject member in GetMembers(guild))
+            {
+                string memberType = Json.GetString(member, "guildMemberType", "Regular");
+                if (Json.GetString(member, "userId") == userId)
+                {
+                    playerMemberType = memberType;
+                }
+
+                members.Add(new JsonObject
+                {
+                    ["userId"] = Json.GetString(member, "userId"),
+                    ["userName"] = Json.GetString(member, "userName"),
+                    ["xp"] = Json.GetInt(member, "xp"),
+                    ["honor"] = Json.GetInt(member, "honor"),
+                    ["type"] = memberType,
+                    ["gizmosReceived"] = Json.GetInt(member, "gizmosReceived"),
+                    ["gizmosDonated"] = Json.GetInt(member, "gizmosDonated")
+                });
+            }
+
+            details["description"] = Json.GetString(guild, "description");
+            details["requiredHonor"] = Json.GetInt(guild, "requiredHonor");
+            details["playerMemberType"] = playerMemberType;
+            details["members"] = members;
+            return details;
+        }
+
+        /// <summary>
+        /// A guild's details with its members, for the guild named by "guildId".
+        /// </summary>
+        private JsonObject GetGuildInfo(string[] ids, JsonObject data)
+        {
+            JsonObject guild = state.FindGuild(Json.GetString(data, "guildId"));
+            if (guild == null)
+            {
+                return Error(NOT_FOUND, "No guild " + Json.GetString(data, "guildId"));
+            }
+
+            return Ok(GetGuildDetails(guild, ids.Length > 0 ? ids[0] : string.Empty));
+        }
+
+        /// <summary>
+        /// A new guild led by the user, who leaves any guild the user was in. Its name must be
+        /// free. The guild's price is spent by the game's own transactions.
+        /// </summary>
+        private JsonObject CreateGuild(string[] ids, JsonObject data)
+        {
+            JsonObject user = ids.Length > 0 ? state.FindUser(ids[0]) : null;
+            if (user == null)
+            {
+                return Error(INVALID_USER_ID, "No user " + (ids.Length > 0 ? ids[0] : string.Empty));
+            }
+
+            string guildName = Json.GetString(data, "guildName").Trim();
+            if (guildName.Length == 0 || state.Guilds.Any(guild => string.Equals(Json.GetString(guild, "guildName"), guildName, StringComparison.OrdinalIgnoreCase)))
+            {
+                return Error(SERVER_ERROR, "The guild name is empty or taken: " + guildName);
+            }
+
+            string userId = Json.GetString(user, "userId");
+            JsonObject oldGuild = state.FindGuild(Json.GetString(user, "guildId"));
+            if (oldGuild != null)
+            {
+                GameState.RemoveFromArray(Json.GetArray(oldGuild, "members"), userId);
+            }
+
+            int number = 1;
+            string guildId = "guild" + number;
+            while (state.FindGuild(guildId) != null)
+            {
+                guildId = "guild" + (++number);
+            }
+
+            var newGuild = new JsonObject
+            {
+                ["guildId"] = guildId,
+                ["guildName"] = guildName,
+                ["description"] = Json.GetString(data, "description"),
+                ["requiredHonor"] = Json.GetInt(data, "requiredHonor"),
+                ["riderType"] = Json.GetString(user, "riderFamily", "Fire"),
+                ["typeOfGuild"] = Json.GetString(data, "typeOfGuild", "Public"),
+                ["members"] = new JsonArray(userId)
+            };
+            state.AddGuild(newGuild);
+            user["guildId"] = guildId;
+            user["guildMemberType"] = "Leader";
+            return Ok(GetGuildSummary(newGuild));
+        }
+
+        /// <summary>
+        /// The description, privacy and required honor of a guild; only its leader may change them.
+        /// </summary>
+        private JsonObject EditGuild(string[] ids, JsonObject data)
+        {
+            JsonObject user = ids.Length > 0 ? state.FindUser(ids[0]) : null;
+            JsonObject guild = state.FindGuild(Json.GetString(data, "guildId"));
+            if (user == null || guild == null)
+            {
+                return Error(INVALID_USER_ID, "No user or guild");
+            }
+
+            if (Json.GetString(user, "guildId") != Json.GetString(guild, "guildId") || Json.GetString(user, "guildMemberType") != "Leader")
+            {
+                return Error(SERVER_ERROR, "Only the guild's leader may edit it");
+            }
+
+            guild["description"] = Json.GetString(data, "description");
+            guild["typeOfGuild"] = Json.GetString(data, "typeOfGuild", "Public");
+            guild["requiredHonor"] = Json.GetInt(data, "requiredHonor");
+            return Ok(GetGuildDetails(guild, Json.GetString(user, "userId")));
+        }
+
+        /// <summary>
+        /// A message from the user to every other member of the user's guild, into their inboxes.
+        /// </summary>
+        private JsonObject SendGuildMessage(string[] ids, JsonObject data)
+        {
+            JsonObject user = ids.Length > 0 ? state.FindUser(ids[0]) : null;
+            JsonObject guild = user == null ? null : state.FindGuild(Json.GetString(user, "guildId"));
+            if (guild == null)
+            {
+                return Error(SERVER_ERROR, "The user is in no guild");
+            }
+
+            foreach (JsonObject member in GetMembers(guild).Where(member => member != user))
+            {
+                JsonArray pending = Json.GetArray(member, "pendingInbox");
+                if (pending == null)
+                {
+                    pending = new JsonArray();
+                    member["pendingInbox"] = pending;
+                }
+
+                pending.Add(new JsonObject
+                {
+                    ["type"] = "Guild",
+                    ["senderName"] = Json.GetString(user, "userName"),
+                    ["message"] = Json.GetString(data, "message"),
+                    ["time"] = Now,
+                    ["read"] = false
+                });
+            }
+
+            return Ok(new JsonObject());
+        }
+
+        /// <summary>
+        /// The gizmos the user was sent by guild mates and has not used yet.
+        /// </summary>
+        private JsonObject GetGizmos(string[] ids, JsonObject data)
+        {
+            JsonObject user = ids.Length > 0 ? state.FindUser(ids[0]) : null;
+            if (user == null)
+            {
+                return Error(INVALID_USER_ID, "No user " + (ids.Length > 0 ? ids[0] : string.Empty));
+            }
+
+            return Ok(new JsonObject { ["gizmoDataList"] = Json.Clone(Json.GetArray(user, "gizmos")) ?? new JsonArray() });
+        }
+
+        private static void AddRaidToHistory(JsonObject user, string list, JsonObject opponent, int honor, bool notified)
+        {
+            JsonObject history = Json.GetObject(user, "raidHistory");
+            if (history == null)
+            {
+                history = new JsonObject();
+                user["raidHistory"] = history;
+            }
+
+            JsonArray raids = Json.GetArray(history, list);
+            if (raids == null)
+            {
+                raids = new JsonArray();
+                history[list] = raids;
+            }
+
+            raids.Add(new JsonObject
+            {
+                ["opponentName"] = Json.GetString(opponent, "userName"),
+                ["level"] = Json.GetInt(opponent, "level", 1),
+                ["riderFamily"] = Json.GetString(opponent, "riderFamily", "Fire"),
+                ["honor"] = honor,
+                ["time"] = Now,
+                ["notified"] = notified
+            });
+        }
+
+        /// <summary>
+        /// The user's raid history for a session: the raids made and received, with the time since
+        /// each; the received raids the user was not told about yet are told now.
+        /// </summary>
+        private static JsonObject TakeRaidHistory(JsonObject user)
+        {
+            JsonObject history = Json.GetObject(user, "raidHistory") ?? new JsonObject();
+            var answer = new JsonObject { ["attack"] = new JsonArray(), ["defense"] = new JsonArray(), ["unnotifiedFields"] = new JsonArray() };
+            int totalHonorDefense = 0;
+            foreach (string list in new[] { "attack", "defense" })
+            {
+                foreach (JsonNode raid in Json.GetArray(history, list) ?? new JsonArray())
+                {
+                    JsonObject field = new JsonObject
+                    {
+                        ["opponentName"] = Json.GetString(raid, "opponentName"),
+                        ["level"] = Json.GetInt(raid, "level", 1),
+                        ["riderFamily"] = Json.GetString(raid, "riderFamily", "Fire"),
+                        ["honor"] = Json.GetInt(raid, "honor"),
+                        ["elapsedTimeSinsceAttack"] = (int)(Now - Json.GetInt(raid, "time"))
+                    };
+                    answer[list].AsArray().Add(field);
+                    if (list == "defense")
+                    {
+                        totalHonorDefense += Json.GetInt(raid, "honor");
+                        if (!Json.GetBool(raid, "notified"))
+                        {
+                            answer["unnotifiedFields"].AsArray().Add(field.DeepClone());
+                            raid["notified"] = true;
+                        }
+                    }
+                }
+            }
+
+            answer["totalHonorDefenseAttack"] = totalHonorDefense;
+            return answer;
+        }
+        #endregion
+
         #region Dragons, rider and amber
         /// <summary>
         /// An egg from two of the user's dragons, named by their ids among the request's values.
@@ -804,6 +1048,21 @@ namespace Talvania.Server
                 ["wasSuccess"] = known,
                 ["amber"] = Json.GetInt(resources, "Amber")
             });
+        }
+        #endregion
+
+        #region Replays
+        /// <summary>
+        /// The storage bucket's file of a replay, "replayId.txt": the replay itself, as the raid's
+        /// report kept it (transaction 49), not a coded answer. None for a replay never kept, which
+        /// the server answers with 404 as the bucket would.
+        /// </summary>
+        private JsonObject DownloadReplay(string[] ids, JsonObject data)
+        {
+            string fileName = ids.Length > 0 ? ids[0] : string.Empty;
+            string replayId = fileName.EndsWith(".txt") ? fileName.Substring(0, fileName.Length - ".txt".Length) : fileName;
+            JsonObject replay = state.FindReplay(replayId);
+            return replay == null ? null : (JsonObject)replay.DeepClone();
         }
         #endregion
 

@@ -146,6 +146,14 @@ namespace Talvania.Server
                 string dataText;
                 JsonObject data = form.TryGetValue("data", out dataText) ? Json.Parse(dataText) as JsonObject : null;
                 JsonObject answer = routes.Handle(route, ids, data);
+                if (answer == null)
+                {
+                    // A known route with nothing to give, such as a replay that was never kept.
+                    Log(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " -> 404");
+                    Reply(context, 404, "text/plain", "404 Not Found: " + context.Request.Url.AbsolutePath);
+                    return;
+                }
+
                 Log("POST /" + route + (ids.Length > 0 ? "/" + string.Join("/", ids) : string.Empty) + " -> " + Json.GetString(answer, "code"));
                 Reply(context, 200, "application/json", Json.Write(answer));
             }

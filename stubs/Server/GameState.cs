@@ -22,6 +22,7 @@ namespace Talvania.Server
         private readonly JsonObject seed;
         private readonly Dictionary<string, JsonObject> users = new Dictionary<string, JsonObject>();
         private readonly Dictionary<string, JsonObject> guilds = new Dictionary<string, JsonObject>();
+        private readonly Dictionary<string, JsonObject> replays = new Dictionary<string, JsonObject>();
         private int nextUserNumber = 1;
 
         public GameState(JsonObject seed)
@@ -91,6 +92,20 @@ namespace Talvania.Server
             get { return guilds.Values; }
         }
 
+        /// <summary>
+        /// A raid's replay as the attacker's game encoded it, kept under its id.
+        /// </summary>
+        public void KeepReplay(string replayId, JsonObject replay)
+        {
+            replays[replayId] = replay;
+        }
+
+        public JsonObject FindReplay(string replayId)
+        {
+            JsonObject replay;
+            return replayId != null && replays.TryGetValue(replayId, out replay) ? replay : null;
+        }
+
         public JsonObject FindUser(string userId)
         {
             JsonObject user;
@@ -101,6 +116,11 @@ namespace Talvania.Server
         {
             JsonObject guild;
             return guildId != null && guilds.TryGetValue(guildId, out guild) ? guild : null;
+        }
+
+        public void AddGuild(JsonObject guild)
+        {
+            guilds[Json.GetString(guild, "guildId")] = guild;
         }
 
         public bool RemoveUser(string userId)

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: applies the transactions a client reports to the user's state.
 using System;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace Talvania.Server
@@ -26,6 +27,10 @@ namespace Talvania.Server
         public const int STEAL_EGG = 36;
         public const int STEAL_RESOURCES = 43;
         public const int REMOVE_OBSTACLE = 46;
+        public const int PURCHASE_GIZMO = 37;
+        public const int SET_MINIATURE_EGG_HEATER = 38;
+        public const int SET_STANDARD_EGG_HEATER = 39;
+        public const int REPLAY_ID = 49;
 
         private readonly GameState state;
 
@@ -220,6 +225,45 @@ namespace Talvania.Server
                     }
 
                     list.Remove(element);
+                    return true;
+                }
+
+                case PURCHASE_GIZMO:
+                {
+                    // A gizmo bought to send to a guild mate costs its price in its resource.
+                    JsonNode gizmo = (Json.GetArray(Json.GetObject(state.GameData, "gizmosData"), "gizmos") ?? new JsonArray())
+                        .FirstOrDefault(entry => Json.GetString(entry, "id") == Json.GetString(transaction, "gizmo"));
+                    string resourceCost = Json.GetString(gizmo, "resourceCost");
+                    int cost = Json.GetInt(gizmo, "cost");
+                    if (gizmo == null || cost > Json.GetInt(resources, resourceCost))
+                    {
+                        return false;
+                    }
+
+                    Add(resources, resourceCost, -cost);
+                    return true;
+                }
+
+                case SET_MINIATURE_EGG_HEATER:
+                case SET_STANDARD_EGG_HEATER:
+                {
+                    // The gizmo given with the chat message is used up.
+                    JsonArray gizmos = Json.GetArray(user, "gizmos") ?? new JsonArray();
+                    JsonNode used = gizmos.FirstOrDefault(entry => Json.GetString(entry, "id") == Json.GetString(transaction, "messageId"));
+                    return used != null && gizmos.Remove(used);
+                }
+
+                case REPLAY_ID:
+                {
+                    // The raid's replay is kept under its id, for the storage bucket's route to hand out.
+                    string replayId = Json.GetString(transaction, "replayId");
+                    JsonObject content = Json.Parse(Json.GetString(transaction, "content")) as JsonObject;
+                    if (string.IsNullOrEmpty(replayId) || content == null)
+                    {
+                        return false;
+                    }
+
+                    state.KeepReplay(replayId, content);
                     return true;
                 }
 

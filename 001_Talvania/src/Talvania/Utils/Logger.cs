@@ -8,6 +8,14 @@ namespace Talvania.Utils
 	/// </summary>
 	public static class Logger
 	{
+		/// <summary>
+		/// Tags the message with the name of the object it is about.
+		/// </summary>
+		public static void Log(string message, Object context, DebugLogType type)
+		{
+			Log((context != null ? context.name + ": " : string.Empty) + message, type);
+		}
+
 		public static void Log(string message, DebugLogType type = DebugLogType.INFO)
 		{
 			string text = "[" + type + "] " + message;

@@ -1,0 +1,24 @@
+/// <summary>
+/// An icon whose images come from an icon factory; Setup picks the image by its number.
+/// </summary>
+public abstract class UIIconBase : SimpleSprite
+{
+    private int iconIndex;
+
+    protected abstract IconFactory IconFactory { get; }
+
+    public bool IsVisible
+    {
+        get { return gameObject.activeSelf && !IsHidden(); }
+        set
+        {
+            gameObject.SetActive(value);
+            Hide(!value);
+        }
+    }
+
+    public void Setup(int iconIndex)
+    {
+        this.iconIndex = iconIndex;
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Something the interface can show with a portrait, such as the boot camp with the troop it is
+/// upgrading.
+/// </summary>
+public interface IPortrayable
+{
+}

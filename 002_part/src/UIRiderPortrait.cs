@@ -1,0 +1,6 @@
+/// <summary>
+/// A rider's portrait; its icon is the rider family's number.
+/// </summary>
+public class UIRiderPortrait : UIButtonIcon
+{
+}
