@@ -19,6 +19,34 @@ public class ColorSettings : ScriptableObject
         public Color color = Color.white;
     }
 
+    /// <summary>
+    /// The color of the ground under a selected element, in each family's kingdom.
+    /// </summary>
+    [Serializable]
+    public class GroundColors
+    {
+        public Color ColorSelectedAtAirKingdom = Color.white;
+        public Color ColorSelectedAtEarthingdom = Color.white;
+        public Color ColorSelectedAtFireKingdom = Color.white;
+        public Color ColorSelectedAtWaterKingdom = Color.white;
+    }
+
+    /// <summary>
+    /// The colors of a selected building.
+    /// </summary>
+    [Serializable]
+    public class SelectedBuildingColors
+    {
+        /// <summary>
+        /// The building is where it can't go.
+        /// </summary>
+        public Color ColorInvalid = Color.red;
+    }
+
+    [SerializeField]
+    private GroundColors groundColor = new GroundColors();
+    [SerializeField]
+    private SelectedBuildingColors selectedBuildingColor = new SelectedBuildingColors();
     [SerializeField]
     private List<NamedColor> labelColors = new List<NamedColor>();
     [SerializeField]
@@ -38,6 +66,16 @@ public class ColorSettings : ScriptableObject
             }
             return instance;
         }
+    }
+
+    public GroundColors GroundColor
+    {
+        get { return groundColor; }
+    }
+
+    public SelectedBuildingColors SelectedBuildingColor
+    {
+        get { return selectedBuildingColor; }
     }
 
     /// <summary>

@@ -17,6 +17,8 @@ public class SessionInformation : MonoBehaviour
 
 	public string UserName { get; protected set; }
 
+	public PlayerShield Shield { get; private set; } = new PlayerShield();
+
 	/// <summary>
 	/// Only the first instance is kept, and it lives through scene loads.
 	/// </summary>

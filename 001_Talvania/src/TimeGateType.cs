@@ -12,6 +12,7 @@ public enum TimeGateType
 	Healing,
 	BreedingCooldown,
 	Boost,
+	TroopSummoning,
 
 	DragonHealing = Healing,
 	BREEDING = BreedingCooldown,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Clover.Dragons.Settings;
 
 /// <summary>
 /// Level settings for boosters. Power towers read BoostMagnitude as a percentage and barriers read

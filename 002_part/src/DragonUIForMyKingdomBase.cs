@@ -100,7 +100,7 @@ public abstract class DragonUIForMyKingdomBase : UIForMyTownBase
         // A HUD is created only when the nest has none.
         if (element.Hud == null)
         {
-            element.Hud = widgetFactory.CreatePlaceableElementHud(element);
+            element.Hud = WidgetFactory.CreatePlaceableElementHud(element);
         }
         Hud.ContextualBar.IsVisible = true;
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Talvania.Sound;
 
 public class EnemyKingdomTutorialPreLoadOperations : TutorialPreLoadOperation
 {

@@ -27,7 +27,7 @@ public class GizmoOverBuildingSelectionHelper
         wasInputConsumed = false;
 
         Vector3 touchPosition = Vector3.zero;
-        if ( BuilderInputManager.Instance.ReleasedGameplayTapThisFrame( ref touchPosition ) )
+        if ( BuilderInputManager.Instance.ReleasedGameplayTapThisFrame( out touchPosition ) )
         {
             PlaceableBuildingBase tappedElement = GetTouchedElement( touchPosition );
             if ( tappedElement != null && this.validateBuilding( tappedElement ) )

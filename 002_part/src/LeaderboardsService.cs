@@ -31,12 +31,12 @@ public class LeaderboardsService : ServiceBase
         base.ProcessWebServiceResults(data, url);
     }
 
-    protected override void HandleWebServiceError(Constants.WebServiceErrorCode code, 
+    protected override void HandleWebServiceError(WebServiceErrorCode code, 
             string message) {
         // USER_BANNED and NAUGHTY_USER are dropped here; every other code reaches the base
         // handler.
-        if (code != Constants.WebServiceErrorCode.USER_BANNED) {
-            if (code != Constants.WebServiceErrorCode.NAUGHTY_USER) {
+        if (code != WebServiceErrorCode.USER_BANNED) {
+            if (code != WebServiceErrorCode.NAUGHTY_USER) {
                 base.HandleWebServiceError(code, message);
             }
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Talvania.DragonAge.GameData;
 
 public class TutorialFinishMyKingdomManager : TutorialManagerBase
 {

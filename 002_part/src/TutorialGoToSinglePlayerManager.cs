@@ -1,4 +1,3 @@
-using Talvania.DragonAge.GameData;
 
 public class TutorialGoToSinglePlayerManager : TutorialManagerBase{
 

@@ -1,4 +1,3 @@
-using Talvania.DragonAge.GameData;
 using System.Collections.Generic;
 using UnityEngine;
 

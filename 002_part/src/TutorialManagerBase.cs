@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Talvania.DragonAge.GameData;
 using Talvania.Utils;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Talvania.DragonAge.Utils;
 using UnityEngine;
 
 public class TutorialStepOpenRideWindow : TutorialStepButtonPress

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Talvania.DragonAge.Utils;
-using Talvania.DragonAge.GameData;
 using System;
 
 public class TutorialStepSelectRider : TutorialStep

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Talvania.Utils;
-using Talvania.DragonAge.GameData;
 
 public class TutorialSummoningPortalManager : TutorialManagerBase
 {

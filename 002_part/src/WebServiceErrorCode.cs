@@ -8,6 +8,14 @@ public enum WebServiceErrorCode
 	ServerError = 1,
 	InvalidUserId = 2,
 	BannedUser = 3,
+	/// <summary>
+	/// The leaderboards name the banned user so.
+	/// </summary>
+	USER_BANNED = BannedUser,
+	/// <summary>
+	/// A user the server keeps off the leaderboards for misbehaving.
+	/// </summary>
+	NAUGHTY_USER = 4,
 
 	JsonDecode = 100,
 	JsonResult = 101,

@@ -24,6 +24,17 @@ public class UIPanelManager : MonoBehaviour
         Debug.LogWarning("UIPanelManager " + name + ": no panel with index " + panelIndex);
     }
 
+    /// <summary>Hides the panel shown now and shows the given one at once, without transitions.</summary>
+    public void BringInImmediate(UIPanelBase panel)
+    {
+        if (currentPanel != null && currentPanel != panel)
+        {
+            currentPanel.gameObject.SetActive(false);
+        }
+        currentPanel = panel;
+        panel.gameObject.SetActive(true);
+    }
+
     private void BringIn(UIPanelBase panel)
     {
         if (currentPanel != null && currentPanel != panel)

@@ -1,0 +1,6 @@
+/// <summary>
+/// The HUD of a raided town.
+/// </summary>
+public abstract class HudEnemyTown : HudTownBase
+{
+}

@@ -1,0 +1,44 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The HUD of a town scene. It waits for the town to load, then Initilialize sets it up and it
+/// shows.
+/// </summary>
+public abstract class HudTownBase : MonoBehaviour
+{
+	private bool isVisible;
+
+	public virtual bool IsVisible
+	{
+		get { return isVisible; }
+		set { isVisible = value; }
+	}
+
+	protected virtual void Awake()
+	{
+		StartCoroutine(InitializeWhenTownIsLoaded());
+	}
+
+	/// <summary>
+	/// Runs once, when the town's elements are in place.
+	/// </summary>
+	public virtual void Initilialize()
+	{
+	}
+
+	/// <summary>
+	/// The town manager may wake after this HUD, so the HUD waits for it rather than for its
+	/// delegate.
+	/// </summary>
+	private IEnumerator InitializeWhenTownIsLoaded()
+	{
+		while (TownManager.Instance == null || !TownManager.Instance.IsTownLoaded)
+		{
+			yield return null;
+		}
+
+		Initilialize();
+		IsVisible = true;
+	}
+}

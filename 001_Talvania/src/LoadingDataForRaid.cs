@@ -1,0 +1,14 @@
+/// <summary>
+/// What an enemy town is loaded from for a raid: the enemy, its layout, the troops taken along,
+/// the player's own resources and the chest that can be won.
+/// </summary>
+[System.Serializable]
+public class LoadingDataForRaid
+{
+	public EnemyUserDataManager enemyUserData;
+	public TownLoadingData townLoadingData;
+	public TroopInstanceDescriptions troops = new TroopInstanceDescriptions();
+	public ResourceContainerForRaid myTownResources;
+	public IChestForUI chest;
+	public string revengeOpponentId = string.Empty;
+}

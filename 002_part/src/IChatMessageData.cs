@@ -1,0 +1,6 @@
+/// <summary>
+/// A chat message as a row of the chat's dynamic list.
+/// </summary>
+public interface IChatMessageData : IChatMessage, IDataItem
+{
+}

@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The window that tells about one dragon: its name, level, hit points and fire breath damage. For a
+/// level-up it also shows the values of the next step, and runs the caller's callback once it is
+/// closed. A dragon just hatched is shown at level 1.
+/// </summary>
+public class UIDragonInfo : UIPopUpBase
+{
+    private const string NEXT_VALUE_SEPARATOR = " > ";
+
+    [SerializeField] private UILabel levelLabel;
+    [SerializeField] private UILabel hitPointsLabel;
+    [SerializeField] private UILabel fireBreathLabel;
+
+    private Action levelUpWindowClosed;
+
+    public void SetupForInformation(IDragonLoadingData dragonData)
+    {
+        levelUpWindowClosed = null;
+        Show(dragonData.Subtype, dragonData.Family, dragonData.CurrentType, dragonData.BaseType, dragonData.Level, false);
+    }
+
+    /// <summary>
+    /// The callback runs once, when the window is closed.
+    /// </summary>
+    public void SetupForLevelUp(IDragonLoadingData dragonData, Action onClosed)
+    {
+        levelUpWindowClosed = onClosed;
+        Show(dragonData.Subtype, dragonData.Family, dragonData.CurrentType, dragonData.BaseType, dragonData.Level, true);
+    }
+
+    /// <summary>
+    /// A new-born dragon is at level 1 of the type it hatched as, which is also its base type.
+    /// </summary>
+    public void SetUpForNewBorn(HatcherData data)
+    {
+        levelUpWindowClosed = null;
+        Show(data.Subtype, data.Family, data.Type, data.Type, 1, false);
+    }
+
+    public override void Close()
+    {
+        base.Close();
+        if (levelUpWindowClosed != null)
+        {
+            Action callback = levelUpWindowClosed;
+            levelUpWindowClosed = null;
+            callback();
+        }
+    }
+
+    private void Show(DragonSubtype subtype, DragonFamily family, DragonType currentType, DragonType baseType, int level, bool showFollowing)
+    {
+        DragonGeneralData generalData = MyKingdomManagerBase.Instance.DragonAssets.GetDragonGeneralData(subtype);
+        UIDragonData data = new UIDragonData(generalData, level, currentType, baseType, family);
+
+        titleLabel.Text = DragonHelpers.GetLocalizedDragonName(subtype, family);
+        levelLabel.Text = level.ToString();
+        hitPointsLabel.Text = GetValueText(data.CurrentLevelHitpoints, data.FollowingLevelHitpoints, showFollowing);
+        fireBreathLabel.Text = GetValueText(data.FireBreathDamageOfCurrentLevel, data.FireBreathDamageOfFollowingLevel, showFollowing);
+    }
+
+    /// <summary>
+    /// "120" alone, or "120 > 150" with the next step's value.
+    /// </summary>
+    private string GetValueText(int current, int following, bool showFollowing)
+    {
+        string text = UITools.GetReadableNumber(current);
+        if (showFollowing)
+        {
+            text += NEXT_VALUE_SEPARATOR + UITools.GetReadableNumber(following);
+        }
+        return text;
+    }
+}
