@@ -15,7 +15,7 @@ public class DecorationDataContainer : IContainer
     /// <summary>
     /// cost is public, while subtype and resourceType are set only through serialization.
     /// </summary>
-    [DataSource(DataSourceType.Local)]
+    [DataSource(DataSourceType.Local, defaultValue = 0)]
 	[SerializeField]
 	public int cost;	
 
