@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Talvania.Server;
 using UnityEngine;
 using Xunit;
@@ -21,23 +23,37 @@ public sealed class GameHost : IDisposable
         EngineHost.ResourcesFolder = Path.Combine(RepositoryRoot, "Resources");
         EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "talvania-tests");
         PlayerPrefs.DeleteAll();
+        // The game's resolver keeps what it found in the last test's world.
+        typeof(Locator).GetField("resolver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DragonResolver());
         Server = new GameServer();
         Server.Start();
         ServerSettings.Instance.Domain = Server.Domain;
         ServerSettings.Instance.ChatServerURL = Server.ChatServerURL;
+        ServerSettings.Instance.RankingsDomain = Server.Domain;
     }
 
+    /// <summary>The folder of Talvania.sln, above this source file or the working directory.</summary>
     public static string RepositoryRoot
     {
         get
         {
-            DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(directory.FullName, "Talvania.sln")))
+            foreach (string start in new[] { Path.GetDirectoryName(SourceFile()), Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
             {
-                directory = directory.Parent;
+                for (DirectoryInfo directory = new DirectoryInfo(start); directory != null; directory = directory.Parent)
+                {
+                    if (File.Exists(Path.Combine(directory.FullName, "Talvania.sln")))
+                    {
+                        return directory.FullName;
+                    }
+                }
             }
-            return directory.FullName;
+            throw new DirectoryNotFoundException("Talvania.sln");
         }
+    }
+
+    private static string SourceFile([CallerFilePath] string path = "")
+    {
+        return path;
     }
 
     /// <summary>Steps frames until the condition holds; fails the test when it never does.</summary>

@@ -10,5 +10,8 @@ public class LoadingDataForRaid
 	public TroopInstanceDescriptions troops = new TroopInstanceDescriptions();
 	public ResourceContainerForRaid myTownResources;
 	public IChestForUI chest;
-	public string revengeOpponentId = string.Empty;
+	/// <summary>
+	/// The attacker to take revenge on; null for a raid on whoever the server finds.
+	/// </summary>
+	public string revengeOpponentId;
 }

@@ -99,6 +99,13 @@ public class OriginalBuildings
 			{
 				return prefab;
 			}
+			// A creature's info is on the model it makes when it wakes; the creature knows its
+			// subtype.
+			PlaceableMovingObstacle creature = prefab.GetComponent<PlaceableMovingObstacle>();
+			if (info == null && creature != null && creature.Subtype == subtype)
+			{
+				return prefab;
+			}
 		}
 		return null;
 	}

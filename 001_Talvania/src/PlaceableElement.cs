@@ -25,7 +25,15 @@ public abstract class PlaceableElement : MonoBehaviour
 			}
 			return basicInfo;
 		}
-		protected set { basicInfo = value; }
+		protected set
+		{
+			// An info kept above the behaviour (a creature's model) finds it only this way.
+			basicInfo = value;
+			if (value != null)
+			{
+				value.ElementBehaviour = this;
+			}
+		}
 	}
 
 	public virtual int Subtype

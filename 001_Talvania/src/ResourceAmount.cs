@@ -9,6 +9,7 @@ using UnityEngine;
 public class ResourceAmount : IContainer
 {
 	public int resourceType;
+	[DataSource(DataSourceType.Backend, defaultValue = 0)]
 	public int amount;
 
 	public ResourceAmount()

@@ -130,10 +130,15 @@ public abstract class TownManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds what the town needs before its elements are loaded.
+	/// Builds what the town needs before its elements are loaded: the scene's templates
+	/// (scaffoldings, ruins, fill effects) are gathered before any element asks for a copy.
 	/// </summary>
 	protected virtual void BuildComponents()
 	{
+		if (CommonLevelAssetManager.Instance != null)
+		{
+			CommonLevelAssetManager.Instance.Initiate();
+		}
 	}
 
 	protected virtual void SetAudioSource()

@@ -32,9 +32,15 @@ public class AndroidRewardService : ServiceBase
     {
         Debug.Log(JSON.JsonEncode(data));
         base.ProcessWebServiceResults(data, url);
+    }
+
+    protected override void OnFinishSuccesService()
+    {
         int amountNotUsed = 0;
-        // Reads info after the base processing has run, then stores the amber as resource type 3.
+        // Reads the populated info and stores the amber as resource type 3 before the success is
+        // raised, so its listeners read this gift's AmberReward.
         this.amberReward = (this.info as AddRewardAmberAndroid).Amber;
         MyTownManager.Instance.ResourceContainers.Store(3, this.amberReward, out amountNotUsed);
+        base.OnFinishSuccesService();
     }
 }

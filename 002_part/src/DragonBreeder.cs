@@ -303,8 +303,6 @@ public class DragonBreeder{
     /// Ends only the cooldowns that were active when the conditions were built.
     /// </summary>
     void SkipDragonCooldown(bool dragon1IsInCoolDown, bool dragon2IsInCoolDown){
-        MyTownManager.Instance.ResourceContainers.Spend(BreedingResourceType, breedingConditions.costResourceAmount);
-		
         if(dragon1IsInCoolDown){
             EndDragonCooldown(dragon1.dragonId);
         }

@@ -1,7 +1,10 @@
 /// <summary>
-/// The kind of a dragon. The server sends it by name.
+/// The kind of a dragon. The server sends it by name; the kinds are the ones its game data
+/// (dragonInformation.gameDragons) describes.
 /// </summary>
 public enum DragonSubtype
 {
-	Invalid = -1
+	Invalid = -1,
+	Drake = 0,
+	Wyvern = 1
 }

@@ -27,7 +27,7 @@ public class DragonTracking : ITrackingAPI
         if (IsEnable) {
 			// int.Parse accepts only a whole-number string, so amount * 100 must format without a
 			// fraction or this throws FormatException.
-			int amountInCents = int.Parse((amount*100).ToString());
+			int amountInCents = int.Parse((amount*100).ToString("G7"));
             GA.API.Business.NewEvent(packageName, currencyCode, amountInCents);
 
 			Logger.Log(string.Format("Trace Business event: {0}={1} ==== {2}",

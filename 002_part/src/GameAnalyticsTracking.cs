@@ -28,7 +28,7 @@ public class GameAnalyticsTracking : ITrackingAPI
         {
             // Converts to hundredths via string parsing, so 4.99 becomes 499; a product with a
             // fractional part left over makes the parse throw.
-            var realAmount = Int32.Parse((amount*100).ToString());
+            var realAmount = Int32.Parse((amount*100).ToString("G7"));
             GA.API.Business.NewEvent(packageName, currencyCode, realAmount);
             Logger.Log(String.Format("Trace Business event: {0}={1} ==== {2}", packageName, currencyCode, realAmount), DebugLogType.Tracking);
         }

@@ -251,19 +251,11 @@ public abstract class MyKingdomManagerBase : MyTownManager
     }
 
     /// <summary>
-    /// Pays what skipping the rest of the dragon's healing costs now, and the dragon is healed at
-    /// once.
+    /// The dragon is healed at once. The den's card pays the skip cost itself.
     /// </summary>
     public void SkipDragonHealingTimegate(string dragonId)
     {
         DragonLoadingData dragon = DragonInstanceDescriptions.GetLoadingData(dragonId);
-        TimeGate healing = dragon.GetTimeGate(TimeGateType.Healing);
-        if (healing != null)
-        {
-            ResourceAmount cost = healing.CurrentSkipCost;
-            ResourceContainers.Spend(cost.resourceType, cost.amount);
-        }
-
         StopHealing(dragonId);
         dragon.EndHealingTimegate(dragonStats.GetMaxHitPoints(dragon.Subtype, dragon.Level, dragon.CurrentType, dragon.BaseType));
         Locator.Transactions.EnqueueTransaction(new HealDragonTransaction(dragonId));

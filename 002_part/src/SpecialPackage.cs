@@ -155,12 +155,12 @@ public class SpecialPackage : ISpecialPackage {
     }
 
     /// <summary>
-    /// With no dismiss stored, the mark is 0, so this is false once the starter session has begun.
+    /// The dismiss mark is a time (a day after the dismiss); with none stored, the mark is 0.
     /// </summary>
     private bool HasBeenOfferedToday {
         get {
             int dismissMarkTime = PlayerPrefs.GetInt(PlayerPrefKeyDismissTime, 0);
-            return !HasTimePassedSinceStarterSession(dismissMarkTime);
+            return CurrentSessionTime < dismissMarkTime;
         }
     }
 

@@ -7,6 +7,7 @@ using Talvania.Utils;
 /// </summary>
 public class StartSessionScreen : StartScreenBase
 {
+	[SerializeField] private VersionChecker versionChecker;
 	private SessionUnderAttack sessionUnderAttack;
 	private SyncConflict syncConflict;
 
@@ -46,7 +47,7 @@ public class StartSessionScreen : StartScreenBase
         // exists.
         this.sessionUnderAttack = new SessionUnderAttack();
         this.syncConflict = new SyncConflict();
-		this.StartSessionService();
+		this.versionChecker.StartCheck(this.StartSessionService, this);
     }
 
     private void StartSessionService()

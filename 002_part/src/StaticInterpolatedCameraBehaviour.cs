@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Takes the camera from where it is to fixed parameters in a given time and holds it there. It can
-/// take the camera back to where it started, looking at a point, and then it turns itself off.
+/// Takes the camera from where it is to fixed parameters in a given time. Once there it stays
+/// enabled but leaves the camera to the other behaviours (the raiding camera). It can take the
+/// camera back to where it started, looking at a point, and then it turns itself off.
 /// </summary>
 [Serializable]
 public class StaticInterpolatedCameraBehaviour : ICameraBehaviour
@@ -65,7 +66,6 @@ public class StaticInterpolatedCameraBehaviour : ICameraBehaviour
     {
         if (!IsInterpolating)
         {
-            Apply(cameraParams, targetParams);
             return;
         }
 
@@ -101,12 +101,5 @@ public class StaticInterpolatedCameraBehaviour : ICameraBehaviour
     private static CameraParams Copy(CameraParams cameraParams)
     {
         return new CameraParams(cameraParams.position, cameraParams.rotation, cameraParams.fov);
-    }
-
-    private static void Apply(CameraParams cameraParams, CameraParams values)
-    {
-        cameraParams.position = values.position;
-        cameraParams.rotation = values.rotation;
-        cameraParams.fov = values.fov;
     }
 }

@@ -161,8 +161,8 @@ public abstract class TransactionManager : MonoBehaviour, ITransactionManager
         }
         else
         {
-            // Nothing queued, so only the timer is restarted.
-            ScheduleTransactionsReport();
+            // Nothing queued counts as reported, so whoever waits for a report goes on.
+            OnTransactionsSucceded(null);
         }
     }
 

@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The window that tells about one dragon: its name, level, hit points and fire breath damage. For a
-/// level-up it also shows the values of the next step, and runs the caller's callback once it is
-/// closed. A dragon just hatched is shown at level 1.
+/// level-up it also shows the values of the next step and the level-up button, and runs the
+/// caller's callback once it is closed. A dragon just hatched is shown at level 1.
 /// </summary>
 public class UIDragonInfo : UIPopUpBase
 {
@@ -13,12 +13,27 @@ public class UIDragonInfo : UIPopUpBase
     [SerializeField] private UILabel levelLabel;
     [SerializeField] private UILabel hitPointsLabel;
     [SerializeField] private UILabel fireBreathLabel;
+    [SerializeField] private UIButtonBase levelUpButton;
 
     private Action levelUpWindowClosed;
+    private IDragonLoadingData levelUpDragon;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        levelUpButton.Pressed += OnLevelUpButtonPressed;
+    }
+
+    protected override void OnDestroy()
+    {
+        levelUpButton.Pressed -= OnLevelUpButtonPressed;
+        base.OnDestroy();
+    }
 
     public void SetupForInformation(IDragonLoadingData dragonData)
     {
         levelUpWindowClosed = null;
+        levelUpDragon = null;
         Show(dragonData.Subtype, dragonData.Family, dragonData.CurrentType, dragonData.BaseType, dragonData.Level, false);
     }
 
@@ -28,6 +43,7 @@ public class UIDragonInfo : UIPopUpBase
     public void SetupForLevelUp(IDragonLoadingData dragonData, Action onClosed)
     {
         levelUpWindowClosed = onClosed;
+        levelUpDragon = dragonData;
         Show(dragonData.Subtype, dragonData.Family, dragonData.CurrentType, dragonData.BaseType, dragonData.Level, true);
     }
 
@@ -37,6 +53,7 @@ public class UIDragonInfo : UIPopUpBase
     public void SetUpForNewBorn(HatcherData data)
     {
         levelUpWindowClosed = null;
+        levelUpDragon = null;
         Show(data.Subtype, data.Family, data.Type, data.Type, 1, false);
     }
 
@@ -51,8 +68,24 @@ public class UIDragonInfo : UIPopUpBase
         }
     }
 
+    /// <summary>
+    /// The level-up costs essence, as much as sacrificing the dragon gives; the den checks the
+    /// player has it, then the window closes.
+    /// </summary>
+    private void OnLevelUpButtonPressed(IPressable button)
+    {
+        int cost = MyKingdomManagerBase.Instance.GetEssenceGrated(levelUpDragon);
+        int essence = TownManager.Instance.MyTownResources.GetAmount((int)ResourceType.DragonEssence);
+        if (new DragonDenValidations().ValidateLevelUpConditions(essence, cost) == Availability.OK)
+        {
+            MyKingdomManagerBase.Instance.LevelUpDragon(levelUpDragon.Id);
+            Close();
+        }
+    }
+
     private void Show(DragonSubtype subtype, DragonFamily family, DragonType currentType, DragonType baseType, int level, bool showFollowing)
     {
+        levelUpButton.IsVisible = showFollowing;
         DragonGeneralData generalData = MyKingdomManagerBase.Instance.DragonAssets.GetDragonGeneralData(subtype);
         UIDragonData data = new UIDragonData(generalData, level, currentType, baseType, family);
 

@@ -16,7 +16,7 @@ namespace Talvania.Server
     /// NotificationType name): "text" as TextMessage in the public room; "guildText" and
     /// "askForGizmo" as GuildTextMessage in the guild room, which keeps them as its history
     /// (sent as GuildHistory on registering); "sendGizmo" as SendGizmo; the membership messages
-    /// change the guild in the server's state and go out as UserState.
+    /// change the guild in the server's state and go out as UserState to the user they change.
     /// </summary>
     public class ChatServer
     {
@@ -219,23 +219,14 @@ namespace Talvania.Server
                 }
 
                 case "join":
-                {
-                    string guildId = GetGuildId(body);
-                    SetMembership(userId, guildId, "Regular");
-                    client.GuildId = guildId;
-                    RelayToGuild(null, guildId, GetUserState(userId));
+                    SetMembership(userId, GetGuildId(body), "Regular");
+                    SendUserState(userId);
                     break;
-                }
 
                 case "leave":
-                {
-                    string guildId = client.GuildId;
                     SetMembership(userId, string.Empty, "NoMember");
-                    client.GuildId = string.Empty;
-                    RelayToGuild(null, guildId, GetUserState(userId));
-                    SendTo(sessionId, GetUserState(userId));
+                    SendUserState(userId);
                     break;
-                }
 
                 case "kickOut":
                 case "promote":
@@ -243,25 +234,21 @@ namespace Talvania.Server
                 case "promoteToLeader":
                 {
                     string affectedId = Json.GetString(body, "affectedId");
-                    string guildId = client.GuildId;
                     if (type == "kickOut")
                     {
                         SetMembership(affectedId, string.Empty, "NoMember");
                     }
                     else
                     {
-                        SetMembership(affectedId, guildId, type == "promote" ? "Officer" : type == "demote" ? "Regular" : "Leader");
+                        SetMembership(affectedId, client.GuildId, type == "promote" ? "Officer" : type == "demote" ? "Regular" : "Leader");
                     }
 
-                    JsonObject userState = GetUserState(affectedId);
-                    RelayToGuild(null, guildId, userState);
-                    foreach (KeyValuePair<string, ChatClient> other in clients.Where(pair => pair.Value.UserId == affectedId).ToList())
+                    SendUserState(affectedId);
+                    if (type == "promoteToLeader")
                     {
-                        other.Value.GuildId = Json.GetString(userState, "guildId");
-                        if (other.Value.GuildId != guildId)
-                        {
-                            SendTo(other.Key, userState);
-                        }
+                        // The leader hands the guild over and stays on as an officer.
+                        SetMembership(userId, client.GuildId, "Officer");
+                        SendUserState(userId);
                     }
                     break;
                 }
@@ -406,6 +393,20 @@ namespace Talvania.Server
             if (history.Count > HISTORY_LENGTH)
             {
                 history.RemoveAt(0);
+            }
+        }
+
+        /// <summary>
+        /// The game reads a UserState as its own player's guild and rank, so it goes only to the
+        /// clients of the user it tells of; their room follows the user's guild.
+        /// </summary>
+        private void SendUserState(string userId)
+        {
+            JsonObject userState = GetUserState(userId);
+            foreach (KeyValuePair<string, ChatClient> client in clients.Where(pair => pair.Value.UserId == userId).ToList())
+            {
+                client.Value.GuildId = Json.GetString(userState, "guildId");
+                SendTo(client.Key, userState);
             }
         }
 

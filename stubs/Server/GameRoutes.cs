@@ -58,6 +58,7 @@ namespace Talvania.Server
                 { "user/setRiderFamily", SetRiderFamily },
                 { "user/setRalratiaReward", SetRalratiaReward },
                 { "user/addAmber", AddAmber },
+                { "user/addSpecialPackage", AddSpecialPackage },
                 { "replays/download", DownloadReplay }
             };
         }
@@ -255,13 +256,15 @@ namespace Talvania.Server
                 ["loot"] = new JsonObject(),
                 ["myAchievementsData"] = Json.Clone(Json.GetArray(user, "achievements")) ?? new JsonArray(),
                 ["questsData"] = Json.Clone(Json.GetArray(user, "quests")) ?? new JsonArray(),
-                ["currentMission"] = Json.Clone(Json.GetArray(user, "currentMission")) ?? new JsonArray()
+                ["currentMission"] = GetCurrentMissions(user)
             };
 
             foreach (string key in new[] { "buildingsData", "obstaclesData", "decorationsData", "troopsData", "dragonInformation", "storeData", "gizmosData", "achievementsData", "missionsData", "calculationParameters" })
             {
                 session[key] = Json.Clone(state.GameData[key]);
             }
+
+            session["missionsData"] = GetMissions(user);
 
             return session;
         }
@@ -432,9 +435,48 @@ namespace Talvania.Server
                 ["newInboxMessages"] = TakeInbox(user, false),
                 ["myAchievementsData"] = Json.Clone(Json.GetArray(user, "achievements")) ?? new JsonArray(),
                 ["questsData"] = Json.Clone(Json.GetArray(user, "quests")) ?? new JsonArray(),
-                ["missionsData"] = Json.Clone(state.GameData["missionsData"]) ?? new JsonArray(),
+                ["missionsData"] = GetMissions(user),
                 ["missionCounters"] = Json.Clone(Json.GetObject(user, "missionCounters")) ?? new JsonObject()
             };
+        }
+
+        /// <summary>
+        /// The game's daily missions, each in the user's state of it: one claimed stays claimed.
+        /// The user keeps only the identifier and state of its current missions.
+        /// </summary>
+        private JsonArray GetMissions(JsonObject user)
+        {
+            JsonArray missions = Json.Clone(state.GameData["missionsData"]) as JsonArray ?? new JsonArray();
+            foreach (JsonNode current in Json.GetArray(user, "currentMission") ?? new JsonArray())
+            {
+                foreach (JsonNode mission in missions)
+                {
+                    if (Json.GetString(mission, "identifier") == Json.GetString(current, "identifier") && Json.GetString(current, "state").Length > 0)
+                    {
+                        mission["state"] = Json.GetString(current, "state");
+                    }
+                }
+            }
+
+            return missions;
+        }
+
+        /// <summary>
+        /// The user's current daily missions, whole, as the session gives them.
+        /// </summary>
+        private JsonArray GetCurrentMissions(JsonObject user)
+        {
+            var identifiers = new HashSet<string>((Json.GetArray(user, "currentMission") ?? new JsonArray()).Select(current => Json.GetString(current, "identifier")));
+            var current = new JsonArray();
+            foreach (JsonNode mission in GetMissions(user))
+            {
+                if (identifiers.Contains(Json.GetString(mission, "identifier")))
+                {
+                    current.Add(mission.DeepClone());
+                }
+            }
+
+            return current;
         }
         #endregion
 
@@ -497,7 +539,7 @@ namespace Talvania.Server
                 ["enemyTroopsData"] = new JsonObject { ["troopsData"] = Json.Clone(Json.GetArray(enemy, "troops")) ?? new JsonArray() },
                 ["enemyDragonsData"] = new JsonObject { ["dragonsData"] = Json.Clone(Json.GetArray(enemy, "dragons")) ?? new JsonArray() },
                 ["myTownResources"] = GetResourceList(user),
-                ["chest"] = new JsonObject()
+                ["chest"] = new JsonObject { ["resources"] = new JsonObject { ["list"] = new JsonArray() } }
             });
         }
 
@@ -1047,6 +1089,42 @@ namespace Talvania.Server
             {
                 ["wasSuccess"] = known,
                 ["amber"] = Json.GetInt(resources, "Amber")
+            });
+        }
+
+        /// <summary>
+        /// A purchase of a special package: the receipt's product is the package's id in the store
+        /// data, and its content goes to the user. The answer holds the user's amber after it and
+        /// the essence it gave; a receipt of no known package fails and gives nothing.
+        /// </summary>
+        private JsonObject AddSpecialPackage(string[] ids, JsonObject data)
+        {
+            JsonObject user = ids.Length > 0 ? state.FindUser(ids[0]) : null;
+            if (user == null)
+            {
+                return Error(INVALID_USER_ID, "No user " + (ids.Length > 0 ? ids[0] : string.Empty));
+            }
+
+            JsonObject resources = Json.GetObject(user, "resources");
+            string product = Json.AsString(FindKey(data, "productIdentifier"));
+            JsonNode package = (Json.GetArray(Json.GetObject(state.GameData, "storeData"), "specialPackages") ?? new JsonArray())
+                .FirstOrDefault(entry => !string.IsNullOrEmpty(product) && Json.GetString(entry, "id") == product);
+            int essence = 0;
+            foreach (JsonNode resource in Json.GetArray(Json.GetObject(package, "content"), "list") ?? new JsonArray())
+            {
+                string type = Json.GetString(resource, "type");
+                resources[type] = Json.GetInt(resources, type) + Json.GetInt(resource, "amount");
+                if (type == "Essence")
+                {
+                    essence += Json.GetInt(resource, "amount");
+                }
+            }
+
+            return Ok(new JsonObject
+            {
+                ["wasSuccess"] = package != null,
+                ["amber"] = Json.GetInt(resources, "Amber"),
+                ["essence"] = essence
             });
         }
         #endregion

@@ -16,6 +16,8 @@ namespace Talvania.Server
         public const int UPDATE_USER_NAME = 1;
         public const int ELEMENT_UPGRADE = 2;
         public const int ELEMENT_RELOCATION = 3;
+        public const int CANCEL_TIMEGATE = 4;
+        public const int SKIP_TIMEGATE = 6;
         public const int COLLECT_RESOURCE = 5;
         public const int PLACE_ELEMENT = 7;
         public const int BUY_RESOURCE = 8;
@@ -23,14 +25,21 @@ namespace Talvania.Server
         public const int CREATE_TROOPS = 14;
         public const int CANCEL_TROOPS = 15;
         public const int SET_RIDER_FAMILY = 18;
+        public const int BUILDING_HEALTH = 26;
         public const int SACRIFICE_DRAGON = 31;
         public const int STEAL_EGG = 36;
         public const int STEAL_RESOURCES = 43;
         public const int REMOVE_OBSTACLE = 46;
+        public const int HUNT_OBSTACLE = 47;
         public const int PURCHASE_GIZMO = 37;
         public const int SET_MINIATURE_EGG_HEATER = 38;
         public const int SET_STANDARD_EGG_HEATER = 39;
+        public const int CLAIM_ACHIEVEMENT = 40;
         public const int REPLAY_ID = 49;
+
+        /// <summary>Marks of an element whose construction or upgrade may still be cancelled.</summary>
+        private const string UNDER_CONSTRUCTION = "underConstruction";
+        private const string UPGRADING = "upgrading";
 
         private readonly GameState state;
 
@@ -59,6 +68,12 @@ namespace Talvania.Server
                 if (transaction == null)
                 {
                     continue;
+                }
+
+                // The game sends each transaction in its queue place: {"pos": n, "data": {...}}.
+                if (transaction["data"] is JsonObject positioned)
+                {
+                    transaction = positioned;
                 }
 
                 if (ApplyOne(user, enemy, transaction))
@@ -99,6 +114,8 @@ namespace Talvania.Server
 
                     Collect(user, element, GetCollected(transaction));
                     element["level"] = Json.GetInt(element, "level", 1) + 1;
+                    element.Remove(UNDER_CONSTRUCTION);
+                    element[UPGRADING] = true;
                     return true;
                 }
 
@@ -139,7 +156,46 @@ namespace Talvania.Server
                     }
 
                     string listName = KingdomData.GetListForSubtype(state.GameData, subtype);
-                    Json.GetArray(kingdom, listName).Add(KingdomData.CreateBuilding(state.GameData, listName, elementId, subtype, tile, 1));
+                    JsonObject building = KingdomData.CreateBuilding(state.GameData, listName, elementId, subtype, tile, 1);
+                    building[UNDER_CONSTRUCTION] = true;
+                    Json.GetArray(kingdom, listName).Add(building);
+                    return true;
+                }
+
+                case CANCEL_TIMEGATE:
+                {
+                    // A cancelled construction leaves the kingdom; a cancelled upgrade gives the
+                    // level back. The marks stay until a skip or the next change, as the server
+                    // keeps no time.
+                    JsonObject element = KingdomData.FindElement(kingdom, GetElementId(transaction), out list);
+                    if (element == null)
+                    {
+                        return false;
+                    }
+
+                    if (Json.GetBool(element, UNDER_CONSTRUCTION))
+                    {
+                        list.Remove(element);
+                    }
+                    else if (Json.GetBool(element, UPGRADING))
+                    {
+                        element["level"] = Json.GetInt(element, "level", 1) - 1;
+                        element.Remove(UPGRADING);
+                    }
+
+                    return true;
+                }
+
+                case SKIP_TIMEGATE:
+                {
+                    JsonObject element = KingdomData.FindElement(kingdom, GetElementId(transaction), out list);
+                    if (element == null)
+                    {
+                        return false;
+                    }
+
+                    element.Remove(UNDER_CONSTRUCTION);
+                    element.Remove(UPGRADING);
                     return true;
                 }
 
@@ -195,28 +251,28 @@ namespace Talvania.Server
                     Add(Json.GetObject(user, "missionCounters"), "stolenEggs", 1);
                     return true;
 
+                case BUILDING_HEALTH:
+                {
+                    // In a raid on a player the amounts robbed by a hit travel with the building's
+                    // health: "centroid" holds {"lambda": resource type, "lemma": amount} for each.
+                    bool stole = false;
+                    foreach (JsonNode stolen in Json.GetArray(transaction, "centroid") ?? new JsonArray())
+                    {
+                        stole |= Steal(user, enemy, GetName(Json.GetAny(stolen, "lambda"), "resourceTypes"), Json.GetInt(stolen, "lemma"));
+                    }
+
+                    return stole;
+                }
+
                 case STEAL_RESOURCES:
                 {
                     string type = GetName(Json.GetAny(transaction, "resourceTypeStolen", "resourceType", "type"), "resourceTypes");
                     int amount = Json.AsInt(Json.GetAny(transaction, "resourceAmountStolen", "amountStolen", "amount"));
-                    if (string.IsNullOrEmpty(type) || amount <= 0)
-                    {
-                        return false;
-                    }
-
-                    if (enemy != null)
-                    {
-                        JsonObject enemyResources = Json.GetObject(enemy, "resources");
-                        amount = Math.Min(amount, Json.GetInt(enemyResources, type));
-                        Add(enemyResources, type, -amount);
-                    }
-
-                    Add(resources, type, amount);
-                    Add(Json.GetObject(user, "missionCounters"), "stolen" + type, amount);
-                    return true;
+                    return Steal(user, enemy, type, amount);
                 }
 
                 case REMOVE_OBSTACLE:
+                case HUNT_OBSTACLE:
                 {
                     JsonObject element = KingdomData.FindElement(kingdom, GetElementId(transaction), out list);
                     if (element == null)
@@ -267,9 +323,161 @@ namespace Talvania.Server
                     return true;
                 }
 
+                case CLAIM_ACHIEVEMENT:
+                    return ClaimReward(user, Json.GetString(transaction, "identifier"));
+
                 default:
                     return false;
             }
+        }
+
+        /// <summary>
+        /// The claim of a challenge's reward by its identifier: a completed quest (the next one
+        /// becomes active), the current daily mission once its counter reaches its amount, or
+        /// every reached and unclaimed milestone of an achievement. The rewards join the user's
+        /// resources; none is given twice.
+        /// </summary>
+        private bool ClaimReward(JsonObject user, string identifier)
+        {
+            JsonArray quests = Json.GetArray(user, "quests") ?? new JsonArray();
+            for (int i = 0; i < quests.Count; i++)
+            {
+                if (Json.GetString(quests[i], "identifier") == identifier)
+                {
+                    if (Json.GetString(quests[i], "state") != "Complete")
+                    {
+                        return false;
+                    }
+
+                    quests[i]["state"] = "Claimed";
+                    if (i + 1 < quests.Count && Json.GetString(quests[i + 1], "state") != "Claimed")
+                    {
+                        quests[i + 1]["state"] = "Acitve";
+                    }
+
+                    GiveReward(user, Json.GetObject(quests[i], "milestone"));
+                    return true;
+                }
+            }
+
+            JsonNode mission = FindByIdentifier(Json.GetArray(user, "currentMission"), identifier);
+            if (mission != null)
+            {
+                JsonNode definition = FindByIdentifier(Json.GetArray(state.GameData, "missionsData"), identifier);
+                if (definition == null || Json.GetString(mission, "state") == "Claimed"
+                    || GetMissionProgress(user, definition) < Json.GetInt(definition, "amount"))
+                {
+                    return false;
+                }
+
+                mission["state"] = "Claimed";
+                GiveReward(user, Json.GetObject(definition, "milestone"));
+                return true;
+            }
+
+            JsonNode achievement = FindByIdentifier(Json.GetArray(state.GameData, "achievementsData"), identifier);
+            JsonNode progress = FindByIdentifier(Json.GetArray(user, "achievements"), identifier);
+            if (achievement == null || progress == null)
+            {
+                return false;
+            }
+
+            JsonArray claimed = Json.GetArray(progress, "claimedMilestones");
+            if (claimed == null)
+            {
+                claimed = new JsonArray();
+                progress["claimedMilestones"] = claimed;
+            }
+
+            bool rewarded = false;
+            JsonArray milestones = Json.GetArray(achievement, "milestones") ?? new JsonArray();
+            for (int i = 0; i < milestones.Count; i++)
+            {
+                while (claimed.Count <= i)
+                {
+                    claimed.Add(false);
+                }
+
+                if (claimed[i]?.GetValue<bool>() != true && Json.GetInt(milestones[i], "mark") <= Json.GetInt(progress, "progress"))
+                {
+                    claimed[i] = true;
+                    GiveReward(user, milestones[i] as JsonObject);
+                    rewarded = true;
+                }
+            }
+
+            return rewarded;
+        }
+
+        private static JsonNode FindByIdentifier(JsonArray list, string identifier)
+        {
+            return (list ?? new JsonArray()).FirstOrDefault(entry => !string.IsNullOrEmpty(identifier) && Json.GetString(entry, "identifier") == identifier);
+        }
+
+        /// <summary>
+        /// A daily mission's progress, from the user's counter of what its category counts.
+        /// </summary>
+        private static int GetMissionProgress(JsonObject user, JsonNode mission)
+        {
+            JsonObject counters = Json.GetObject(user, "missionCounters");
+            string resource = Json.GetString(mission, "type") == "Lumber" ? "Lumber" : "Iron";
+            switch (Json.GetString(mission, "category"))
+            {
+                case "Attack":
+                    return Json.GetInt(counters, "troopsDeployed");
+                case "Collect":
+                    return Json.GetInt(counters, "collected" + resource);
+                case "Destroy":
+                    return Json.GetInt(counters, "destroyedDrakecapults");
+                case "Hatch":
+                    return Json.GetInt(counters, "hatchedEggs");
+                case "Sacrifice":
+                    return Json.GetInt(counters, "sacrificedDragons");
+                case "Snatch":
+                    return Json.GetInt(counters, "stolenEggs");
+                case "Steal":
+                    return Json.GetInt(counters, "stolen" + resource);
+                case "Win":
+                    return Json.GetInt(counters, "winnedRaids");
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
+        /// A milestone's reward ({"type", "amount"}) joins the user's resources.
+        /// </summary>
+        private void GiveReward(JsonObject user, JsonObject milestone)
+        {
+            JsonObject reward = Json.GetObject(milestone, "reward");
+            string type = GetName(Json.GetAny(reward, "type"), "resourceTypes");
+            if (!string.IsNullOrEmpty(type))
+            {
+                Add(Json.GetObject(user, "resources"), type, Json.GetInt(reward, "amount"));
+            }
+        }
+
+        /// <summary>
+        /// What is stolen in a raid joins the user's resources; in a raid on a player it leaves
+        /// the enemy's, up to what the enemy has.
+        /// </summary>
+        private static bool Steal(JsonObject user, JsonObject enemy, string type, int amount)
+        {
+            if (string.IsNullOrEmpty(type) || amount <= 0)
+            {
+                return false;
+            }
+
+            if (enemy != null)
+            {
+                JsonObject enemyResources = Json.GetObject(enemy, "resources");
+                amount = Math.Min(amount, Json.GetInt(enemyResources, type));
+                Add(enemyResources, type, -amount);
+            }
+
+            Add(Json.GetObject(user, "resources"), type, amount);
+            Add(Json.GetObject(user, "missionCounters"), "stolen" + type, amount);
+            return true;
         }
 
         /// <summary>

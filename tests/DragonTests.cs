@@ -1,0 +1,255 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Talvania.Server;
+using UnityEngine;
+using Xunit;
+
+// Jobs 11 (dragon den), 12 (breeding and eggs) and 13 (riders), reported to the server stand-in.
+public class DragonTests
+{
+    // The player's dragons (the server's ids end in hex digits, as the local notifications read them).
+    private const string DRAKE_1 = "aldric-drake-0000d1";
+    private const string DRAKE_2 = "aldric-drake-0000d2";
+    private const string DRAKE_3 = "aldric-drake-0000d3";
+    private const string WYVERN_1 = "aldric-wyvern-0000e1";
+    private const string WYVERN_2 = "aldric-wyvern-0000e2";
+
+    // Job 11: the den selects and deselects dragons for raids, heals one at once, levels one up,
+    // evolves one with two others as materials and sacrifices one; the server gets each change.
+    [Fact]
+    public void DenSelectsHealsLevelsUpEvolvesAndSacrificesDragons()
+    {
+        using var host = new GameHost();
+        MyKingdomManager manager = Kingdom.Load(host);
+        DragonLoadingDataList dragons = manager.DragonInstanceDescriptions;
+        UIDragonInfo dragonWindow = DragonKingdom.DragonWindow();
+
+        manager.TrySelectDragonForRaid(WYVERN_1);
+        manager.DeselectDragonForRaid(DRAKE_2);
+        manager.SkipDragonHealingTimegate(DRAKE_3);
+        bool levelUpClosed = false;
+        dragonWindow.IsVisible = true;
+        dragonWindow.SetupForLevelUp(dragons.GetLoadingData(DRAKE_2), () => levelUpClosed = true);
+        EngineHost.Step(0.1f);
+        DragonKingdom.LevelUpButton(dragonWindow).Press();
+        Assert.True(levelUpClosed);
+        Assert.Equal(2, dragons.GetLoadingData(DRAKE_2).Level);
+        DragonEvolution evolution = new DragonEvolution();
+        evolution.Initialize();
+        evolution.SelectDragon(dragons.GetLoadingData(DRAKE_2));
+        evolution.SelectDragon(dragons.GetLoadingData(DRAKE_3));
+        bool evolved = false;
+        evolution.TryEvolve(dragons.GetLoadingData(DRAKE_1), () => evolved = true, null);
+        int essence;
+        string level;
+        manager.OnSacrificedDragon(dragons.GetLoadingData(WYVERN_2), out essence, out level);
+
+        Assert.True(evolved);
+        Assert.Equal(new[] { DRAKE_1, WYVERN_1 }, dragons.Datas.Select(d => d.Id));
+        Assert.Equal(DragonType.Uncommon, dragons.GetLoadingData(DRAKE_1).CurrentType);
+        Assert.Equal(40 - 10, manager.ResourceContainers.GetAmount((int)ResourceType.Essence));
+        Assert.Equal(25, essence);
+        int logCount = DragonKingdom.LoggedTypes(host).Length;
+        Kingdom.Report(host);
+        Assert.Equal(new[] { 29, 30, 32, 33, 48, 31 }, DragonKingdom.LoggedTypes(host).Skip(logCount));
+        lock (host.Server.State.Lock)
+        {
+            Assert.Equal(WYVERN_1, (string)Json.GetArray(Kingdom.User(host), "transactionLog")[logCount]["dragonId"]);
+            Assert.Equal(1, Json.GetInt(Json.GetObject(Kingdom.User(host), "missionCounters"), "sacrificedDragons"));
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 12: two dragons are bred in the breeding tunnel: the server picks the egg, which goes
+    // to the free nest, is paid for and starts both parents' cooldowns; once hatched the new
+    // dragon joins the player's dragons and the raid team, and the hatch is reported.
+    [Fact]
+    public void DragonsAreBredAndTheEggHatches()
+    {
+        using var host = new GameHost();
+        MyKingdomManager kingdom = DragonKingdom.LoadWithTunnel(host);
+        PlaceableBreedingTunnel tunnel = (PlaceableBreedingTunnel)kingdom.SelectedElement;
+        PlaceableDragonNest nest = kingdom.DragonNests.Single();
+        UIDragonInfo dragonWindow = DragonKingdom.DragonWindow();
+        List<DragonBreedingItemData> items = tunnel.DragonsData;
+
+        DragonBreeder breeder = new DragonBreeder();
+        breeder.BreedingEnabled += () => breeder.TryToBreed(0);
+        breeder.SetUp(items.Find(d => d.dragonId == DRAKE_1), items.Find(d => d.dragonId == DRAKE_2));
+        Assert.Equal(Availability.OK, breeder.ValidateStartBreed(false));
+        host.RunUntil(() => nest.HasAnEgg, 300);
+
+        Assert.Equal(DragonType.Common, nest.EggType);
+        Assert.Equal(4200 - 400, kingdom.ResourceContainers.GetAmount((int)ResourceType.Lumber));
+        Assert.True(breeder.DragonIsInCooldown(DRAKE_1) && breeder.DragonIsInCooldown(DRAKE_2));
+        lock (host.Server.State.Lock)
+        {
+            Assert.Equal("Common", (string)Kingdom.ServerKingdomElements(host).Single(e => (string)e["id"] == nest.BasicInfo.ElementID)["egg"]["type"]);
+        }
+
+        int amber = kingdom.ResourceContainers.GetAmount((int)ResourceType.Amber);
+        bool hatchReported = false;
+        ((TransactionManager)Locator.Transactions).SucceededReportDelegate += () => hatchReported = true;
+        PreEditionOperationValidator.ValidateSkipTimegate(nest, null, null);
+        Assert.True(kingdom.ResourceContainers.GetAmount((int)ResourceType.Amber) < amber);
+        host.RunUntil(() => hatchReported, 300);
+        DragonLoadingData hatched = kingdom.DragonInstanceDescriptions.Datas.Last();
+        Assert.Equal(6, kingdom.DragonInstanceDescriptions.Datas.Count);
+        Assert.Equal(DragonSubtype.Drake, hatched.Subtype);
+        Assert.True(hatched.IsSelectedForRaid);
+        Assert.True(dragonWindow.IsVisible);
+        Kingdom.Report(host);
+        Assert.Equal(new[] { 11, 29 }, DragonKingdom.LoggedTypes(host).TakeLast(2));
+        lock (host.Server.State.Lock)
+        {
+            Assert.Equal(hatched.Id, (string)Json.GetArray(Kingdom.User(host), "transactionLog").Last()["dragonId"]);
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 13: the rider is switched from the HUD's rider window: a family is picked, the switch
+    // confirmed and paid in amber, and the server keeps the new family.
+    [Fact]
+    public void RiderIsSwitchedAndPaid()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            Kingdom.User(host)["resources"]["Amber"] = 600;
+        }
+        MyKingdomManager kingdom = Kingdom.Load(host);
+        UIButtonText accept = DragonKingdom.CreatePopUp();
+        Dictionary<DragonFamily, UIRiderButton> riders = new[] { DragonFamily.Fire, DragonFamily.Water, DragonFamily.Earth, DragonFamily.Air }
+            .ToDictionary(f => f, f => Kingdom.Create<UIRiderButton>(f + " rider", r => { r.button = Kingdom.Create<UIButtonBase>("Button"); r.family = f; Kingdom.Set(r, "selectionMark", new GameObject("Mark")); }));
+        DragonUIButtonResources switchButton = Kingdom.Create<DragonUIButtonResources>("Switch", b => Kingdom.Set(b, "indicator", Kingdom.Create<UIResourceIndicator>("Cost", i =>
+        {
+            Kingdom.Set(i, "icon", Kingdom.Create<UIIcon>("Icon"));
+            Kingdom.Set(i, "amountLabel", Kingdom.Create<UILabel>("Amount"));
+        })));
+        UISwitchRider switchRider = new UISwitchRider();
+        Kingdom.Set(switchRider, "switchButton", switchButton);
+        Kingdom.Set(switchRider, "container", new GameObject("Switch rider"));
+        UISelectRider selectRider = new UISelectRider();
+        Kingdom.Set(selectRider, "okButton", Kingdom.Create<UIButtonBase>("Ok"));
+        Kingdom.Set(selectRider, "container", new GameObject("Select rider"));
+        UIMessageSelectRider window = Kingdom.Create<UIMessageSelectRider>("Rider window", w =>
+        {
+            Kingdom.Set(w, "selectRider", selectRider);
+            Kingdom.Set(w, "switchRider", switchRider);
+            Kingdom.Set(w, "riderButtons", riders.Values.ToList());
+            Kingdom.Set(w, "answerLabel", Kingdom.Create<UIRiderAnswerLabel>("Answer", a => Kingdom.Set(a, "label", Kingdom.Create<UILabel>("Label"))));
+        });
+
+        window.ShowForSwitch();
+        EngineHost.Step(0.1f);
+        riders[DragonFamily.Earth].button.Press();
+        switchButton.Press();
+        EngineHost.Step(0.1f);
+        accept.Press();
+
+        Assert.Equal(DragonFamily.Earth, DragonGlobalParams.Instance.RiderFamily);
+        Assert.Equal(100, kingdom.ResourceContainers.GetAmount((int)ResourceType.Amber));
+        host.RunUntil(() =>
+        {
+            lock (host.Server.State.Lock)
+            {
+                return (string)Kingdom.User(host)["riderFamily"] == "Earth";
+            }
+        }, 300);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
+
+/// <summary>
+/// The kingdom world of these tests (Kingdom, in KingdomTests) with what the dragon jobs add to the
+/// scene: a breeding tunnel, the egg the nests show, the contextual bar of a selected building, the
+/// dragon window and the message pop-up.
+/// </summary>
+internal static class DragonKingdom
+{
+    /// <summary>
+    /// The kingdom with a breeding tunnel, which the server keeps too, selected as the player
+    /// selects it to breed.
+    /// </summary>
+    public static MyKingdomManager LoadWithTunnel(GameHost host)
+    {
+        lock (host.Server.State.Lock)
+        {
+            ((JsonArray)Kingdom.User(host)["kingdom"]["commonBuildingsData"]).Add(new JsonObject
+            {
+                ["id"] = "aldric-breedingTunnel1", ["subtype"] = "BreedingTunnel", ["level"] = 1,
+                ["lowestTile"] = new JsonObject { ["row"] = 5, ["column"] = 5 }
+            });
+        }
+        // The scene's egg, which the nests show copies of.
+        Kingdom.Create<DragonEgg>("Common egg", egg => Kingdom.Set(egg, "type", DragonType.Common));
+        MyKingdomManager kingdom = Kingdom.Load(host);
+        // What a selected building shows: its contextual bar, with no buttons here.
+        Kingdom.Create<DragonUIWrapper>("UI wrapper");
+        Kingdom.Set(Locator.UIForMyTown.Hud, "contextualBar", Kingdom.Create<MyKingdomContextualBar>("Contextual bar", bar => Kingdom.Set(bar, "buttonsInfo", new MyKingdomContextualBar.DragonButtonInformation[0])));
+        kingdom.DragonNests.Single().BasicInfo.gameObject.AddComponent<AudioSource>();
+        kingdom.TownEditionHelper.SelectElement(kingdom.Buildings.Select(b => b.ElementBehaviour).OfType<PlaceableBreedingTunnel>().Single());
+        return kingdom;
+    }
+
+    /// <summary>The kingdom's dragon window (information, level-up, new-born), as the UI's windows give it.</summary>
+    public static UIDragonInfo DragonWindow()
+    {
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        UIDragonInfo prefab = Child<UIDragonInfo>(prefabs.transform, "Dragon info");
+        foreach (string label in new[] { "titleLabel", "levelLabel", "hitPointsLabel", "fireBreathLabel" })
+        {
+            Kingdom.Set(prefab, label, Child<UILabel>(prefab.transform, label));
+        }
+        Kingdom.Set(prefab, "levelUpButton", Child<UIButtonBase>(prefab.transform, "levelUpButton"));
+        IServiceLocator windows = Locator.UIForMyTown.ServiceLocator;
+        Kingdom.Set(windows, "DragonInfo", prefab);
+        windows.Initialize(((Component)Locator.UIForMyTown).transform);
+        return windows.GetService<UIDragonInfo>();
+    }
+
+    public static UIButtonBase LevelUpButton(UIDragonInfo window)
+    {
+        return (UIButtonBase)typeof(UIDragonInfo).GetField("levelUpButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+    }
+
+    private static T Child<T>(Transform parent, string name) where T : Component
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent;
+        return child.AddComponent<T>();
+    }
+
+    public static int[] LoggedTypes(GameHost host)
+    {
+        lock (host.Server.State.Lock)
+        {
+            return (Json.GetArray(Kingdom.User(host), "transactionLog") ?? new JsonArray()).Select(t => (int)t["type"]).ToArray();
+        }
+    }
+
+    /// <summary>
+    /// The game's message pop-up, in place of the one its resources would give, and the scene's
+    /// messages; the pop-up's accept button is returned.
+    /// </summary>
+    public static UIButtonText CreatePopUp()
+    {
+        Kingdom.Create<CommonMessages>("Messages");
+        UIButtonText accept = Kingdom.Create<UIButtonText>("Accept");
+        UIPopUp popUp = Kingdom.Create<UIPopUp>("Pop-up", p =>
+        {
+            Kingdom.Set(p, "titleLabel", Kingdom.Create<UILabel>("Title"));
+            Kingdom.Set(p, "descriptionLabel", Kingdom.Create<UILabel>("Description"));
+            Kingdom.Set(p, "acceptButton", accept);
+            Kingdom.Set(p, "resourceButton", Kingdom.Create<UIButtonText>("Resource"));
+            Kingdom.Set(p, "closeButton", Kingdom.Create<UIButtonBase>("Close"));
+        });
+        popUp.IsVisible = false;
+        object resolver = typeof(Locator).GetField("resolver", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Kingdom.Set(resolver, "popUpDisplayer", new UIPopUpManager(popUp, popUp));
+        return accept;
+    }
+}

@@ -1,0 +1,353 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Talvania.Server;
+using UnityEngine;
+using Xunit;
+
+// Jobs 14 and 15: a raid on another player and a level of the single player campaign, reported to
+// the server stand-in.
+public class RaidTests
+{
+    [Fact]
+    public void RaidOnAPlayerStealsTheCastlesResources()
+    {
+        using var host = new GameHost();
+        Raid.StartSession(host, Raid.ATTACKER);
+        JsonObject attacker = host.Server.State.FindUser(Raid.ATTACKER);
+        JsonObject enemy = host.Server.State.FindUser(Raid.ENEMY);
+        int lumber = Json.GetInt(Json.GetObject(attacker, "resources"), "Lumber");
+        int enemyLumber = Json.GetInt(Json.GetObject(enemy, "resources"), "Lumber");
+
+        // The opponent the server finds is fetched into the loader's raid data.
+        Raid.FetchEnemy(host);
+        Assert.Equal(Raid.ENEMY, LevelLoader.Instance.DataForRaid.enemyUserData.UserID);
+
+        // The enemy's castle, which holds its resources, is loaded into the PVP scene.
+        PVPKingdomManager manager = Raid.CreatePvpScene();
+        AttackableCastle castle = (AttackableCastle)Raid.LoadTown(manager, Raid.ENEMY + "-castle")[0];
+
+        // A troop walks to it and hits it, on its animation's damage events, until it falls.
+        SimpleMeleeTroopAtEnemyKingdom troop = Raid.CreateTroop(castle.Position + new Vector3(4, 0, 0), 1500);
+        AnimEventPlayer animation = troop.GetComponentInParent<TroopGeneralData>().GetComponentInChildren<AnimEventPlayer>();
+        host.RunUntil(() =>
+        {
+            if (troop.ActiveAbility.IsPerformingAbilityNow)
+            {
+                animation.SendMessage("DoDamage");
+            }
+            return castle.IsDead;
+        }, 600);
+        Assert.Equal(enemyLumber, manager.RaidResources.GetStolenAmount((int)ResourceType.Lumber));
+
+        // The raid's report moves the stolen resources from the enemy to the attacker.
+        Locator.Transactions.ForceTransactionReport();
+        host.RunUntil(() => Json.GetInt(Json.GetObject(attacker, "resources"), "Lumber") > lumber, 300);
+        Assert.Equal(lumber + enemyLumber, Json.GetInt(Json.GetObject(attacker, "resources"), "Lumber"));
+        Assert.Equal(0, Json.GetInt(Json.GetObject(enemy, "resources"), "Lumber"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ACampaignLevelPlayedFromTheMapIsReportedWithItsLevelAndLoot()
+    {
+        using var host = new GameHost();
+        SessionStartService session = Raid.StartSession(host, Raid.ATTACKER);
+        JsonObject player = host.Server.State.FindUser(Raid.ATTACKER);
+        int lumber = Json.GetInt(Json.GetObject(player, "resources"), "Lumber");
+
+        // The scenes the loader goes through: the loading screen loads a town's scenery and its
+        // scripts; My Kingdom holds the campaign map, "Level 2" the level; the session starts
+        // again after it.
+        UIButtonBase play = null;
+        EnemyKingdomManager level = null;
+        EngineHost.RegisterScene("Loading Screen", () => new GameObject("Loading Screen").AddComponent<LoadingScreen>());
+        foreach (DragonFamily family in Enum.GetValues(typeof(DragonFamily)))
+        {
+            EngineHost.RegisterScene(family + " Kingdom", () => new GameObject("Scenery").AddComponent<DragonLevelAttributes>());
+        }
+        EngineHost.RegisterScene("My Kingdom", () => play = Raid.CreateCampaignMap(2));
+        EngineHost.RegisterScene("Level 2", () => level = Raid.CreateCampaignLevel(2, 500));
+        EngineHost.RegisterScene("Start Session", () => { });
+        LevelLoader.Instance.LoadMyTownAfterStartSession(session.MyKingdomLoadingData);
+        host.RunUntil(() => play != null, 100);
+        EngineHost.Step(1f / 30f);
+
+        // Play loads the level, whose raid starts once its town is in place.
+        play.Press();
+        host.RunUntil(() => level != null && level.RaidIsRunning, 100);
+
+        // Destroying its only building wins all the stars; its loot is reported.
+        AttackableElement castle = (AttackableElement)level.Buildings[0].ElementBehaviour;
+        castle.TakeDamage(castle.MaxHealth, null);
+        host.RunUntil(() => level.CurrentState == AttackState.Win, 10);
+        Assert.Equal(3, level.AwardedStars);
+        level.LoadMyTownAfterRaid();
+        host.RunUntil(() => Json.GetInt(Json.GetObject(player, "resources"), "Lumber") == lumber + 500, 300);
+        JsonNode start = Json.GetArray(player, "transactionLog").First(t => Json.GetInt(t, "type") == new DragonSinglePlayerStartTransaction(2).Type);
+        Assert.Equal(2, Json.GetInt(start, "level"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
+
+/// <summary>
+/// The objects of a raid, as the game's scenes hold them, with their serialized fields set as the
+/// inspector would.
+/// </summary>
+internal static class Raid
+{
+    /// <summary>
+    /// The server finds the player closest in honor: for Morwen, Sir Aldric, whose kingdom has
+    /// walls and a defence.
+    /// </summary>
+    public const string ATTACKER = "morwen";
+    public const string ENEMY = "aldric";
+
+    /// <summary>
+    /// The objects that live through every scene, and the attacker's session started with the
+    /// server (it brings the game data, such as the buildings' hit points).
+    /// </summary>
+    public static SessionStartService StartSession(GameHost host, string userId)
+    {
+        // The resolver keeps what it found in the last test's world.
+        typeof(Locator).GetField("resolver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DragonResolver());
+
+        NonGameplaySceneNames sceneNames = new NonGameplaySceneNames();
+        Set(sceneNames, "names", Enum.GetValues(typeof(DragonFamily)).Cast<DragonFamily>()
+            .Select(family => new NonGameplaySceneNamePerFamily { family = family, name = family + " Kingdom" }).ToList());
+        GameObject globals = new GameObject("Globals");
+        globals.SetActive(false);
+        globals.AddComponent<DragonGlobalParams>();
+        DragonLevelLoader loader = globals.AddComponent<DragonLevelLoader>();
+        Set(loader, "debugTroopsForRaid", new List<DebugTroopDefinition>());
+        Set(loader, "debugDragonsForRaid", new List<DragonAtEnemyKingdomLoadingData>());
+        Set(loader, "familiesForStoryModeLevels", new List<DragonFamily>());
+        Set(loader, "nonGameplaySceneNames", sceneNames);
+        globals.AddComponent<DragonSessionInformation>();
+        globals.AddComponent<RalratiaManager>();
+        // The default data of a building the server sends none for (the dragon den).
+        ResourceContainerDataContainer defaultContainer = new ResourceContainerDataContainer();
+        Set(defaultContainer, "storedResourceTypes", new List<ResourceType>());
+        Set(globals.AddComponent<MainConfig>(), "defaultBuildingData", new DefaultBuildingData { resourceContainerBuilding = defaultContainer });
+        globals.SetActive(true);
+        DragonSessionInformation.Instance.SetUserId(userId);
+
+        SessionStartService session = new SessionStartService();
+        bool done = false;
+        session.SucceededEvent += s => done = true;
+        session.StartService(loader, new Hashtable { { "locale", "English" } }, false);
+        host.RunUntil(() => done, 300);
+        return session;
+    }
+
+    /// <summary>
+    /// The opponent is fetched as the raid's search scene does, into the loader's raid data.
+    /// </summary>
+    public static void FetchEnemy(GameHost host)
+    {
+        EngineHost.RegisterScene("Loading Screen", () => { });
+        new GameObject("Get Enemy Kingdom").AddComponent<GetEnemyKingdomScreen>();
+        host.RunUntil(() => LevelLoader.Instance.DataForRaid.townLoadingData != null, 300);
+    }
+
+    /// <summary>
+    /// The enemy's whole town, loaded into a PVP scene.
+    /// </summary>
+    public static PVPKingdomManager LoadEnemyTown(GameHost host)
+    {
+        StartSession(host, ATTACKER);
+        FetchEnemy(host);
+        PVPKingdomManager manager = CreatePvpScene();
+        LoadTown(manager);
+        return manager;
+    }
+
+    /// <summary>
+    /// The scene of a raid on a player: its grid, its settings, its transaction manager and
+    /// reporter, where its replay is kept, and its manager. The manager's own load of the whole
+    /// town is left out (it is switched off once awake); the tests load the buildings they need.
+    /// </summary>
+    public static PVPKingdomManager CreatePvpScene()
+    {
+        new GameObject("Scenery").AddComponent<DragonLevelAttributes>();
+        GameObject scene = new GameObject("PVP Kingdom");
+        scene.SetActive(false);
+        scene.AddComponent<EnemyTownManagerSettings>();
+        scene.AddComponent<TransactionManagerAtPVP>();
+        scene.AddComponent<TransactionAtPVP>();
+        scene.AddComponent<ReplaysPersistanceManager>();
+        PVPKingdomManager manager = scene.AddComponent<PVPKingdomManager>();
+        scene.SetActive(true);
+        manager.enabled = false;
+        return manager;
+    }
+
+    /// <summary>
+    /// The buildings of the raid's town (the given ones, or all), loaded by the town loader as the
+    /// manager's load does: from prefabs of its originals, a root with the behaviour and a child
+    /// with the info and the model. What troops take each for follows its use.
+    /// </summary>
+    public static List<AttackableBuildingBase> LoadTown(EnemyKingdomManager manager, params string[] ids)
+    {
+        List<BuildingLoadingData> buildings = LevelLoader.Instance.DataForRaid.townLoadingData.BuildingsData
+            .Where(b => ids.Length == 0 || ids.Contains(b.id)).ToList();
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        List<GameObject> originals = new List<GameObject>();
+        foreach (BuildingSubtype subtype in buildings.Select(b => (BuildingSubtype)b.SubtypeAsInt).Distinct())
+        {
+            originals.Add(MakeBuildingPrefab(prefabs, subtype));
+        }
+        Set(manager.OriginalBuidings, "buildings", originals);
+
+        TownLoader loader = new TownLoader(manager.OnBuildingCreated, manager.OnBuildingUnderConstructionCreated, manager.OnObstacleCreated, manager.OnDecorationCreated);
+        return buildings.Select(data => (AttackableBuildingBase)loader.LoadBuilding(data).ElementBehaviour).ToList();
+    }
+
+    private static GameObject MakeBuildingPrefab(GameObject prefabs, BuildingSubtype subtype)
+    {
+        bool holdsResources = subtype <= BuildingSubtype.BrightsteelDepot;
+        Type behaviour = subtype == BuildingSubtype.Castle ? typeof(AttackableCastle) : holdsResources ? typeof(DragonAttackableResourceBuilding) : typeof(AttackableGenericBuilding);
+        BuildingType type = holdsResources ? BuildingType.Generator : subtype == BuildingSubtype.Wall ? BuildingType.Wall
+            : subtype >= BuildingSubtype.Drakecapult ? BuildingType.Defensive : BuildingType.RESEARCH_BUILDING;
+
+        GameObject root = new GameObject(subtype.ToString());
+        root.transform.parent = prefabs.transform;
+        Set(root.AddComponent(behaviour), "subtype", subtype);
+        GameObject infoObject = new GameObject(subtype + " info");
+        infoObject.transform.parent = root.transform;
+        BasicBuildingInfo info = subtype == BuildingSubtype.Castle ? infoObject.AddComponent<CastleBasicInfo>() : infoObject.AddComponent<DragonGenericBuildingInfo>();
+        if (info is DragonGenericBuildingInfo)
+        {
+            Set(info, "subType", subtype);
+        }
+        Set(info, "buildingTypeForEnemyKingdom", type);
+        GameObject model = new GameObject(subtype + " model");
+        model.transform.parent = infoObject.transform;
+        Set(info, "normalModel", model);
+        return root;
+    }
+
+    /// <summary>
+    /// My Kingdom's campaign map, at the level given: its manager (switched off once awake, as
+    /// its own load is not part of this) and the map's information panel with its play button.
+    /// </summary>
+    public static UIButtonBase CreateCampaignMap(int levelNumber)
+    {
+        GameObject town = new GameObject("My Kingdom");
+        town.SetActive(false);
+        MyKingdomManager manager = town.AddComponent<MyKingdomManager>();
+        Set(manager, "townEditionHelper", new MyKingdomEditionHelper());
+        town.SetActive(true);
+        manager.enabled = false;
+
+        GameObject map = new GameObject("Map");
+        map.SetActive(false);
+        SinglePlayerLevelInformationForUI levelInformation = map.AddComponent<SinglePlayerLevelInformationForUI>();
+        Set(levelInformation, "levelNumber", levelNumber);
+        levelInformation.resources = new List<ResourceAmount>();
+        UIMapInformation information = map.AddComponent<UIMapInformation>();
+        UIButtonBase play = new GameObject("Play").AddComponent<UIButtonBase>();
+        Set(information, "okButton", play);
+        Set(information, "nameLabel", new GameObject("Level Name").AddComponent<UILabel>());
+        map.SetActive(true);
+        information.Setup(levelInformation);
+        return play;
+    }
+
+    /// <summary>
+    /// A campaign level's scene: the raid's settings, the transactions of a single player level
+    /// and their manager, a castle placed by the level's edition holding the lumber given, and the
+    /// level's manager.
+    /// </summary>
+    public static EnemyKingdomManager CreateCampaignLevel(int levelNumber, int lumber)
+    {
+        DragonResourceAmount stored = new DragonResourceAmount();
+        Set(stored, "type", ResourceType.Lumber);
+        stored.amount = lumber;
+        DragonResourceAmountList storedList = new DragonResourceAmountList();
+        storedList.list.Add(stored);
+        ResourceBuildingLoadingData castleData = new ResourceBuildingLoadingData();
+        Set(castleData, "subtype", BuildingSubtype.Castle);
+        Set(castleData, "level", 1);
+        Set(castleData, "containedResources", storedList);
+        GameObject castleMarker = new GameObject("Castle marker");
+        castleMarker.SetActive(false);
+        Set(castleMarker.AddComponent<ResourceLevelEditionBuilding>(), "buildingData", castleData);
+        castleMarker.transform.position = new Vector3(30, 0, 30);
+        castleMarker.SetActive(true);
+
+        GameObject scene = new GameObject("Level " + levelNumber);
+        scene.SetActive(false);
+        scene.AddComponent<EnemyTownManagerSettings>();
+        scene.AddComponent<DefaultTransactionManager>();
+        scene.AddComponent<TransactionAtSinglePlayer>();
+        EnemyKingdomManager manager = scene.AddComponent<EnemyKingdomManager>();
+        Set(manager, "singlePlayerLevel", levelNumber);
+        TroopAssetsAtEnemyKingdomSettings troopSettings = ScriptableObject.CreateInstance<TroopAssetsAtEnemyKingdomSettings>();
+        Set(troopSettings, "troopPrefabs", new List<GroundTroopAtEnemyKingdom>());
+        Set(manager.TroopAssets, "settings", troopSettings);
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        Set(manager.OriginalBuidings, "buildings", new List<GameObject> { MakeBuildingPrefab(prefabs, BuildingSubtype.Castle) });
+        scene.SetActive(true);
+        return manager;
+    }
+
+    /// <summary>
+    /// A pikeman spawned at the position: its model (with its nav agent, animation and the level's
+    /// stats) and its behaviour.
+    /// </summary>
+    public static SimpleMeleeTroopAtEnemyKingdom CreateTroop(Vector3 position, int damagePerAttack)
+    {
+        AttackerTroopGeneralDataPerLevel level = new AttackerTroopGeneralDataPerLevel();
+        Set(level, "damagePerAttack", damagePerAttack);
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        GameObject modelPrefab = new GameObject("Pikeman model");
+        modelPrefab.transform.parent = prefabs.transform;
+        TroopGeneralData generalData = modelPrefab.AddComponent<TroopGeneralData>();
+        Set(generalData, "subtype", TroopSubtype.Pikeman);
+        Set(generalData, "levels", new List<AttackerTroopGeneralDataPerLevel> { level });
+        modelPrefab.AddComponent<NavMeshAgent>();
+        GameObject animated = new GameObject("Pikeman animation");
+        animated.transform.parent = modelPrefab.transform;
+        animated.AddComponent<Animation>();
+        animated.AddComponent<AnimEventPlayer>();
+
+        TroopAssetsInstance assets = new TroopAssetsInstance();
+        Set(assets, "assetsPrefab", generalData);
+        BasicParticlesAndSoundsForGroundTroops media = new BasicParticlesAndSoundsForGroundTroops();
+        Set(media, "settings", ScriptableObject.CreateInstance<ParticleAndSoundReferencesForTroop>());
+        GameObject troopObject = new GameObject("Pikeman");
+        troopObject.SetActive(false);
+        SimpleMeleeTroopAtEnemyKingdom troop = troopObject.AddComponent<SimpleMeleeTroopAtEnemyKingdom>();
+        Set(troop, "assetsInstance", assets);
+        Set(troop, "media", media);
+        Set(troop.ActiveAbility, "abilitySettings", ScriptableObject.CreateInstance<TroopAbilitySettings>());
+        troopObject.SetActive(true);
+
+        GroundTroopAtEnemyKingdomLoadingData data = new GroundTroopAtEnemyKingdomLoadingData(TroopSubtype.Pikeman, 1);
+        data.Id = "pikeman-1";
+        troop.OnLoaded(data, new GameObject("Troops").transform, position);
+        return troop;
+    }
+
+    /// <summary>Sets a serialized field, as the inspector would.</summary>
+    public static void Set(object target, string field, object value)
+    {
+        for (Type type = target.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (info != null)
+            {
+                info.SetValue(target, value);
+                return;
+            }
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+}

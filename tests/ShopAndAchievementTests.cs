@@ -1,0 +1,271 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Talvania.Server;
+using UnityEngine;
+using Xunit;
+
+// Jobs 23 (achievements, daily missions, quests: progress and rewards claimed) and 24 (amber and
+// special packages bought behind the store's unpaid answer, the platform's gifts).
+public class ShopAndAchievementTests
+{
+    private const string HATCH_MISSION = "{\"identifier\": \"HATCH_1\", \"category\": \"Hatch\", \"amount\": 1, \"state\": \"Acitve\", "
+        + "\"milestone\": {\"mark\": 1, \"reward\": {\"type\": \"Amber\", \"amount\": 25}}}";
+
+    // Job 23: a hatch counts for the daily mission; its reward is claimed and the server gives it.
+    [Fact]
+    public void HatchCompletesTheDailyMissionWhoseRewardTheServerGives()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            Json.GetArray(host.Server.State.GameData, "missionsData").Add(Json.Parse(HATCH_MISSION));
+            Kingdom.User(host)["currentMission"] = new JsonArray { new JsonObject { ["identifier"] = "HATCH_1" } };
+        }
+        MyKingdomManager kingdom = Kingdom.Load(host);
+        DailyMissionManager missions = ((ChallengesData)Locator.ChallengesData).DailyMissions;
+        Assert.Equal(MilestoneState.Acitve, missions.CurrentDaily.State);
+
+        Locator.Transactions.EnqueueTransaction(new HatchTransaction("aldric-dragonNest1", DragonSubtype.Drake, "aldric-drake9", DragonType.Common, DragonFamily.Fire));
+        Kingdom.Report(host);
+        Assert.Equal(MilestoneState.Complete, missions.CurrentDaily.State);
+
+        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
+        int serverAmber = ServerAmber(host);
+        missions.Claim();
+        Assert.Equal(amber + 25, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
+        Kingdom.Report(host);
+
+        Assert.Equal(serverAmber + 25, ServerAmber(host));
+        Assert.Equal(MilestoneState.Claimed, missions.CurrentDaily.State);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 24: a purchase the store reports paid (only the test's own call does) is confirmed by
+    // the server through AddAmberService, and the amber arrives.
+    [Fact]
+    public void PaidPurchaseOfAmberIsConfirmedByTheServer()
+    {
+        using var host = new GameHost();
+        IAPPlatform store = NewStore();
+        MyKingdomManager kingdom = Kingdom.Load(host);
+        store.OnProductListReceived(new List<IAPProduct> { SmallAmber });
+        UIShopInAppPurchaseDictionaryElement package = new UIShopInAppPurchaseDictionaryElement();
+        DragonShop shop = Kingdom.Create<DragonShop>("Shop", s =>
+        {
+            Kingdom.FillSerializedFields(s);
+            Kingdom.Set(s, "dictionaryForInAppPurchases", new List<UIShopInAppPurchaseDictionaryElement> { package });
+        });
+        Assert.Equal("$4.99", package.price);
+        Assert.Equal(500, package.givenAmount);
+        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
+        int serverAmber = ServerAmber(host);
+
+        // The player is not signed in to the platform's account, so the store is not asked.
+        Assert.False(shop.Purchase(package.ProductID));
+        Assert.Equal(amber, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
+
+        store.OnPurchaseSucceeded((IAPProductID)package.ProductID, new Hashtable { { "productIdentifier", SmallAmber.storeProductIdentifier } });
+        host.RunUntil(() => ServerAmber(host) == serverAmber + 500, 300);
+        host.RunUntil(() => kingdom.MyTownResources.GetAmount((int)ResourceType.Amber) == serverAmber + 500, 300);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 24: a special package the store reports paid is confirmed by the server through
+    // AddSpecialPackage: its amber and essence arrive and the package counts as bought.
+    [Fact]
+    public void PaidSpecialPackageGivesItsContentAndCountsAsBought()
+    {
+        using var host = new GameHost();
+        IAPPlatform store = NewStore();
+        lock (host.Server.State.Lock)
+        {
+            Json.GetArray(Json.GetObject(host.Server.State.GameData, "storeData"), "specialPackages").Add(Json.Parse(STARTER_PACKAGE));
+        }
+        MyKingdomManager kingdom = Kingdom.Load(host);
+        SpecialPackageSettings settings = (SpecialPackageSettings)typeof(MyKingdomManager).GetField("specialPackagesSettings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(kingdom);
+        settings.SpecialPackagesDescriptors.Add(new SpecialDescriptor { name = "Starter", id = STARTER });
+        store.OnProductListReceived(new List<IAPProduct> { new IAPProduct { productIdentifier = STARTER, storeProductIdentifier = "com.talvania.dragons.package.starter", price = 9.99f, currencySymbol = "$", formattedPrice = "$9.99" } });
+        Kingdom.Create<SpecialShop>("Special shop");
+        int essence = kingdom.MyTownResources.GetAmount((int)ResourceType.Essence);
+        int serverAmber = ServerAmber(host);
+
+        store.OnPurchaseSucceeded(STARTER, new Hashtable { { "productIdentifier", "com.talvania.dragons.package.starter" } });
+
+        host.RunUntil(() => DragonSessionInformation.Instance.HasPurchasedPackage("Starter"), 300);
+        Assert.Equal(serverAmber + 200, ServerAmber(host));
+        Assert.Equal(serverAmber + 200, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
+        Assert.Equal(essence + 30, kingdom.MyTownResources.GetAmount((int)ResourceType.Essence));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 24: the platform's gift is confirmed by the server, which gives its amber; the listeners
+    // of the service are told how much it was.
+    [Fact]
+    public void PlatformGiftGivesItsAmberAndTellsHowMuch()
+    {
+        using var host = new GameHost();
+        MyKingdomManager kingdom = Kingdom.Load(host);
+        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
+        int serverAmber = ServerAmber(host);
+        AndroidRewardService service = new AndroidRewardService();
+        int told = -1;
+        service.SucceededEvent += done => told = ((AndroidRewardService)done).AmberReward;
+
+        service.StartService(kingdom, "{\"amber\": 30}");
+
+        host.RunUntil(() => told >= 0, 300);
+        Assert.Equal(30, told);
+        Assert.Equal(amber + 30, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
+        Assert.Equal(serverAmber + 30, ServerAmber(host));
+    }
+
+    [Fact]
+    public void ShopOrdersACategorysBuildingsAsItsEntriesListThem()
+    {
+        using var host = new GameHost();
+        NewStore();
+        DragonShop shop = Kingdom.Create<DragonShop>("Shop", s =>
+        {
+            Kingdom.FillSerializedFields(s);
+            Kingdom.Set(s, "orderBuildingsInShop", new List<OrderBuildingsInShop>
+            {
+                Order(ShopCategory.ResourceBuildings, BuildingSubtype.LumberMill, BuildingSubtype.IronMine),
+                Order(ShopCategory.Funds, BuildingSubtype.Castle),
+                Order(ShopCategory.ResourceBuildings, BuildingSubtype.LumberDepot)
+            });
+        });
+
+        Assert.Equal(new[] { (int)BuildingSubtype.LumberMill, (int)BuildingSubtype.IronMine, (int)BuildingSubtype.LumberDepot }, shop.GetOrderBuildingsInShop(ShopCategory.ResourceBuildings));
+    }
+
+    [Theory]
+    [InlineData("[]", -1)]
+    [InlineData("[{\"starterSession\": 2, \"isActive\": false}]", -1)]
+    [InlineData("[{\"starterSession\": 5, \"isActive\": true}, {\"starterSession\": 1, \"isActive\": false}, {\"starterSession\": 3, \"isActive\": true}]", 3)]
+    public void PackageStartsAtItsEarliestActiveCondition(string conditions, int starterSession)
+    {
+        Assert.Equal(starterSession, Package("{\"name\": \"Starter\", \"conditions\": " + conditions + "}").StarterSession);
+    }
+
+    [Theory]
+    [InlineData(3, 2, 0, null, false)]      // the starter session is not reached yet
+    [InlineData(2, 3, -4, null, false)]     // its offer of three days is over
+    [InlineData(2, 3, -1, 0, false)]        // dismissed in this session: not again today
+    [InlineData(2, 3, -1, -2, true)]        // dismissed two days ago: offered again
+    [InlineData(2, 3, -1, null, true)]
+    public void PackageIsOfferedFromItsStarterSessionUntilItEnds(int starterSession, int sessions, int startedInDays, int? dismissedInDays, bool offered)
+    {
+        using var host = new GameHost();
+        DragonSessionInformation session = Kingdom.Create<DragonSessionInformation>("Session");
+        UserSessionInformationContainer user = new UserSessionInformationContainer { userId = "aldric" };
+        for (int i = 0; i < sessions; i++)
+        {
+            session.Initalize(user);
+        }
+        int day = (int)TimeSpan.FromDays(1).TotalSeconds;
+        PlayerPrefs.SetString("SessionsStartTimes", starterSession + ":" + (Helpers.GetCurrentTimeStamp() + startedInDays * day));
+        if (dismissedInDays.HasValue)
+        {
+            // A dismiss hides the offer until a day after it.
+            PlayerPrefs.SetInt("special_package_dismiss_count", Helpers.GetCurrentTimeStamp() + (dismissedInDays.Value + 1) * day);
+        }
+
+        SpecialPackage package = new SpecialPackage(Package("{\"name\": \"Starter\", \"duration\": " + 3 * day + ", \"conditions\": [{\"starterSession\": " + starterSession + ", \"isActive\": true}]}"));
+
+        Assert.Equal(offered, package.IsAvailable);
+    }
+
+    [Theory]
+    [InlineData(3, "", "gp1", MilestoneInfoProgressType.InProgress, 0)]
+    [InlineData(7, "", "gp1", MilestoneInfoProgressType.Claim, 50)]
+    [InlineData(12, "", "gp1", MilestoneInfoProgressType.Claim, 150)]
+    [InlineData(12, "true", "gp2", MilestoneInfoProgressType.Claim, 100)]
+    [InlineData(12, "true, true", "gp2", MilestoneInfoProgressType.OnlyText, 0)]
+    public void AchievementShowsItsFirstUnclaimedMilestoneAndTheRewardsReached(int progress, string claimed, string milestone, MilestoneInfoProgressType shown, int reward)
+    {
+        AchievementsData achievement = Populate<AchievementsData>("{\"id\": \"HATCHER\", \"identifier\": \"ach_hatcher\", \"eventType\": \"Hatch\", \"milestones\": ["
+            + "{\"mark\": 5, \"identifierGP\": \"gp1\", \"reward\": {\"type\": \"Amber\", \"amount\": 50}}, "
+            + "{\"mark\": 10, \"identifierGP\": \"gp2\", \"reward\": {\"type\": \"Amber\", \"amount\": 100}}]}");
+        UserAchievementsData user = Populate<UserAchievementsData>("{\"identifier\": \"ach_hatcher\", \"progress\": " + progress + ", \"claimedMilestones\": [" + claimed + "]}");
+
+        ItemAchievementData row = new ItemAchievementData(achievement, user);
+
+        Assert.Equal(milestone, row.IdAchievement);
+        Assert.Equal(shown, row.MilestoneInfoProgressType);
+        Assert.Equal(reward, row.NonClaimedReward.amount);
+    }
+
+    [Theory]
+    [InlineData("Collect", "Lumber", 3, 3, MilestoneState.Acitve, MilestoneState.Complete)]
+    [InlineData("Collect", "Iron", 10, 9, MilestoneState.Acitve, MilestoneState.Acitve)]
+    [InlineData("Steal", "Lumber", 2, 2, MilestoneState.Acitve, MilestoneState.Complete)]
+    [InlineData("Win", "", 1, 1, MilestoneState.Acitve, MilestoneState.Complete)]
+    [InlineData("Hatch", "", 1, 4, MilestoneState.Claimed, MilestoneState.Claimed)]
+    public void DailyMissionCountsItsCategorysCounter(string category, string type, int amount, int progress, MilestoneState before, MilestoneState after)
+    {
+        DailyMissionContainer mission = Populate<DailyMissionContainer>("{\"identifier\": \"M\", \"category\": \"" + category + "\", \"type\": \"" + type
+            + "\", \"amount\": " + amount + ", \"state\": \"" + before + "\", \"milestone\": {\"mark\": " + amount + ", \"reward\": {\"type\": \"Amber\", \"amount\": 5}}}");
+        MissionCountersContainer counters = Populate<MissionCountersContainer>("{\"troopsDeployed\": 7, \"collectedIron\": 9, \"collectedLumber\": 3, \"destroyedDrakecapults\": 6, "
+            + "\"hatchedEggs\": 4, \"sacrificedDragons\": 8, \"stolenEggs\": 5, \"stolenIron\": 11, \"stolenLumber\": 2, \"winnedRaids\": 1}");
+        DailyMissionManager missions = new DailyMissionManager();
+
+        missions.SetUp(new List<DailyMissionContainer> { mission }, counters, new List<DailyMissionContainer> { mission });
+
+        Assert.Equal(progress, missions.Progress);
+        Assert.Equal(after, missions.CurrentDaily.State);
+    }
+
+    private const string STARTER_PACKAGE = "{\"id\": \"com.talvania.dragons.package.starter\", \"name\": \"Starter\", \"type\": \"OpenChest\", \"discount\": 50, \"duration\": 259200, "
+        + "\"content\": {\"list\": [{\"type\": \"Amber\", \"amount\": 200}, {\"type\": \"Essence\", \"amount\": 30}]}, \"conditions\": [{\"starterSession\": 1, \"isActive\": true}]}";
+
+    private const IAPProductID STARTER = (IAPProductID)3;
+
+    private static OrderBuildingsInShop Order(ShopCategory category, params BuildingSubtype[] subtypes)
+    {
+        OrderBuildingsInShop order = new OrderBuildingsInShop { ShopCategory = category };
+        Kingdom.Set(order, "listOrderBuildingsSubtypes", subtypes.ToList());
+        return order;
+    }
+
+    private static SpecialPackageContainer Package(string json)
+    {
+        return Populate<SpecialPackageContainer>(json);
+    }
+
+    /// <summary>A container filled from the server's JSON, as the services fill them.</summary>
+    private static T Populate<T>(string json) where T : IContainer, new()
+    {
+        T container = new T();
+        Assert.True(new InformationContainerPopulator().Populate(container, (Hashtable)JSON.JsonDecode(json), null));
+        return container;
+    }
+
+    private static IAPProduct SmallAmber
+    {
+        get
+        {
+            return new IAPProduct { productIdentifier = 0, storeProductIdentifier = "com.talvania.dragons.amber.small", price = 4.99f, currencySymbol = "$", formattedPrice = "$4.99" };
+        }
+    }
+
+    /// <summary>
+    /// The device's store as the game first meets it: the last test's purchases and product list
+    /// are gone.
+    /// </summary>
+    private static IAPPlatform NewStore()
+    {
+        typeof(IAPManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        return IAPManager.Instance.IAPPlatform;
+    }
+
+    private static int ServerAmber(GameHost host)
+    {
+        lock (host.Server.State.Lock)
+        {
+            return Json.GetInt(Json.GetObject(Kingdom.User(host), "resources"), "Amber");
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 1, 2, 3 and 5: the start of the game, from the first scene (as example/ builds it) to My
+// Kingdom, against the server stand-in.
+public class StartFlowTests
+{
+    // Job 1: terms, the splash sprites one after another, then the first load scene.
+    [Fact]
+    public void SplashLeadsToFirstLoad()
+    {
+        using var host = new GameHost();
+        StartGame(null);
+
+        host.RunUntil(() => Application.loadedLevelName == GameScenes.FirstLoad, 400);
+
+        Assert.True(Time.time >= 6f, "two splashes of 3 s each");
+        Assert.True(RalratiaManager.Instance.Terms.WereAccepted);
+        Assert.True(LevelLoader.Instance.ComesFromStartScene);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 2: without a stored user id the device's account is asked for, and the game reloads into the session.
+    [Fact]
+    public void FirstLoadValidatesTheDeviceAndStartsTheSession()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            host.Server.State.FindUser("torvald")["uuid"] = UnityToAndroid.getUUID();
+        }
+        StartGame(null);
+
+        Play(host, () => Application.loadedLevelName == GameScenes.StartSession);
+
+        Assert.Equal("torvald", DragonSessionInformation.Instance.UserId);
+        Assert.True(LevelLoader.Instance.HasLoadedFirstLoadScene);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 3: the session the server starts becomes My Kingdom's loading data and picks the family's scenery.
+    [Fact]
+    public void SessionStartBuildsMyKingdomLoadingData()
+    {
+        using var host = new GameHost();
+        StartGame("aldric");
+
+        Play(host, () => Application.loadedLevelName == GameScenes.FamilyScenes[DragonFamily.Water]);
+
+        LoadingDataForMyKingdom data = DragonLevelLoader.Instance.DataForMyKingdom;
+        Assert.Equal(BuildingCount(host, "aldric"), data.townLoadingData.BuildingsData.Count);
+        Assert.Equal(4200, data.myTownResources.GetAmount((int)ResourceType.Lumber));
+        Assert.Equal(DragonFamily.Water, DragonGlobalParams.Instance.RiderFamily);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 3: the signed-in network id belongs to another account; the player keeps that one.
+    [Fact]
+    public void SyncConflictIsOfferedAndResolved()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            host.Server.State.FindUser("aldric")["networkGamingId"] = new JsonObject { ["networkId"] = "g-aldric" };
+        }
+        StartGame("torvald");
+        DragonSessionInformation.Instance.GameNetworkId.NetworkId = "g-aldric";
+
+        Play(host, () => UnityEngine.Object.FindObjectOfType<UIMessageSyncConflict>() != null);
+        UIMessageSyncConflict message = UnityEngine.Object.FindObjectOfType<UIMessageSyncConflict>();
+        GameScenes.Get<UIButtonBase>(message, "cloudProfileButton").OnPressedHandleEvent();
+        Play(host, () => Application.loadedLevelName == GameScenes.FamilyScenes[DragonFamily.Water]);
+
+        Assert.Equal("aldric", DragonSessionInformation.Instance.UserId);
+        Assert.Equal(BuildingCount(host, "aldric"), DragonLevelLoader.Instance.DataForMyKingdom.townLoadingData.BuildingsData.Count);
+    }
+
+    // Job 5: My Kingdom is built from the session: buildings placed, resources in the containers, HUD counters.
+    [Fact]
+    public void MyKingdomIsBuiltFromTheSession()
+    {
+        using var host = new GameHost();
+        StartGame("aldric");
+
+        Play(host, () => MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
+        EngineHost.Step(1f / 30f);
+
+        MyKingdomManager kingdom = MyKingdomManager.Instance;
+        Assert.Equal(BuildingCount(host, "aldric"), kingdom.Buildings.Count);
+        Assert.Equal(2, kingdom.MainBuilding.BasicBuildingInfo.Level);
+        Assert.Equal(4200, kingdom.ResourceContainers.GetAmount((int)ResourceType.Lumber));
+        Assert.Contains("Lumber 4200", GameScenes.HudResources());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>The first scene, with the scenes the flow loads; a user id stored on the device, if given.</summary>
+    internal static void StartGame(string storedUserId)
+    {
+        GameScenes.RegisterScenes();
+        GameScenes.CreateFirstScene();
+        if (storedUserId != null)
+        {
+            DragonSessionInformation.Instance.SetUserId(storedUserId);
+        }
+    }
+
+    /// <summary>Steps frames as the player would play them: Continue is tapped once it shows.</summary>
+    internal static void Play(GameHost host, Func<bool> condition)
+    {
+        host.RunUntil(() =>
+        {
+            UIButtonBase button = GameScenes.ContinueButton;
+            if (button != null && button.IsVisible)
+            {
+                button.Press();
+            }
+            return condition();
+        }, 1000);
+    }
+
+    private static int BuildingCount(GameHost host, string userId)
+    {
+        JsonObject kingdom = host.Server.State.FindUser(userId)["kingdom"].AsObject();
+        return new[] { "resourceContainerBuildingsData", "resourceProducerBuildingsData", "dragonNestsData", "armyBuildingsData", "armyUpgraderBuildingsData", "commonBuildingsData" }
+            .Sum(list => kingdom[list] is JsonArray array ? array.Count : 0);
+    }
+}
