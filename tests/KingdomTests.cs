@@ -128,6 +128,41 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    // Job 10: the pikemen are upgraded at the boot camp: the camp's HUD shows the upgrade's
+    // time, the server keeps the new level, and once the wait is skipped the pikemen stand at
+    // level 2.
+    [Fact]
+    public void TroopIsUpgradedAtTheBootCamp()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            ((JsonArray)Kingdom.User(host)["kingdom"]["armyUpgraderBuildingsData"]).Add(new JsonObject
+            {
+                ["id"] = "aldric-bootCamp-0000b1", ["subtype"] = "BootCamp", ["level"] = 1,
+                ["lowestTile"] = new JsonObject { ["row"] = 28, ["column"] = 28 },
+                ["troopsCurrentLevel"] = new JsonArray { new JsonObject { ["type"] = "Pikeman", ["level"] = 1 } }
+            });
+        }
+        MyKingdomManager kingdom = Kingdom.Load(host);
+        // The inspector's troop data: the pikeman has three levels.
+        TroopGeneralData pikeman = Kingdom.Create<TroopGeneralData>("Pikeman", t => Kingdom.Set(t, "subtype", TroopSubtype.Pikeman));
+        ((List<AttackerTroopGeneralDataPerLevel>)Kingdom.Field(pikeman, "levels")).AddRange(new[] { new AttackerTroopGeneralDataPerLevel(), new AttackerTroopGeneralDataPerLevel(), new AttackerTroopGeneralDataPerLevel() });
+        Kingdom.Set(kingdom.TroopAssets, "troopsGeneralData", new List<TroopGeneralData> { pikeman });
+        PlaceableBootCamp camp = Kingdom.Element<PlaceableBootCamp>(kingdom, "aldric-bootCamp-0000b1");
+
+        camp.TryStartTroopUpgrade(TroopSubtype.Pikeman);
+        Assert.True(camp.IsResearching && camp.Hud.TimeProgressBar.IsVisible);
+        Kingdom.Report(host);
+        JsonNode level = ((JsonArray)Kingdom.ServerKingdomElements(host).Single(e => (string)e["id"] == "aldric-bootCamp-0000b1")["troopsCurrentLevel"]).Single();
+        Assert.Equal(("Pikeman", 2), ((string)level["type"], (int)level["level"]));
+
+        camp.TrySkipTimeGate();
+        Assert.False(camp.IsResearching || camp.Hud.TimeProgressBar.IsVisible);
+        Assert.Equal(2, kingdom.TroopInstanceDescriptions.GetLevel((int)TroopSubtype.Pikeman));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     // Job 9: a creature walks the kingdom; hunted, it walks into the trap set on a free tile, and
     // the trap holds it for the hunt's time, then goes with its reward; the server drops it.
     [Fact]
@@ -195,6 +230,7 @@ internal static class Kingdom
         { BuildingSubtype.IronMine, typeof(DragonPlaceableResourceProducer) },
         { BuildingSubtype.DragonNest, typeof(PlaceableDragonNest) },
         { BuildingSubtype.SummoningPortal, typeof(PlaceableSummoningPortal) },
+        { BuildingSubtype.BootCamp, typeof(PlaceableBootCamp) },
         { BuildingSubtype.MessHall, typeof(PlaceableMessHall) },
         { BuildingSubtype.Drakecapult, typeof(PlaceableDamageProducerBuilding) },
         { BuildingSubtype.Wall, typeof(PlaceableWall) },
@@ -291,12 +327,6 @@ internal static class Kingdom
         DragonSessionInformation.Instance.SetUserId(USER);
         lock (host.Server.State.Lock)
         {
-            // A builder: the gnome chalet that every kingdom starts with.
-            ((JsonArray)User(host)["kingdom"]["commonBuildingsData"]).Add(new JsonObject
-            {
-                ["id"] = "aldric-gnomeChalet1", ["subtype"] = "GnomeChalet", ["level"] = 1,
-                ["lowestTile"] = new JsonObject { ["row"] = 20, ["column"] = 15 }
-            });
             // Removing the kingdom's obstacles costs 100 lumber and takes 30 s.
             ((JsonArray)host.Server.State.GameData["obstaclesData"]["obstacles"]).Add(new JsonObject
             {

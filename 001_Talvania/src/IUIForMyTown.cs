@@ -28,6 +28,11 @@ public interface IUIForMyTown
 	void OnSucceededPurchase();
 
 	/// <summary>
+	/// The HUD over an element of the town, made by the town's widget factory.
+	/// </summary>
+	HudPlaceableBuilding CreateHud(PlaceablePlacedElement element);
+
+	/// <summary>
 	/// Called when the shop's content is shown or hidden.
 	/// </summary>
 	void OnShopContentVisibilityChanged(bool isVisible);

@@ -110,6 +110,10 @@ public abstract class PlaceablePlacedElement : PlaceableElement
 	public override void OnLoaded(ElementLoadingData data)
 	{
 		base.OnLoaded(data);
+		if (Locator.UIForMyTown != null)
+		{
+			Hud = Locator.UIForMyTown.CreateHud(this);
+		}
 		if (TimeGate.IsActive)
 		{
 			OnTimeGateStarted();

@@ -75,6 +75,11 @@ public abstract class UIForMyTownBase : UIForTownBase, IUIForMyTown
         alertMessageManager.Show(AlertMessageType.BuyComplete);
     }
 
+    public HudPlaceableBuilding CreateHud(PlaceablePlacedElement element)
+    {
+        return WidgetFactory.CreatePlaceableElementHud(element);
+    }
+
     /// <summary>
     /// Called when the shop's content is shown or hidden.
     /// </summary>

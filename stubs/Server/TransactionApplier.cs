@@ -1,5 +1,7 @@
 // Stand-in for the game's server: applies the transactions a client reports to the user's state.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -8,8 +10,9 @@ namespace Talvania.Server
     /// <summary>
     /// Changes a user's state by the transactions the game reports, one table each with its
     /// "type" (the transaction's Type number) and the keys its components write. The types the
-    /// server can follow change the kingdom, resources, troops, name, rider and mission counters;
-    /// every transaction, applied or not, is kept in the user's transaction log.
+    /// server can follow change the kingdom, resources, troops, dragons (kept in the table form
+    /// the session sends them in), name, rider and mission counters; every transaction, applied
+    /// or not, is kept in the user's transaction log.
     /// </summary>
     public class TransactionApplier
     {
@@ -22,8 +25,18 @@ namespace Talvania.Server
         public const int PLACE_ELEMENT = 7;
         public const int BUY_RESOURCE = 8;
         public const int HATCH = 11;
+        public const int PLACE_EGG = 12;
+        public const int DRAGON_HEALTH = 21;
+        public const int USED_TROOPS = 25;
+        public const int DESTROYED_BUILDING = 27;
+        public const int SELECT_DRAGON = 29;
+        public const int DESELECT_DRAGON = 30;
+        public const int HEAL_DRAGON = 32;
+        public const int LEVEL_UP_DRAGON = 33;
+        public const int EVOLVE_DRAGON = 48;
         public const int CREATE_TROOPS = 14;
         public const int CANCEL_TROOPS = 15;
+        public const int UPGRADE_TROOPS = 20;
         public const int SET_RIDER_FAMILY = 18;
         public const int BUILDING_HEALTH = 26;
         public const int SACRIFICE_DRAGON = 31;
@@ -215,8 +228,123 @@ namespace Talvania.Server
                 }
 
                 case HATCH:
+                {
+                    // The egg leaves its nest and the dragon joins the user's, at level 1 of the
+                    // egg's type with full health.
+                    string type = Json.GetString(transaction, "currentType");
+                    var dragon = new JsonObject
+                    {
+                        ["id"] = Json.GetString(transaction, "dragonId"),
+                        ["subtype"] = Json.GetString(transaction, "dragonSubType"),
+                        ["family"] = Json.GetString(transaction, "family"),
+                        ["baseType"] = type,
+                        ["currentType"] = type,
+                        ["level"] = 1,
+                        ["isSelectedForRaid"] = false,
+                        ["timeGates"] = new JsonArray()
+                    };
+                    dragon["health"] = GetMaxHitPoints(dragon, 1);
+                    KingdomData.FindElement(kingdom, Json.GetString(transaction, "nestId"), out list)?.Remove("egg");
+                    if (FindDragon(user, Json.GetString(dragon, "id")) == null)
+                    {
+                        Json.GetArray(user, "dragons").Add(dragon);
+                    }
+
                     Add(Json.GetObject(user, "missionCounters"), "hatchedEggs", 1);
                     return true;
+                }
+
+                case PLACE_EGG:
+                {
+                    JsonObject nest = KingdomData.FindElement(kingdom, Json.GetString(transaction, "nestId"), out list);
+                    JsonObject egg = Json.GetObject(transaction, "egg");
+                    if (nest == null || egg == null)
+                    {
+                        return false;
+                    }
+
+                    nest["egg"] = egg.DeepClone();
+                    return true;
+                }
+
+                case SELECT_DRAGON:
+                case DESELECT_DRAGON:
+                {
+                    JsonObject dragon = FindDragon(user, Json.GetString(transaction, "dragonId"));
+                    if (dragon == null)
+                    {
+                        return false;
+                    }
+
+                    dragon["isSelectedForRaid"] = Json.GetInt(transaction, "type") == SELECT_DRAGON;
+                    return true;
+                }
+
+                case DRAGON_HEALTH:
+                {
+                    // The health a dragon has left in a raid, as a share of its most.
+                    JsonObject dragon = FindDragon(user, Json.GetString(transaction, "id"));
+                    double share;
+                    if (dragon == null || !double.TryParse(Json.AsString(transaction["healthPercentage"]), NumberStyles.Float, CultureInfo.InvariantCulture, out share))
+                    {
+                        return false;
+                    }
+
+                    dragon["health"] = (int)Math.Round(share * GetMaxHitPoints(dragon, Json.GetInt(dragon, "level", 1)));
+                    return true;
+                }
+
+                case HEAL_DRAGON:
+                {
+                    JsonObject dragon = FindDragon(user, Json.GetString(transaction, "dragonId"));
+                    if (dragon == null)
+                    {
+                        return false;
+                    }
+
+                    Heal(dragon, Json.GetInt(dragon, "level", 1));
+                    return true;
+                }
+
+                case LEVEL_UP_DRAGON:
+                {
+                    // The level up costs the essence of the dragon's type times its level.
+                    JsonObject dragon = FindDragon(user, Json.GetString(transaction, "dragonId"));
+                    if (dragon == null)
+                    {
+                        return false;
+                    }
+
+                    int level = Json.GetInt(dragon, "level", 1);
+                    JsonArray essences = Json.GetArray(Json.GetObject(state.GameData, "calculationParameters"), "essencePerDragonType") ?? new JsonArray();
+                    int typeIndex = GetTypeIndex(Json.GetString(dragon, "currentType"));
+                    Add(resources, "Essence", -(typeIndex >= 0 && typeIndex < essences.Count ? Json.AsInt(essences[typeIndex]) * level : 0));
+                    dragon["level"] = level + 1;
+                    Heal(dragon, level + 1);
+                    return true;
+                }
+
+                case EVOLVE_DRAGON:
+                {
+                    // The dragon becomes the next type at level 1; the material dragons leave.
+                    JsonObject dragon = FindDragon(user, Json.GetString(transaction, "dragonId"));
+                    JsonArray types = Json.GetArray(state.Seed, "dragonTypes");
+                    int next = GetTypeIndex(Json.GetString(dragon, "currentType")) + 1;
+                    if (dragon == null || next < 1 || next >= types.Count)
+                    {
+                        return false;
+                    }
+
+                    foreach (JsonNode material in Json.GetArray(transaction, "dragonIds") ?? new JsonArray())
+                    {
+                        Json.GetArray(user, "dragons").Remove(FindDragon(user, Json.AsString(material)));
+                    }
+
+                    dragon["currentType"] = Json.AsString(types[next]);
+                    dragon["level"] = 1;
+                    Heal(dragon, 1);
+                    return true;
+                }
 
                 case CREATE_TROOPS:
                 case CANCEL_TROOPS:
@@ -228,6 +356,28 @@ namespace Talvania.Server
                     }
 
                     AddTroops(user, troop, Json.GetInt(transaction, "type") == CREATE_TROOPS ? 1 : -1);
+                    return true;
+                }
+
+                case UPGRADE_TROOPS:
+                {
+                    // The troop's level is kept by the boot camp, raised when the upgrade starts
+                    // (as an element's upgrade is), from level 1 when the camp lists none.
+                    string troop = GetName(Json.GetAny(transaction, "troops"), "troopSubtypes");
+                    JsonArray levels = Json.GetArray(Json.GetArray(kingdom, KingdomData.ARMY_UPGRADERS)?.FirstOrDefault(), "troopsCurrentLevel");
+                    if (string.IsNullOrEmpty(troop) || levels == null)
+                    {
+                        return false;
+                    }
+
+                    JsonNode level = levels.FirstOrDefault(entry => Json.GetString(entry, "type") == troop);
+                    if (level == null)
+                    {
+                        level = new JsonObject { ["type"] = troop, ["level"] = 1 };
+                        levels.Add(level);
+                    }
+
+                    level["level"] = Json.GetInt(level, "level", 1) + 1;
                     return true;
                 }
 
@@ -244,12 +394,52 @@ namespace Talvania.Server
                 }
 
                 case SACRIFICE_DRAGON:
+                {
+                    // The dragon leaves; the essence it gives joins the user's.
+                    JsonObject dragon = FindDragon(user, Json.GetString(transaction, "dragonId"));
+                    if (dragon == null)
+                    {
+                        return false;
+                    }
+
+                    Json.GetArray(user, "dragons").Remove(dragon);
+                    Add(resources, "Essence", GetCollected(transaction));
                     Add(Json.GetObject(user, "missionCounters"), "sacrificedDragons", 1);
                     return true;
+                }
 
                 case STEAL_EGG:
+                    // In a raid on a player the egg leaves the enemy's nest.
+                    KingdomData.FindElement(Json.GetObject(enemy, "kingdom"), GetElementId(transaction), out list)?.Remove("egg");
                     Add(Json.GetObject(user, "missionCounters"), "stolenEggs", 1);
                     return true;
+
+                case USED_TROOPS:
+                {
+                    // The troops of a subtype deployed since the last report leave the user's.
+                    string troop = Json.GetString(transaction, "id");
+                    int used = Json.GetInt(transaction, "numberOfTroopsUsed");
+                    if (troop.Length == 0 || used <= 0)
+                    {
+                        return false;
+                    }
+
+                    AddTroops(user, troop, -used);
+                    Add(Json.GetObject(user, "missionCounters"), "troopsDeployed", used);
+                    return true;
+                }
+
+                case DESTROYED_BUILDING:
+                {
+                    JsonObject element = KingdomData.FindElement(Json.GetObject(enemy, "kingdom"), GetElementId(transaction), out list);
+                    if (Json.GetString(element, "subtype") != "Drakecapult")
+                    {
+                        return false;
+                    }
+
+                    Add(Json.GetObject(user, "missionCounters"), "destroyedDrakecapults", 1);
+                    return true;
+                }
 
                 case BUILDING_HEALTH:
                 {
@@ -327,7 +517,48 @@ namespace Talvania.Server
                     return ClaimReward(user, Json.GetString(transaction, "identifier"));
 
                 default:
+                    GameServer.Log("transaction type " + Json.GetInt(transaction, "type", -1) + " kept in the log only");
                     return false;
+            }
+        }
+
+        private static JsonObject FindDragon(JsonObject user, string dragonId)
+        {
+            return (Json.GetArray(user, "dragons") ?? new JsonArray()).FirstOrDefault(dragon => Json.GetString(dragon, "id") == dragonId) as JsonObject;
+        }
+
+        private int GetTypeIndex(string dragonType)
+        {
+            JsonArray types = Json.GetArray(state.Seed, "dragonTypes") ?? new JsonArray();
+            return types.Select(Json.AsString).ToList().IndexOf(dragonType);
+        }
+
+        /// <summary>
+        /// A dragon's most hit points at a level, from the game data's stats of its base and
+        /// current type (those of level 1 for a level the stats lack).
+        /// </summary>
+        private int GetMaxHitPoints(JsonObject dragon, int level)
+        {
+            JsonNode byBase = (Json.GetArray(Json.GetObject(state.GameData, "dragonInformation"), "dragonStats") ?? new JsonArray())
+                .FirstOrDefault(entry => Json.GetString(entry, "baseType") == Json.GetString(dragon, "baseType"));
+            JsonNode byType = (Json.GetArray(byBase, "types") ?? new JsonArray())
+                .FirstOrDefault(entry => Json.GetString(entry, "type") == Json.GetString(dragon, "currentType"));
+            JsonArray stats = Json.GetArray(byType, "stats") ?? new JsonArray();
+            JsonNode stat = stats.FirstOrDefault(entry => Json.GetInt(entry, "level") == level)
+                ?? stats.FirstOrDefault(entry => Json.GetInt(entry, "level") == 1);
+            return Json.GetInt(stat, "hitPoints", 100);
+        }
+
+        /// <summary>
+        /// The dragon's health back to its most at this level; its healing ends.
+        /// </summary>
+        private void Heal(JsonObject dragon, int level)
+        {
+            dragon["health"] = GetMaxHitPoints(dragon, level);
+            JsonArray timeGates = Json.GetArray(dragon, "timeGates");
+            foreach (JsonNode timeGate in timeGates?.Where(gate => Json.GetString(gate, "type") == "Healing").ToList() ?? new List<JsonNode>())
+            {
+                timeGates.Remove(timeGate);
             }
         }
 

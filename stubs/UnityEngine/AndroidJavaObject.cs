@@ -18,25 +18,9 @@ namespace UnityEngine
         /// <summary>The Java class named when this object was made, or what the call that returned it named.</summary>
         public string JavaClassName { get; private set; }
 
-        public void Call(string methodName, params object[] args)
-        {
-            Log(JavaClassName + "." + methodName, args);
-        }
-
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
             Log(JavaClassName + "." + methodName, args);
-            return Answer<ReturnType>(methodName);
-        }
-
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Log("static " + JavaClassName + "." + methodName, args);
-        }
-
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
-        {
-            Log("static " + JavaClassName + "." + methodName, args);
             return Answer<ReturnType>(methodName);
         }
 
@@ -46,20 +30,10 @@ namespace UnityEngine
             return Answer<FieldType>(fieldName);
         }
 
-        public void Set<FieldType>(string fieldName, FieldType val)
-        {
-            Log("set " + JavaClassName + "." + fieldName + " = " + val, null);
-        }
-
         public FieldType GetStatic<FieldType>(string fieldName)
         {
             Log("get static " + JavaClassName + "." + fieldName, null);
             return Answer<FieldType>(fieldName);
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-            Log("set static " + JavaClassName + "." + fieldName + " = " + val, null);
         }
 
         public void Dispose()

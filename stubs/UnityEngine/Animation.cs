@@ -33,8 +33,6 @@ namespace UnityEngine
             }
         }
 
-        public bool playAutomatically { get; set; } = true;
-
         public WrapMode wrapMode { get; set; }
 
         /// <summary>
@@ -44,54 +42,6 @@ namespace UnityEngine
         public AnimationState this[string name]
         {
             get { return GetState(name); }
-        }
-
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState state in order)
-                {
-                    if (IsStatePlaying(state))
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-        }
-
-        public int GetClipCount()
-        {
-            return order.Count;
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            AnimationState state = new AnimationState(newName, clip);
-            state.wrapMode = clip != null ? clip.wrapMode : WrapMode.Default;
-            if (states.ContainsKey(newName))
-            {
-                order.Remove(states[newName]);
-            }
-            states[newName] = state;
-            order.Add(state);
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            AnimationState state;
-            if (states.TryGetValue(clipName, out state))
-            {
-                states.Remove(clipName);
-                order.Remove(state);
-            }
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState state;
-            return states.TryGetValue(name, out state) ? state.clip : null;
         }
 
         public bool Play()
@@ -133,17 +83,6 @@ namespace UnityEngine
             Start(animation, mode);
         }
 
-        public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
-        {
-            AnimationState state = GetState(animation);
-            state.weight = targetWeight;
-            if (!state.enabled)
-            {
-                state.enabled = true;
-                state.time = 0f;
-            }
-        }
-
         public void Stop()
         {
             foreach (AnimationState state in order)
@@ -151,30 +90,6 @@ namespace UnityEngine
                 state.enabled = false;
                 state.time = 0f;
             }
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState state = GetState(name);
-            state.enabled = false;
-            state.time = 0f;
-        }
-
-        public void Rewind()
-        {
-            foreach (AnimationState state in order)
-            {
-                state.time = 0f;
-            }
-        }
-
-        public void Rewind(string name)
-        {
-            GetState(name).time = 0f;
-        }
-
-        public void Sample()
-        {
         }
 
         public bool IsPlaying(string name)

@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public float length { get; set; } = AnimationState.PlaceholderLength;
 
-        public float frameRate { get; set; } = 30f;
-
         public WrapMode wrapMode { get; set; }
     }
 }

@@ -41,12 +41,6 @@ namespace UnityEngine
             }
         }
 
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
         public float speed
         {
             get { return speedValue; }

@@ -44,30 +44,15 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath
-        {
-            get { return Directory.GetCurrentDirectory(); }
-        }
-
         public static string loadedLevelName
         {
             get { return EngineHost.LoadedSceneName; }
-        }
-
-        public static int loadedLevel
-        {
-            get { return EngineHost.SceneIndex(EngineHost.LoadedSceneName); }
         }
 
         /// <summary>Destroys what isn't kept and runs what the host registered for the scene (at the end of the frame while a frame runs).</summary>
         public static void LoadLevel(string name)
         {
             EngineHost.RequestSceneLoad(name, false);
-        }
-
-        public static void LoadLevel(int index)
-        {
-            EngineHost.RequestSceneLoad(EngineHost.SceneName(index), false);
         }
 
         /// <summary>Runs what the host registered for the scene without destroying anything.</summary>
@@ -79,13 +64,6 @@ namespace UnityEngine
         public static void OpenURL(string url)
         {
             Console.Out.WriteLine("[Application] OpenURL " + url);
-        }
-
-        /// <summary>Logs, sends OnApplicationQuit and sets EngineHost.QuitRequested.</summary>
-        public static void Quit()
-        {
-            Console.Out.WriteLine("[Application] Quit");
-            EngineHost.Quit();
         }
     }
 }

@@ -7,17 +7,5 @@ namespace UnityEngine
         public float length { get; set; }
 
         public int frequency { get; set; } = 44100;
-
-        public int channels { get; set; } = 1;
-
-        public int samples
-        {
-            get { return (int)(length * frequency); }
-        }
-
-        public bool isReadyToPlay
-        {
-            get { return true; }
-        }
     }
 }

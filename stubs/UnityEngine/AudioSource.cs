@@ -10,17 +10,9 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
 
-        public float volume { get; set; } = 1f;
-
         public float pitch { get; set; } = 1f;
 
         public bool loop { get; set; }
-
-        public bool mute { get; set; }
-
-        public bool playOnAwake { get; set; } = true;
-
-        public bool ignoreListenerVolume { get; set; }
 
         /// <summary>
         /// Playing until Stop, or until the clip has run its length when it doesn't loop.
@@ -74,17 +66,7 @@ namespace UnityEngine
             Play();
         }
 
-        public void PlayDelayed(float delay)
-        {
-            Play();
-            startTime = Time.time + delay;
-        }
-
         public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
         {
         }
 
@@ -92,32 +74,6 @@ namespace UnityEngine
         {
             playing = false;
             paused = false;
-        }
-
-        public void Pause()
-        {
-            if (playing && !paused)
-            {
-                paused = true;
-                pausedAt = Time.time - startTime;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (paused)
-            {
-                paused = false;
-                startTime = Time.time - pausedAt;
-            }
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
         }
     }
 }

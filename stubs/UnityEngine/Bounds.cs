@@ -17,7 +17,6 @@ namespace UnityEngine
         }
 
         public Vector3 center { get { return centerValue; } set { centerValue = value; } }
-        public Vector3 extents { get { return extentsValue; } set { extentsValue = value; } }
         public Vector3 size { get { return extentsValue * 2f; } set { extentsValue = value * 0.5f; } }
         public Vector3 min { get { return centerValue - extentsValue; } set { SetMinMax(value, max); } }
         public Vector3 max { get { return centerValue + extentsValue; } set { SetMinMax(min, value); } }
@@ -31,37 +30,6 @@ namespace UnityEngine
         public void Encapsulate(Vector3 point)
         {
             SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
-        }
-
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.min);
-            Encapsulate(bounds.max);
-        }
-
-        public void Expand(float amount)
-        {
-            extentsValue += new Vector3(amount, amount, amount) * 0.5f;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            return point.x >= lo.x && point.x <= hi.x
-                && point.y >= lo.y && point.y <= hi.y
-                && point.z >= lo.z && point.z <= hi.z;
-        }
-
-        public bool Intersects(Bounds bounds)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            Vector3 otherLo = bounds.min;
-            Vector3 otherHi = bounds.max;
-            return lo.x <= otherHi.x && hi.x >= otherLo.x
-                && lo.y <= otherHi.y && hi.y >= otherLo.y
-                && lo.z <= otherHi.z && hi.z >= otherLo.z;
         }
 
         public static bool operator ==(Bounds lhs, Bounds rhs)

@@ -7,17 +7,9 @@ namespace UnityEngine
 
         public float nearClipPlane { get; set; } = 0.3f;
 
-        public float farClipPlane { get; set; } = 1000f;
-
         public bool orthographic { get; set; }
 
         public float orthographicSize { get; set; } = 5f;
-
-        public float depth { get; set; }
-
-        public int cullingMask { get; set; } = -1;
-
-        public Color backgroundColor { get; set; }
 
         /// <summary>The part of the screen drawn to, in viewport units (0..1).</summary>
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);

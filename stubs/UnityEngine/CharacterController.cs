@@ -9,20 +9,9 @@ namespace UnityEngine
 
         public float height { get; set; } = 2f;
 
-        public float slopeLimit { get; set; } = 45f;
-
-        public float stepOffset { get; set; } = 0.3f;
-
-        public bool detectCollisions { get; set; } = true;
-
         public Vector3 velocity { get; private set; }
 
         public CollisionFlags collisionFlags { get; private set; }
-
-        public bool isGrounded
-        {
-            get { return (collisionFlags & CollisionFlags.Below) != 0; }
-        }
 
         public override Bounds bounds
         {
@@ -43,14 +32,6 @@ namespace UnityEngine
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             collisionFlags = motion.y <= 0f ? CollisionFlags.Below : CollisionFlags.None;
             return collisionFlags;
-        }
-
-        /// <summary>Moves at speed (units a second) for this frame; gravity isn't applied.</summary>
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(speed * Time.deltaTime);
-            velocity = speed;
-            return isGrounded;
         }
     }
 }

@@ -11,8 +11,6 @@ namespace UnityEngine
             set { colliderEnabled = value; }
         }
 
-        public bool isTrigger { get; set; }
-
         /// <summary>
         /// The world box the queries test against. A plain collider is a unit box around its
         /// object, scaled with it; the shaped colliders override this.
@@ -26,11 +24,6 @@ namespace UnityEngine
         {
             Bounds box = bounds;
             return Vector3.Min(Vector3.Max(position, box.min), box.max);
-        }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Physics.CastAgainst(this, ray, 0f, maxDistance, out hitInfo);
         }
     }
 }

@@ -22,12 +22,6 @@ namespace UnityEngine
             get { return owner != null ? owner.transform : null; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         internal override string GetObjectName()
         {
             return owner != null ? owner.name : "";
@@ -61,21 +55,6 @@ namespace UnityEngine
             return owner.GetComponent(type);
         }
 
-        public Component GetComponent(string type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return owner.GetComponents(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return owner.GetComponentInChildren<T>();
@@ -96,11 +75,6 @@ namespace UnityEngine
             return owner.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return owner.GetComponentsInChildren(type, includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return owner.GetComponentInParent<T>();
@@ -116,41 +90,6 @@ namespace UnityEngine
             owner.SendMessage(methodName);
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            owner.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            owner.SendMessage(methodName, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            owner.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            owner.BroadcastMessage(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            owner.BroadcastMessage(methodName, parameter);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            owner.BroadcastMessage(methodName, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            owner.BroadcastMessage(methodName, parameter, options);
-        }
-
         // ---- Shortcuts of Unity 4 to sibling components ----
 
         public Renderer renderer
@@ -161,11 +100,6 @@ namespace UnityEngine
         public AudioSource audio
         {
             get { return GetComponent<AudioSource>(); }
-        }
-
-        public Camera camera
-        {
-            get { return GetComponent<Camera>(); }
         }
     }
 }

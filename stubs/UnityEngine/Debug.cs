@@ -45,20 +45,7 @@ namespace UnityEngine
             Write("Exception", exception);
         }
 
-        public static void LogException(Exception exception, Object context)
-        {
-            Write("Exception", exception);
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
         {
         }
 

@@ -10,8 +10,6 @@ namespace UnityEngine
         /// <summary>Drawing order of the current OnGUI (lower draws on top).</summary>
         public static int depth { get; set; }
 
-        public static Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
-
         public static bool enabled { get; set; } = true;
 
         public static bool Button(Rect position, string text)
@@ -49,19 +47,10 @@ namespace UnityEngine
         {
         }
 
-        public static void Box(Rect position, Texture image)
-        {
-        }
-
         /// <summary>Host side: the next button with this text (while enabled) answers true, once.</summary>
         public static void QueueButtonPress(string text)
         {
             queuedPresses.Add(text);
-        }
-
-        public static void ClearButtonPresses()
-        {
-            queuedPresses.Clear();
         }
 
         internal static bool TakePress(string text)

@@ -20,15 +20,5 @@ namespace UnityEngine
         {
             return GUI.TakePress(text);
         }
-
-        public static GUILayoutOption Width(float width)
-        {
-            return new GUILayoutOption();
-        }
-
-        public static GUILayoutOption Height(float height)
-        {
-            return new GUILayoutOption();
-        }
     }
 }

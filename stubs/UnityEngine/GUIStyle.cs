@@ -7,14 +7,6 @@ namespace UnityEngine
         {
         }
 
-        public GUIStyle(GUIStyle other)
-        {
-            normal.background = other.normal.background;
-            normal.textColor = other.normal.textColor;
-            fontSize = other.fontSize;
-            wordWrap = other.wordWrap;
-        }
-
         public GUIStyleState normal { get; set; } = new GUIStyleState();
 
         public int fontSize { get; set; }

@@ -4,7 +4,5 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Texture2D background { get; set; }
-
-        public Color textColor { get; set; }
     }
 }

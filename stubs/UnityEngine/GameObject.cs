@@ -54,11 +54,6 @@ namespace UnityEngine
             get { return this; }
         }
 
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
         public string tag
         {
             get { return objectTag; }
@@ -330,12 +325,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] found = FindGameObjectsWithTag(tag);
-            return found.Length > 0 ? found[0] : null;
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -23,21 +23,9 @@ namespace UnityEngine
 
         public static Vector3 acceleration { get; private set; } = new Vector3(0f, 0f, -1f);
 
-        public static bool multiTouchEnabled { get; set; } = true;
-
         public static int touchCount
         {
             get { return currentTouches.Length; }
-        }
-
-        public static Touch[] touches
-        {
-            get { return (Touch[])currentTouches.Clone(); }
-        }
-
-        public static bool anyKey
-        {
-            get { return heldKeys.Count > 0 || heldButtons.Count > 0; }
         }
 
         public static bool GetKey(KeyCode key)
@@ -60,26 +48,9 @@ namespace UnityEngine
             return heldButtons.Contains(button);
         }
 
-        public static bool GetMouseButtonDown(int button)
-        {
-            return SeenThisFrame(buttonDowns, button);
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return SeenThisFrame(buttonUps, button);
-        }
-
         public static Touch GetTouch(int index)
         {
             return currentTouches[index];
-        }
-
-        /// <summary>The value the host set for the axis, 0 if none.</summary>
-        public static float GetAxis(string axisName)
-        {
-            float value;
-            return axes.TryGetValue(axisName, out value) ? value : 0f;
         }
 
         #region Host side
@@ -100,55 +71,10 @@ namespace UnityEngine
             }
         }
 
-        public static void SetMousePosition(Vector3 position)
-        {
-            mousePosition = position;
-        }
-
-        public static void PressMouseButton(int button)
-        {
-            if (heldButtons.Add(button))
-            {
-                buttonDowns[button] = new Edge();
-            }
-        }
-
-        public static void ReleaseMouseButton(int button)
-        {
-            if (heldButtons.Remove(button))
-            {
-                buttonUps[button] = new Edge();
-            }
-        }
-
         /// <summary>The fingers on the screen from now on (none when called with nothing).</summary>
         public static void SetTouches(params Touch[] touches)
         {
             currentTouches = touches != null ? (Touch[])touches.Clone() : new Touch[0];
-        }
-
-        public static void SetAxis(string axisName, float value)
-        {
-            axes[axisName] = value;
-        }
-
-        public static void SetAcceleration(Vector3 value)
-        {
-            acceleration = value;
-        }
-
-        /// <summary>Releases everything: no key, button, touch or axis.</summary>
-        public static void ResetInputState()
-        {
-            heldKeys.Clear();
-            keyDowns.Clear();
-            keyUps.Clear();
-            heldButtons.Clear();
-            buttonDowns.Clear();
-            buttonUps.Clear();
-            axes.Clear();
-            currentTouches = new Touch[0];
-            mousePosition = Vector3.zero;
         }
 
         #endregion

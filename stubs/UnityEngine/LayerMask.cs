@@ -14,8 +14,6 @@ namespace UnityEngine
 
         private int mask;
 
-        public int value { get { return mask; } set { mask = value; } }
-
         public static implicit operator int(LayerMask layerMask)
         {
             return layerMask.mask;
@@ -58,18 +56,6 @@ namespace UnityEngine
                 }
             }
             return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= LayerCount)
-            {
-                return string.Empty;
-            }
-            lock (Gate)
-            {
-                return LayerNames[layer] ?? string.Empty;
-            }
         }
 
         public static int GetMask(params string[] layerNames)

@@ -71,11 +71,6 @@ namespace UnityEngine
             set { SetTextureScale(MainTextureName, value); }
         }
 
-        public bool HasProperty(string propertyName)
-        {
-            return textures.ContainsKey(propertyName) || colors.ContainsKey(propertyName) || floats.ContainsKey(propertyName);
-        }
-
         public Texture GetTexture(string propertyName)
         {
             Texture texture;
@@ -118,17 +113,6 @@ namespace UnityEngine
         public void SetColor(string propertyName, Color value)
         {
             colors[propertyName] = value;
-        }
-
-        public float GetFloat(string propertyName)
-        {
-            float value;
-            return floats.TryGetValue(propertyName, out value) ? value : 0f;
-        }
-
-        public void SetFloat(string propertyName, float value)
-        {
-            floats[propertyName] = value;
         }
     }
 }

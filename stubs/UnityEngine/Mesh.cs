@@ -28,11 +28,6 @@ namespace UnityEngine
 
         public int[] triangles { get; set; } = new int[0];
 
-        public int vertexCount
-        {
-            get { return vertexList.Length; }
-        }
-
         public Bounds bounds
         {
             get { return meshBounds; }
@@ -54,11 +49,6 @@ namespace UnityEngine
                 max = Vector3.Max(max, vertex);
             }
             meshBounds = new Bounds((min + max) * 0.5f, max - min);
-        }
-
-        public void RecalculateNormals()
-        {
-            normals = new Vector3[vertexList.Length];
         }
 
         public void Clear()

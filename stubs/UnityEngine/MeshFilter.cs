@@ -16,29 +16,5 @@ namespace UnityEngine
                 meshOwnerId = 0;
             }
         }
-
-        /// <summary>This filter's own copy of its mesh, made on the first read.</summary>
-        public Mesh mesh
-        {
-            get
-            {
-                if (sharedMeshValue == null)
-                {
-                    sharedMeshValue = new Mesh();
-                    meshOwnerId = GetInstanceID();
-                }
-                else if (meshOwnerId != GetInstanceID())
-                {
-                    sharedMeshValue = sharedMeshValue.Copy();
-                    meshOwnerId = GetInstanceID();
-                }
-                return sharedMeshValue;
-            }
-            set
-            {
-                sharedMeshValue = value;
-                meshOwnerId = GetInstanceID();
-            }
-        }
     }
 }

@@ -13,35 +13,12 @@ namespace UnityEngine
 
         public bool useGUILayout { get; set; } = true;
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         // ---- Coroutines ----
 
         /// <summary>Runs the routine now up to its first yield; the frame loop resumes it.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return StartCoroutineInternal(routine, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo method = EngineHost.FindMethod(GetType(), methodName);
-            if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            object[] arguments = method.GetParameters().Length == 1 ? new object[] { value } : null;
-            IEnumerator routine = (IEnumerator)method.Invoke(this, arguments);
-            return StartCoroutineInternal(routine, methodName);
         }
 
         private Coroutine StartCoroutineInternal(IEnumerator routine, string methodName)
@@ -67,16 +44,6 @@ namespace UnityEngine
             EngineHost.StopCoroutines(this, coroutine => coroutine.Routine == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            EngineHost.StopCoroutines(this, coroutine => coroutine == routine);
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            EngineHost.StopCoroutines(this, coroutine => coroutine.MethodName == methodName);
-        }
-
         public void StopAllCoroutines()
         {
             EngineHost.StopCoroutines(this, coroutine => true);
@@ -93,11 +60,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             EngineHost.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            EngineHost.CancelInvokes(this, null);
         }
 
         public void CancelInvoke(string methodName)

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public static class NavMesh
     {
-        public const int AllAreas = -1;
-
         /// <summary>Nothing blocks the way here: the path goes straight from source to target.</summary>
         public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int passableMask, NavMeshPath path)
         {

@@ -21,21 +21,13 @@ namespace UnityEngine
 
         public float stoppingDistance { get; set; }
 
-        public bool autoBraking { get; set; } = true;
-
-        public bool autoRepath { get; set; } = true;
-
         public bool autoTraverseOffMeshLink { get; set; } = true;
 
         public bool updatePosition { get; set; } = true;
 
         public bool updateRotation { get; set; } = true;
 
-        public float radius { get; set; } = 0.5f;
-
         public float height { get; set; } = 2f;
-
-        public float baseOffset { get; set; }
 
         /// <summary>0 is the most important: others steer around it.</summary>
         public int avoidancePriority { get; set; } = 50;
@@ -43,18 +35,6 @@ namespace UnityEngine
         public int walkableMask { get; set; } = -1;
 
         public Vector3 velocity { get; set; }
-
-        public Vector3 desiredVelocity
-        {
-            get
-            {
-                if (!hasPath || stopped || remainingDistance <= stoppingDistance)
-                {
-                    return Vector3.zero;
-                }
-                return (steeringTarget - transform.position).normalized * speed;
-            }
-        }
 
         public Vector3 destination
         {
@@ -67,28 +47,6 @@ namespace UnityEngine
             get { return currentPath.corners.Length > 0; }
         }
 
-        /// <summary>Paths are made at once here, never pending.</summary>
-        public bool pathPending
-        {
-            get { return false; }
-        }
-
-        public bool isPathStale
-        {
-            get { return false; }
-        }
-
-        public NavMeshPathStatus pathStatus
-        {
-            get { return currentPath.status; }
-        }
-
-        public NavMeshPath path
-        {
-            get { return currentPath.Copy(); }
-            set { SetPath(value); }
-        }
-
         /// <summary>The next corner the agent walks to (its own position with no path).</summary>
         public Vector3 steeringTarget
         {
@@ -97,12 +55,6 @@ namespace UnityEngine
                 Vector3[] corners = currentPath.corners;
                 return corners.Length > 0 ? corners[corners.Length > 1 ? 1 : 0] : transform.position;
             }
-        }
-
-        public Vector3 nextPosition
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
         }
 
         /// <summary>Distance left along the path; 0 with no path.</summary>
@@ -134,17 +86,6 @@ namespace UnityEngine
         public OffMeshLinkData currentOffMeshLinkData
         {
             get { return currentLink; }
-        }
-
-        public OffMeshLinkData nextOffMeshLinkData
-        {
-            get { return default(OffMeshLinkData); }
-        }
-
-        /// <summary>True after Stop, until Resume.</summary>
-        public bool isStopped
-        {
-            get { return stopped; }
         }
 
         public bool SetDestination(Vector3 target)
@@ -199,11 +140,6 @@ namespace UnityEngine
             ResetPath();
             currentLink = default(OffMeshLinkData);
             return true;
-        }
-
-        public void Move(Vector3 offset)
-        {
-            transform.position = transform.position + offset;
         }
 
         /// <summary>Leaves the link at its end.</summary>

@@ -17,19 +17,6 @@ namespace UnityEngine
 
         public NavMeshPathStatus status { get; internal set; }
 
-        public int GetCornersNonAlloc(Vector3[] results)
-        {
-            int count = System.Math.Min(results.Length, cornerList.Length);
-            System.Array.Copy(cornerList, results, count);
-            return count;
-        }
-
-        public void ClearCorners()
-        {
-            cornerList = new Vector3[0];
-            status = NavMeshPathStatus.PathInvalid;
-        }
-
         internal void SetCorners(Vector3[] newCorners, NavMeshPathStatus newStatus)
         {
             cornerList = (Vector3[])newCorners.Clone();

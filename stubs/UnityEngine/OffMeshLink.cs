@@ -10,16 +10,8 @@ namespace UnityEngine
         /// <summary>The cost of crossing; negative means the area's own cost.</summary>
         public float costOverride { get; set; } = -1f;
 
-        public bool biDirectional { get; set; } = true;
-
-        public bool autoUpdatePositions { get; set; }
-
         public Transform startTransform { get; set; }
 
         public Transform endTransform { get; set; }
-
-        public void UpdatePositions()
-        {
-        }
     }
 }

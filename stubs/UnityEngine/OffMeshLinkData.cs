@@ -3,15 +3,6 @@ namespace UnityEngine
 {
     public struct OffMeshLinkData
     {
-        public OffMeshLinkData(OffMeshLink link, Vector3 startPos, Vector3 endPos)
-        {
-            offMeshLink = link;
-            this.startPos = startPos;
-            this.endPos = endPos;
-            valid = true;
-            activated = link == null || link.activated;
-        }
-
         public bool valid { get; private set; }
 
         public bool activated { get; private set; }

@@ -13,27 +13,11 @@ namespace UnityEngine
 
         public bool loop { get; set; } = true;
 
-        public bool playOnAwake { get; set; } = true;
-
         public float startDelay { get; set; }
 
         public float startLifetime { get; set; } = 5f;
 
-        public float startSpeed { get; set; } = 5f;
-
-        public float startSize { get; set; } = 1f;
-
-        public float startRotation { get; set; }
-
-        public Color startColor { get; set; } = new Color(1f, 1f, 1f, 1f);
-
-        public float emissionRate { get; set; } = 10f;
-
-        public bool enableEmission { get; set; } = true;
-
         public float playbackSpeed { get; set; } = 1f;
-
-        public float gravityModifier { get; set; }
 
         public int maxParticles { get; set; } = 1000;
 
@@ -58,16 +42,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isStopped
-        {
-            get { return !isPlaying && !paused; }
-        }
-
-        public bool isPaused
-        {
-            get { return paused; }
-        }
-
         /// <summary>Seconds since Play, at the playback speed.</summary>
         public float time
         {
@@ -79,12 +53,6 @@ namespace UnityEngine
                 }
                 return (paused ? pausedAt : Time.time - startTime) * playbackSpeed;
             }
-        }
-
-        /// <summary>Particles alive: those emitted by Emit since the last Clear (nothing simulates the rest).</summary>
-        public int particleCount
-        {
-            get { return emittedCount; }
         }
 
         public void Play()
@@ -116,11 +84,6 @@ namespace UnityEngine
             }
         }
 
-        public void Pause()
-        {
-            Pause(true);
-        }
-
         public void Pause(bool withChildren)
         {
             foreach (ParticleSystem system in Systems(withChildren))
@@ -133,27 +96,12 @@ namespace UnityEngine
             }
         }
 
-        public void Clear()
-        {
-            Clear(true);
-        }
-
         public void Clear(bool withChildren)
         {
             foreach (ParticleSystem system in Systems(withChildren))
             {
                 system.emittedCount = 0;
             }
-        }
-
-        public void Emit(int count)
-        {
-            emittedCount = System.Math.Min(maxParticles, emittedCount + count);
-        }
-
-        public bool IsAlive()
-        {
-            return IsAlive(true);
         }
 
         public bool IsAlive(bool withChildren)

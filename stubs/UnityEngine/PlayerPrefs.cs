@@ -58,18 +58,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Data.Floats.TryGetValue(key, out float value) ? value : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Remove(key);
-            Data.Floats[key] = value;
-            Save();
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Data.Strings.TryGetValue(key, out string value) ? value : defaultValue;

@@ -9,13 +9,6 @@ namespace UnityEngine
         private static System.Random source = new System.Random();
         private static int seedValue;
 
-        /// <summary>Setting the seed restarts the sequence, so the same seed gives the same numbers.</summary>
-        public static int seed
-        {
-            get { return seedValue; }
-            set { InitState(value); }
-        }
-
         public static void InitState(int newSeed)
         {
             lock (Gate)
@@ -56,16 +49,6 @@ namespace UnityEngine
             }
         }
 
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, Mathf.PI * 2f);
-                float radius = Mathf.Sqrt(value);
-                return new Vector2(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius);
-            }
-        }
-
         public static Vector3 onUnitSphere
         {
             get
@@ -80,11 +63,6 @@ namespace UnityEngine
         public static Vector3 insideUnitSphere
         {
             get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); }
-        }
-
-        public static Quaternion rotation
-        {
-            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
         }
     }
 }

@@ -10,10 +10,5 @@ namespace UnityEngine
         public float distance { get; set; }
 
         public Collider collider { get; set; }
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
     }
 }

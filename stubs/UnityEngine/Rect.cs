@@ -20,11 +20,6 @@ namespace UnityEngine
             heightValue = height;
         }
 
-        public Rect(Vector2 position, Vector2 size)
-            : this(position.x, position.y, size.x, size.y)
-        {
-        }
-
         public float x { get { return xPos; } set { xPos = value; } }
         public float y { get { return yPos; } set { yPos = value; } }
         public float width { get { return widthValue; } set { widthValue = value; } }
@@ -40,12 +35,6 @@ namespace UnityEngine
         {
             get { return new Vector2(widthValue, heightValue); }
             set { widthValue = value.x; heightValue = value.y; }
-        }
-
-        public Vector2 center
-        {
-            get { return new Vector2(xPos + widthValue / 2f, yPos + heightValue / 2f); }
-            set { xPos = value.x - widthValue / 2f; yPos = value.y - heightValue / 2f; }
         }
 
         public float xMin
@@ -72,26 +61,9 @@ namespace UnityEngine
             set { heightValue = value - yPos; }
         }
 
-        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax)
-        {
-            return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-        }
-
         public bool Contains(Vector2 point)
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return Contains(new Vector2(point.x, point.y));
-        }
-
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
         }
 
         public static bool operator ==(Rect lhs, Rect rhs)

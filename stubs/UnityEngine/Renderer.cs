@@ -15,36 +15,8 @@ namespace UnityEngine
             set { rendererEnabled = value; }
         }
 
-        /// <summary>Shown when enabled on an active object: nothing culls it here.</summary>
-        public bool isVisible
-        {
-            get { return rendererEnabled && gameObject != null && gameObject.activeInHierarchy; }
-        }
-
-        public bool castShadows { get; set; }
-
-        public bool receiveShadows { get; set; }
-
-        public int sortingOrder { get; set; }
-
-        public int lightmapIndex { get; set; } = -1;
-
         /// <summary>Scale in x and y, offset in z and w.</summary>
         public Vector4 lightmapTilingOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
-
-        public Bounds bounds
-        {
-            get
-            {
-                MeshFilter filter = GetComponent<MeshFilter>();
-                if (filter != null && filter.sharedMesh != null)
-                {
-                    Bounds local = filter.sharedMesh.bounds;
-                    return new Bounds(transform.TransformPoint(local.center), Vector3.Scale(local.size, transform.lossyScale));
-                }
-                return new Bounds(transform.position, Vector3.zero);
-            }
-        }
 
         public Material sharedMaterial
         {
@@ -84,20 +56,6 @@ namespace UnityEngine
             set
             {
                 sharedMaterial = value;
-                materialOwnerId = GetInstanceID();
-            }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                MakeMaterialsOwn();
-                return (Material[])sharedMaterialList.Clone();
-            }
-            set
-            {
-                sharedMaterials = value;
                 materialOwnerId = GetInstanceID();
             }
         }

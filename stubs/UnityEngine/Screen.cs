@@ -7,20 +7,6 @@ namespace UnityEngine
 
         public static int height { get; private set; } = 768;
 
-        public static float dpi { get; set; } = 132f;
-
         public static bool fullScreen { get; set; } = true;
-
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-
-        /// <summary>Seconds before the device dims, or SleepTimeout.NeverSleep / SystemSetting.</summary>
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
     }
 }

@@ -1,14 +1,4 @@
 // Stand-in for the Unity engine: ScreenOrientation, which way up the screen is shown.
 namespace UnityEngine
 {
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-        Landscape = 3
-    }
 }

@@ -17,15 +17,6 @@ namespace UnityEngine
             pixels = new Color[width * height];
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            if (pixels.Length == 0)
-            {
-                return new Color(0f, 0f, 0f, 0f);
-            }
-            return pixels[Index(x, y)];
-        }
-
         public void SetPixel(int x, int y, Color color)
         {
             if (pixels.Length > 0)
@@ -34,32 +25,9 @@ namespace UnityEngine
             }
         }
 
-        public Color[] GetPixels()
-        {
-            return (Color[])pixels.Clone();
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            pixels = (Color[])colors.Clone();
-        }
-
-        public void Resize(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-            pixels = new Color[width * height];
-        }
-
         /// <summary>Uploads the pixels to the graphics card: nothing to do here.</summary>
         public void Apply()
         {
-        }
-
-        public bool LoadImage(byte[] data)
-        {
-            // The image isn't decoded; the texture keeps its size, as a placeholder does.
-            return data != null && data.Length > 0;
         }
 
         private int Index(int x, int y)

@@ -22,11 +22,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
-        }
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentTransform)
@@ -88,16 +83,6 @@ namespace UnityEngine
                 }
                 return current;
             }
-        }
-
-        public int childCount
-        {
-            get { return ChildList.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return ChildList[index];
         }
 
         /// <summary>A descendant by name or by path "a/b/c".</summary>
@@ -183,16 +168,6 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
         }
 
         public Matrix4x4 localToWorldMatrix

@@ -20,13 +20,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = 0f;
-        }
-
         public float this[int index]
         {
             get
@@ -54,33 +47,16 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public Vector3 normalized { get { return Normalize(this); } }
 
-        public void Set(float newX, float newY, float newZ)
-        {
-            x = newX;
-            y = newY;
-            z = newZ;
-        }
-
         public void Normalize()
         {
             this = Normalize(this);
-        }
-
-        public void Scale(Vector3 scale)
-        {
-            x *= scale.x;
-            y *= scale.y;
-            z *= scale.z;
         }
 
         public static Vector3 Normalize(Vector3 value)
@@ -111,11 +87,6 @@ namespace UnityEngine
         public static float SqrMagnitude(Vector3 v)
         {
             return v.sqrMagnitude;
-        }
-
-        public static float Magnitude(Vector3 v)
-        {
-            return v.magnitude;
         }
 
         public static Vector3 Scale(Vector3 a, Vector3 b)
@@ -176,11 +147,6 @@ namespace UnityEngine
             return onNormal * (Dot(vector, onNormal) / sqrMag);
         }
 
-        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
-        {
-            return vector - Project(vector, planeNormal);
-        }
-
         public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
         {
             if (vector.sqrMagnitude > maxLength * maxLength)
@@ -222,21 +188,6 @@ namespace UnityEngine
             relative = relative.normalized;
             Vector3 dir = dirA * (float)Math.Cos(theta) + relative * (float)Math.Sin(theta);
             return dir * (magA + (magB - magA) * t);
-        }
-
-        public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
-        {
-            float angle = Angle(current, target) * Mathf.Deg2Rad;
-            float magCurrent = current.magnitude;
-            float magTarget = target.magnitude;
-            float newMag = Mathf.MoveTowards(magCurrent, magTarget, maxMagnitudeDelta);
-            if (angle < kEpsilon || magCurrent < kEpsilon)
-            {
-                return MoveTowards(current, target, maxMagnitudeDelta);
-            }
-            float t = Math.Min(1f, maxRadiansDelta / angle);
-            Vector3 dir = Slerp(current / magCurrent, target.normalized, t).normalized;
-            return dir * newMag;
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -298,13 +249,6 @@ namespace UnityEngine
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
-
-        public string ToString(string format)
-        {
-            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + y.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + z.ToString(format, CultureInfo.InvariantCulture) + ")";
         }
     }
 }

@@ -89,11 +89,6 @@ namespace UnityEngine
             get { return task.IsCompleted; }
         }
 
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
-
         /// <summary>Null when the request went fine.</summary>
         public string error
         {

@@ -13,11 +13,6 @@ namespace UnityEngine
             fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
         }
 
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        }
-
         /// <summary>The body: "name=value&amp;..." url-encoded.</summary>
         public byte[] data
         {
