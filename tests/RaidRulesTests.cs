@@ -40,6 +40,50 @@ public class RaidRulesTests
         Assert.Equal(0, troop.Health);
     }
 
+    /// <summary>
+    /// The drakecapult locks on a troop in its range and throws a stone a second, 40 damage each,
+    /// until the troop dies.
+    /// </summary>
+    [Fact]
+    public void ADefenceFiresBackAtATroopInItsRangeUntilTheTroopDies()
+    {
+        using var host = new GameHost();
+        PVPKingdomManager manager = Raid.LoadEnemyTown(host);
+        AttackableElement drakecapult = Find(manager, "aldric-drakecapult1");
+        SimpleMeleeTroopAtEnemyKingdom troop = Raid.CreateTroop(drakecapult.Position + new Vector3(4, 0, 0), 1);
+
+        host.RunUntil(() => troop.Health < troop.MaxHealth, 100);
+        Assert.Equal(60, troop.Health);
+        host.RunUntil(() => troop.IsDead, 200);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>
+    /// A dragon deployed before a campaign level's castle and ridden by the player aims at it; the
+    /// spell button casts its spell: a Rockwing's boulder hits for the spell's magnitude.
+    /// </summary>
+    [Fact]
+    public void ADragonsSpellHitsTheBuildingItTargetsForTheSpellsMagnitude()
+    {
+        using var host = new GameHost();
+        Raid.StartSession(host, Raid.ATTACKER);
+        new GameObject("Scenery").AddComponent<DragonLevelAttributes>();
+        EnemyKingdomManager manager = Raid.CreateCampaignLevel(1, 0);
+        host.RunUntil(() => manager.RaidIsRunning, 100);
+        AttackableElement castle = Targets(manager).First();
+        RockwingSpell spell = new GameObject("Spell").AddComponent<RockwingSpell>();
+        Raid.Set(spell, "projectilePrefab", Raid.CreateProjectile("Boulder"));
+        DragonAtEnemyKingdom dragon = SettingsAndPlatformTests.MakeDragon(spell, castle.Position - new Vector3(0, 0, 18));
+        SetSpellMagnitude(dragon, 150);
+        manager.SelectDragon(dragon);
+        manager.TryEnterDragonManualMode();
+        host.RunUntil(() => dragon.CurrentTarget == castle, 10);
+        dragon.TryToStartManualAttack(DragonSkillType.Spell);
+        host.RunUntil(() => castle.Health < castle.MaxHealth, 100);
+        Assert.Equal(castle.MaxHealth - 150, castle.Health);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Theory]
     [InlineData(BuildingType.Generator, false, null, "aldric-lumberDepot1")]
     [InlineData(BuildingType.Generator, false, "aldric-lumberDepot1", "aldric-castle")]
@@ -108,6 +152,61 @@ public class RaidRulesTests
         Locator.Transactions.ForceTransactionReport();
         host.RunUntil(() => log.Any(t => Json.GetInt(t, "type") == new DragonUpdateHistoryTransaction(new List<ResourceAmount>()).Type), 300);
         Assert.Equal(stars, log.Count(t => Json.GetInt(t, "type") == new DragonStarWonTransaction().Type));
+    }
+
+    /// <summary>
+    /// Destroying a nest snatches its egg; once the raid is won, its results report the egg and it
+    /// leaves the enemy's nest on the server.
+    /// </summary>
+    [Fact]
+    public void AnEggSnatchedInAWonRaidLeavesTheEnemysNestOnTheServer()
+    {
+        using var host = new GameHost();
+        JsonObject nest = (JsonObject)Json.GetArray(Json.GetObject(host.Server.State.FindUser(Raid.ENEMY), "kingdom"), "dragonNestsData")[0];
+        nest["egg"] = new JsonObject { ["originalOwnerId"] = Raid.ENEMY, ["type"] = "Common" };
+        PVPKingdomManager manager = Raid.LoadEnemyTown(host);
+        GameObject ui = new GameObject("UI");
+        ui.SetActive(false);
+        UIAlertMessageManager alerts = ui.AddComponent<UIAlertMessageManager>();
+        Raid.Set(alerts, "container", new GameObject("Alert"));
+        Raid.Set(alerts, "messageLabel", new GameObject("Alert label").AddComponent<UILabel>());
+        Raid.Set(ui.AddComponent<DragonUIForEnemyKingdom>(), "alertMessageManager", alerts);
+        ui.SetActive(true);
+
+        foreach (string id in new[] { "aldric-dragonNest-0000a1", "aldric-castle" })
+        {
+            AttackableElement building = Find(manager, id);
+            building.TakeDamage(building.MaxHealth, null);
+        }
+        manager.EndBattle();
+        Assert.Equal("aldric-dragonNest-0000a1", Assert.Single(new RaidResults().StolenEggs).NestID);
+
+        Locator.Transactions.ForceTransactionReport();
+        host.RunUntil(() => !nest.ContainsKey("egg"), 300);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>
+    /// The spell's magnitude at the dragon's type and level, in its general data, and the name of
+    /// its spell's animation in its skill settings (the blank asset its prefab was given).
+    /// </summary>
+    private static void SetSpellMagnitude(DragonAtEnemyKingdom dragon, int magnitude)
+    {
+        DragonSpellGeneralData spellData = new DragonSpellGeneralData();
+        Raid.Set(spellData, "magnitude", magnitude);
+        DragonGeneralDataByLevel level = new DragonGeneralDataByLevel();
+        Raid.Set(level, "dragonLevel", dragon.Level);
+        Raid.Set(level, "spellData", spellData);
+        DragonGeneralDataByType type = new DragonGeneralDataByType();
+        Raid.Set(type, "type", dragon.CurrentType);
+        Raid.Set(type, "stats", new List<DragonGeneralDataByLevel> { level });
+        DragonGeneralDataByTypes types = new DragonGeneralDataByTypes();
+        Raid.Set(types, "baseType", dragon.BaseType);
+        Raid.Set(types, "types", new List<DragonGeneralDataByType> { type });
+        DragonGeneralDataCollection collection = new DragonGeneralDataCollection();
+        Raid.Set(collection, "generalData", new List<DragonGeneralDataByTypes> { types });
+        Raid.Set(dragon.GetComponentInChildren<DragonGeneralData>(), "generalDataCollection", collection);
+        Raid.Set(Resources.Load<SkillSettings>("settings"), "spellAnimName", "Spell");
     }
 
     private static AttackableElement Find(EnemyKingdomManager manager, string id)

@@ -167,8 +167,9 @@ internal static class Raid
 
     /// <summary>
     /// The scene of a raid on a player: its grid, its settings, its transaction manager and
-    /// reporter, where its replay is kept, and its manager. The manager's own load of the whole
-    /// town is left out (it is switched off once awake); the tests load the buildings they need.
+    /// reporter, where its replay is kept, its common assets (eggs) and its manager. The
+    /// manager's own load of the whole town is left out (it is switched off once awake); the
+    /// tests load the buildings they need.
     /// </summary>
     public static PVPKingdomManager CreatePvpScene()
     {
@@ -179,6 +180,7 @@ internal static class Raid
         scene.AddComponent<TransactionManagerAtPVP>();
         scene.AddComponent<TransactionAtPVP>();
         scene.AddComponent<ReplaysPersistanceManager>();
+        scene.AddComponent<DragonCommonLevelAssetManager>();
         PVPKingdomManager manager = scene.AddComponent<PVPKingdomManager>();
         scene.SetActive(true);
         manager.enabled = false;
@@ -210,17 +212,27 @@ internal static class Raid
     private static GameObject MakeBuildingPrefab(GameObject prefabs, BuildingSubtype subtype)
     {
         bool holdsResources = subtype <= BuildingSubtype.BrightsteelDepot;
-        Type behaviour = subtype == BuildingSubtype.Castle ? typeof(AttackableCastle) : holdsResources ? typeof(DragonAttackableResourceBuilding) : typeof(AttackableGenericBuilding);
+        bool armed = subtype == BuildingSubtype.Drakecapult;
+        bool nest = subtype == BuildingSubtype.DragonNest;
+        Type behaviour = subtype == BuildingSubtype.Castle ? typeof(AttackableCastle) : holdsResources ? typeof(DragonAttackableResourceBuilding)
+            : armed ? typeof(AttackableGenericDamageProducerBuilding) : nest ? typeof(AttackableDragonNest) : typeof(AttackableGenericBuilding);
         BuildingType type = holdsResources ? BuildingType.Generator : subtype == BuildingSubtype.Wall ? BuildingType.Wall
             : subtype >= BuildingSubtype.Drakecapult ? BuildingType.Defensive : BuildingType.RESEARCH_BUILDING;
 
         GameObject root = new GameObject(subtype.ToString());
         root.transform.parent = prefabs.transform;
-        Set(root.AddComponent(behaviour), "subtype", subtype);
+        Component building = root.AddComponent(behaviour);
+        Set(building, armed || nest ? "subType" : "subtype", subtype);
+        if (nest)
+        {
+            // The nest's roll for its egg always comes out 0, under any level's odds.
+            Set(building, "maxStealEggProbability", 1);
+        }
         GameObject infoObject = new GameObject(subtype + " info");
         infoObject.transform.parent = root.transform;
-        BasicBuildingInfo info = subtype == BuildingSubtype.Castle ? infoObject.AddComponent<CastleBasicInfo>() : infoObject.AddComponent<DragonGenericBuildingInfo>();
-        if (info is DragonGenericBuildingInfo)
+        BasicBuildingInfo info = subtype == BuildingSubtype.Castle ? infoObject.AddComponent<CastleBasicInfo>()
+            : armed ? infoObject.AddComponent<DragonBasicDamageProducerBuildingInfo>() : infoObject.AddComponent<DragonGenericBuildingInfo>();
+        if (!(info is CastleBasicInfo))
         {
             Set(info, "subType", subtype);
         }
@@ -228,7 +240,46 @@ internal static class Raid
         GameObject model = new GameObject(subtype + " model");
         model.transform.parent = infoObject.transform;
         Set(info, "normalModel", model);
+        if (armed)
+        {
+            Arm(root, info, prefabs);
+        }
         return root;
+    }
+
+    /// <summary>
+    /// The drakecapult fires back: it locks on the first troop in its range and throws a stone
+    /// at it, 40 damage a second.
+    /// </summary>
+    private static void Arm(GameObject root, BasicBuildingInfo info, GameObject prefabs)
+    {
+        Set(info, "inflictedDamagePerSecond", 40);
+        GameObject selector = new GameObject("Target selector");
+        selector.transform.parent = root.transform;
+        selector.AddComponent<FirstFoundTargetSelectorForBuildings>();
+        ProjectileDamageBuildingEffect effect = root.AddComponent<ProjectileDamageBuildingEffect>();
+        Set(effect, "projectilePrefab", CreateProjectile("Stone"));
+        Set(effect, "settings", ScriptableObject.CreateInstance<ProjectileDamageBuildingEffectSettings>());
+        BasicBehaviorForDamageProducerBuilding behavior = new BasicBehaviorForDamageProducerBuilding();
+        Set(behavior, "rotableSection", new DefensiveBuildingRotableSection());
+        Set(behavior, "skinnedAnimation", new ArmedBuildingSkinnedAnimation());
+        Set(behavior, "effect", effect);
+        Set(root.GetComponent<AttackableGenericDamageProducerBuilding>(), "basicBehavior", behavior);
+    }
+
+    /// <summary>
+    /// The prefab of a projectile that flies 20 units a second, with no impact effects.
+    /// </summary>
+    public static Projectile CreateProjectile(string name)
+    {
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        GameObject projectileObject = new GameObject(name);
+        projectileObject.transform.parent = prefabs.transform;
+        Projectile projectile = projectileObject.AddComponent<Projectile>();
+        Set(projectile, "impacts", new List<ProjectileImpactSpecialFX>());
+        Set(projectile, "speed", 20f);
+        return projectile;
     }
 
     /// <summary>

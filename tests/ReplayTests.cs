@@ -21,15 +21,19 @@ public class ReplayTests
         PVPKingdomManager raid = Add<PVPKingdomManager>();
         host.RunUntil(() => raid.CurrentState == AttackState.PreRaid, 100);
 
-        // The first troop placed starts the raid; a defence hits it a second later; a spell cast at
-        // half a second is recorded when it ends, after the hit.
+        // The first troop placed starts the raid, a dragon beside it; a defence hits the troop a
+        // second later; a spell cast at half a second is recorded when it ends, after the hit. The
+        // dragon is then sent 20 units ahead and flies there.
         SimpleMeleeTroopAtEnemyKingdom troop = Raid.CreateTroop(new Vector3(4, 0, 4), 10);
+        DragonAtEnemyKingdom dragon = SettingsAndPlatformTests.MakeDragon(position: new Vector3(8, 0, 8));
         host.RunUntil(() => raid.ElapsedTimeInSeconds >= 0.5f, 100);
         float spellStart = raid.ReplayEventRecorder.CurrentRecordTime;
         host.RunUntil(() => raid.ElapsedTimeInSeconds >= 1, 100);
         troop.TakeDamage(5, null);
         float hitTime = raid.ReplayEventRecorder.CurrentRecordTime;
         raid.ReplayEventRecorder.RecordDragonSkill("dragon-1", spellStart);
+        dragon.TryMoveToPoint(new Vector3(8, 0, 28));
+        host.RunUntil(() => dragon.Movement.AutoMovementBasicData.IsInDesiredPosition, 300);
         raid.EndBattle();
         Locator.Transactions.ForceTransactionReport();
         host.RunUntil(() => KeptReplayId(host) != null, 300);
@@ -43,11 +47,20 @@ public class ReplayTests
         Assert.Equal("Sir Aldric", replay.AttackerData.Name);
         Assert.Equal("Morwen", replay.DefenderData.Name);
         Assert.Equal(raid.ElapsedTimeInSeconds, replay.log.DurationInSeconds, 3);
-        Assert.Equal(new[] { ReplayEventType.SpawnTroop, ReplayEventType.DragonSkill, ReplayEventType.Damage }, replay.log.Events.Select(e => e.EventType));
-        Assert.Equal(new[] { "pikeman-1", "dragon-1", "pikeman-1" }, replay.log.Events.Select(e => e.ElementId));
-        Assert.Equal(spellStart, replay.log.Events[1].EventTime, 3);
-        Assert.Equal(hitTime, replay.log.Events[2].EventTime, 3);
-        Assert.Equal(5, ((ReplayEventForElementReceivedDamage)replay.log.Events[2]).Magnitude);
+        Assert.Equal(new[] { ReplayEventType.SpawnTroop, ReplayEventType.SpawnDragon, ReplayEventType.MoveDragon, ReplayEventType.DragonSkill, ReplayEventType.Damage, ReplayEventType.MoveDragon },
+            replay.log.Events.Select(e => e.EventType));
+        Assert.Equal(new[] { "pikeman-1", "dragon-1", "dragon-1", "dragon-1", "pikeman-1", "dragon-1" }, replay.log.Events.Select(e => e.ElementId));
+        Assert.Equal(spellStart, replay.log.Events[3].EventTime, 3);
+        Assert.Equal(hitTime, replay.log.Events[4].EventTime, 3);
+        Assert.Equal(5, ((ReplayEventForElementReceivedDamage)replay.log.Events[4]).Magnitude);
+        // The dragon's moves, each dated to the record before it: it holds its place from its
+        // spawn, then flies from the order (at the hit) to the point it reached.
+        float height = MainConfig.Instance.DragonFlightHeight;
+        ReplayEventForMoveDragon hold = (ReplayEventForMoveDragon)replay.log.Events[2];
+        ReplayEventForMoveDragon flight = (ReplayEventForMoveDragon)replay.log.Events[5];
+        Assert.Equal((new Vector3(8, height, 8), MoveTroopType.ATTACK), (hold.Destination, hold.MoveType));
+        Assert.Equal((new Vector3(8, height, 28), MoveTroopType.ATTACK), (flight.Destination, flight.MoveType));
+        Assert.Equal(hitTime, flight.EventTime, 3);
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -35,16 +35,4 @@ public class EtceteraBridge : MonoBehaviour
         alertButtons = buttons;
         alertActions = actions;
     }
-
-    /// <summary>
-    /// The device's answer when the player presses the alert's button with that text.
-    /// </summary>
-    public void OnAlertButtonClicked(string buttonText)
-    {
-        int index = Array.IndexOf(alertButtons, buttonText);
-        if (index >= 0 && index < alertActions.Count && alertActions[index] != null)
-        {
-            alertActions[index]();
-        }
-    }
 }

@@ -9,12 +9,6 @@ public abstract class ShopSection : MonoBehaviour
 	[SerializeField]
 	protected UIScrollList list;
 
-	public bool IsVisible
-	{
-		get { return gameObject.activeSelf; }
-		set { gameObject.SetActive(value); }
-	}
-
 	protected virtual void Awake()
 	{
 		InitializeComponents();

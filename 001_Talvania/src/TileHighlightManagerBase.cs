@@ -33,14 +33,6 @@ public abstract class TileHighlightManagerBase
     }
 
     /// <summary>
-    /// Marks the tiles the element takes at the position, with a one-tile border.
-    /// </summary>
-    public void AddTileHighlights(BasicElementInfo info, bool updateCombinedMeshNow, Vector3 position)
-    {
-        AddTileHighlights(info.GetTakenTiles(1, position), updateCombinedMeshNow);
-    }
-
-    /// <summary>
     /// A tile already marked counts one more building; a new marker is placed and batched. Tiles
     /// outside the grid are skipped.
     /// </summary>

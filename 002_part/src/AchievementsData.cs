@@ -41,11 +41,6 @@ public class AchievementsData : IContainer, IAchievementContainer
 		get { return isNew; }
 	}
 
-	public List<MilestoneData> Milestones
-	{
-		get { return milestones; }
-	}
-
 	List<IAchievementMilestone> IAchievementContainer.Milestones
 	{
 		get { return milestones.ConvertAll<IAchievementMilestone>(m => m); }

@@ -27,15 +27,6 @@ public class GizmosPlacer
     }
 
     /// <summary>
-    /// Starts using a gizmo; one over a building then waits for the player to pick it.
-    /// </summary>
-    public void Use(GizmoOverBuilding gizmo)
-    {
-        currentGizmo = gizmo;
-        gizmo.Use();
-    }
-
-    /// <summary>
     /// The next valid building tapped gets the current gizmo.
     /// </summary>
     public void ActivateBuildingSelection()

@@ -7,23 +7,4 @@ using System;
 public class RalratiaCircleManager : RalratiaManager
 {
 	public event Action<int> RewardServiceSucceed;
-
-	/// <summary>
-	/// The plug-in's answer to the request for the player's gift, with the gift's data.
-	/// </summary>
-	public void OnRalratiaGift(string giftData)
-	{
-		AndroidRewardService service = new AndroidRewardService();
-		service.SucceededEvent += OnRewardServiceSucceeded;
-		service.StartService(this, giftData);
-	}
-
-	private void OnRewardServiceSucceeded(ServiceBase service)
-	{
-		service.SucceededEvent -= OnRewardServiceSucceeded;
-		if (RewardServiceSucceed != null)
-		{
-			RewardServiceSucceed((service as AndroidRewardService).AmberReward);
-		}
-	}
 }

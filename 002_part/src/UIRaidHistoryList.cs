@@ -14,14 +14,6 @@ public class UIRaidHistoryList : MonoBehaviour
 	private List<RaidFieldContainer> fields = new List<RaidFieldContainer>();
 	private bool isDefense;
 
-	/// <summary>
-	/// True for the raids the player received.
-	/// </summary>
-	public bool IsDefense
-	{
-		get { return isDefense; }
-	}
-
 	public void Setup(List<RaidFieldContainer> fields, bool isDefense)
 	{
 		this.fields = fields;

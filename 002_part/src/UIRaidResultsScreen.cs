@@ -20,11 +20,6 @@ public class UIRaidResultsScreen : MonoBehaviour
 
     private RaidResults results;
 
-    public bool IsVisible
-    {
-        get { return gameObject.activeSelf; }
-    }
-
     private void Awake()
     {
         if (backToKingdomButton != null)
@@ -46,11 +41,6 @@ public class UIRaidResultsScreen : MonoBehaviour
         }
         gameObject.SetActive(true);
         Refresh();
-    }
-
-    public void Hide()
-    {
-        gameObject.SetActive(false);
     }
 
     private void Refresh()

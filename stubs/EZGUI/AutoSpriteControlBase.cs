@@ -57,19 +57,9 @@ public abstract class AutoSpriteControlBase : SpriteRoot, IUIObject
         changeDelegate -= del;
     }
 
-    public void SetInputDelegate(EZInputDelegate del)
-    {
-        inputDelegate = del;
-    }
-
     public void AddInputDelegate(EZInputDelegate del)
     {
         inputDelegate += del;
-    }
-
-    public void RemoveInputDelegate(EZInputDelegate del)
-    {
-        inputDelegate -= del;
     }
 
     /// <summary>

@@ -8,7 +8,4 @@ public interface IKeyFocusable
 
     /// <summary>Takes text as typed by the user; returns the text the control keeps.</summary>
     string SetInputText(string inputText, ref int insertionPoint);
-
-    /// <summary>The user confirms the text (the return key).</summary>
-    void Commit();
 }

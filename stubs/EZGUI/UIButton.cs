@@ -31,11 +31,6 @@ public class UIButton : AutoSpriteControlBase
         }
     }
 
-    public void SetControlState(CONTROL_STATE newState)
-    {
-        state = newState;
-    }
-
     /// <summary>
     /// Presses the button as a tap by the user would: a PRESS event, then a TAP, through the same input
     /// path (state, input delegates, value-changed delegates on whenToInvoke).

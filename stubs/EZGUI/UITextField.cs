@@ -100,15 +100,6 @@ public class UITextField : AutoSpriteControlBase, IKeyFocusable
         return Text;
     }
 
-    /// <summary>The user confirms the text (the return key): the commit delegates are told.</summary>
-    public void Commit()
-    {
-        if (commitDelegate != null)
-        {
-            commitDelegate(this);
-        }
-    }
-
     /// <summary>Empties the field.</summary>
     public virtual void Clear()
     {

@@ -13,16 +13,6 @@ public class EasyFontTextMesh : MonoBehaviour
         set { text = value ?? ""; }
     }
 
-    public Color FontColorTop
-    {
-        get { return fontColorTop; }
-    }
-
-    public Color FontColorBottom
-    {
-        get { return fontColorBottom; }
-    }
-
     /// <summary>Colours the whole text: the top and bottom gradient colours both take the colour.</summary>
     public void SetColor(Color color)
     {

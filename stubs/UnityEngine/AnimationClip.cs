@@ -4,7 +4,5 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; } = AnimationState.PlaceholderLength;
-
-        public WrapMode wrapMode { get; set; }
     }
 }

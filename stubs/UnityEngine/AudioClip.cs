@@ -5,7 +5,5 @@ namespace UnityEngine
     {
         /// <summary>Length in seconds (0 for a placeholder clip).</summary>
         public float length { get; set; }
-
-        public int frequency { get; set; } = 44100;
     }
 }

@@ -15,8 +15,6 @@ namespace UnityEngine
             centerValue = center;
             extentsValue = size * 0.5f;
         }
-
-        public Vector3 center { get { return centerValue; } set { centerValue = value; } }
         public Vector3 size { get { return extentsValue * 2f; } set { extentsValue = value * 0.5f; } }
         public Vector3 min { get { return centerValue - extentsValue; } set { SetMinMax(value, max); } }
         public Vector3 max { get { return centerValue + extentsValue; } set { SetMinMax(min, value); } }
@@ -25,11 +23,6 @@ namespace UnityEngine
         {
             extentsValue = (max - min) * 0.5f;
             centerValue = min + extentsValue;
-        }
-
-        public void Encapsulate(Vector3 point)
-        {
-            SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
         }
 
         public static bool operator ==(Bounds lhs, Bounds rhs)

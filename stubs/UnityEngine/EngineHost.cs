@@ -205,16 +205,6 @@ namespace UnityEngine
 
         // ================= Scenes =================
 
-        internal static int SceneIndex(string name)
-        {
-            return sceneOrder.IndexOf(name);
-        }
-
-        internal static string SceneName(int index)
-        {
-            return index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : null;
-        }
-
         internal static void RequestSceneLoad(string name, bool additive)
         {
             if (name == null || !scenes.ContainsKey(name))
@@ -255,21 +245,6 @@ namespace UnityEngine
             catch (Exception exception)
             {
                 ReportException(exception, null);
-            }
-        }
-
-        internal static void Quit()
-        {
-            QuitRequested = true;
-            foreach (GameObject go in sceneObjects.ToArray())
-            {
-                foreach (Component component in go.ComponentList.ToArray())
-                {
-                    if (component is MonoBehaviour script && script.awakeCalled && !script.isDestroyed)
-                    {
-                        CallNoArguments(script, "OnApplicationQuit");
-                    }
-                }
             }
         }
 

@@ -8,9 +8,5 @@ namespace UnityEngine
         }
 
         public GUIStyleState normal { get; set; } = new GUIStyleState();
-
-        public int fontSize { get; set; }
-
-        public bool wordWrap { get; set; }
     }
 }

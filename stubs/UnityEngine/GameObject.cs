@@ -125,33 +125,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component component in ComponentList)
-            {
-                Type componentType = component.GetType();
-                if ((componentType.Name == type || componentType.FullName == type) && !component.isDestroyed)
-                {
-                    return component;
-                }
-            }
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            CollectComponents(typeof(T), found, false, true);
-            return found.ToArray();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> found = new List<Component>();
-            CollectComponents(type, found, false, true);
-            return found.ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return (T)(object)GetComponentInChildren(typeof(T));
@@ -173,13 +146,6 @@ namespace UnityEngine
         {
             List<T> found = new List<T>();
             CollectComponents(typeof(T), found, true, includeInactive);
-            return found.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            List<Component> found = new List<Component>();
-            CollectComponents(type, found, true, includeInactive);
             return found.ToArray();
         }
 
@@ -234,16 +200,6 @@ namespace UnityEngine
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
         /// <summary>Calls the named method on every script of this object, by reflection.</summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -258,35 +214,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
-        }
-
-        /// <summary>SendMessage on this object and all its active children.</summary>
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = false;
-            foreach (MonoBehaviour script in GetComponentsInChildren<MonoBehaviour>())
-            {
-                received |= EngineHost.CallMessage(script, methodName, parameter);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
             }
         }
 
@@ -325,19 +252,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject candidate in EngineHost.SceneObjects())
-            {
-                if (candidate.objectTag == tag && candidate.activeInHierarchy)
-                {
-                    found.Add(candidate);
-                }
-            }
-            return found.ToArray();
         }
 
         internal override void OnEngineDestroy()

@@ -14,14 +14,9 @@ namespace UnityEngine
         private static readonly Dictionary<KeyCode, Edge> keyDowns = new Dictionary<KeyCode, Edge>();
         private static readonly Dictionary<KeyCode, Edge> keyUps = new Dictionary<KeyCode, Edge>();
         private static readonly HashSet<int> heldButtons = new HashSet<int>();
-        private static readonly Dictionary<int, Edge> buttonDowns = new Dictionary<int, Edge>();
-        private static readonly Dictionary<int, Edge> buttonUps = new Dictionary<int, Edge>();
-        private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         private static Touch[] currentTouches = new Touch[0];
 
         public static Vector3 mousePosition { get; private set; }
-
-        public static Vector3 acceleration { get; private set; } = new Vector3(0f, 0f, -1f);
 
         public static int touchCount
         {

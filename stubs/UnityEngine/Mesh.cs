@@ -62,20 +62,5 @@ namespace UnityEngine
             triangles = new int[0];
             meshBounds = new Bounds(Vector3.zero, Vector3.zero);
         }
-
-        internal Mesh Copy()
-        {
-            Mesh copy = new Mesh();
-            copy.name = name;
-            copy.vertexList = (Vector3[])vertexList.Clone();
-            copy.normals = (Vector3[])normals.Clone();
-            copy.tangents = (Vector4[])tangents.Clone();
-            copy.uv = (Vector2[])uv.Clone();
-            copy.uv2 = (Vector2[])uv2.Clone();
-            copy.colors = (Color[])colors.Clone();
-            copy.triangles = (int[])triangles.Clone();
-            copy.meshBounds = meshBounds;
-            return copy;
-        }
     }
 }

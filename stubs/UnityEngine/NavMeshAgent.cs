@@ -57,27 +57,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Distance left along the path; 0 with no path.</summary>
-        public float remainingDistance
-        {
-            get
-            {
-                Vector3[] corners = currentPath.corners;
-                if (corners.Length == 0)
-                {
-                    return 0f;
-                }
-                float distance = 0f;
-                Vector3 from = transform.position;
-                for (int i = corners.Length > 1 ? 1 : 0; i < corners.Length; i++)
-                {
-                    distance += Vector3.Distance(from, corners[i]);
-                    from = corners[i];
-                }
-                return distance;
-            }
-        }
-
         public bool isOnOffMeshLink
         {
             get { return currentLink.valid; }
@@ -96,14 +75,6 @@ namespace UnityEngine
             bool found = NavMesh.CalculatePath(transform.position, target, walkableMask, newPath);
             currentPath = newPath;
             return found;
-        }
-
-        public bool SetPath(NavMeshPath path)
-        {
-            Vector3[] corners = path.corners;
-            currentPath = path.Copy();
-            destinationValue = corners.Length > 0 ? corners[corners.Length - 1] : transform.position;
-            return corners.Length > 0;
         }
 
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)

@@ -22,12 +22,5 @@ namespace UnityEngine
             cornerList = (Vector3[])newCorners.Clone();
             status = newStatus;
         }
-
-        internal NavMeshPath Copy()
-        {
-            NavMeshPath copy = new NavMeshPath();
-            copy.SetCorners(cornerList, status);
-            return copy;
-        }
     }
 }

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public class OffMeshLink : Component
     {
-        public bool activated { get; set; } = true;
-
         public bool occupied { get; internal set; }
 
         /// <summary>The cost of crossing; negative means the area's own cost.</summary>

@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         public bool valid { get; private set; }
 
-        public bool activated { get; private set; }
-
-        public Vector3 startPos { get; private set; }
-
         public Vector3 endPos { get; private set; }
 
         public OffMeshLink offMeshLink { get; private set; }

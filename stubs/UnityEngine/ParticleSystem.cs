@@ -7,7 +7,6 @@ namespace UnityEngine
         private bool paused;
         private float startTime;
         private float pausedAt;
-        private int emittedCount;
 
         public float duration { get; set; } = 5f;
 
@@ -18,8 +17,6 @@ namespace UnityEngine
         public float startLifetime { get; set; } = 5f;
 
         public float playbackSpeed { get; set; } = 1f;
-
-        public int maxParticles { get; set; } = 1000;
 
         /// <summary>
         /// Playing from Play until Stop; one that doesn't loop stops by itself after its
@@ -82,38 +79,6 @@ namespace UnityEngine
                 system.playing = false;
                 system.paused = false;
             }
-        }
-
-        public void Pause(bool withChildren)
-        {
-            foreach (ParticleSystem system in Systems(withChildren))
-            {
-                if (system.playing && !system.paused)
-                {
-                    system.paused = true;
-                    system.pausedAt = Time.time - system.startTime;
-                }
-            }
-        }
-
-        public void Clear(bool withChildren)
-        {
-            foreach (ParticleSystem system in Systems(withChildren))
-            {
-                system.emittedCount = 0;
-            }
-        }
-
-        public bool IsAlive(bool withChildren)
-        {
-            foreach (ParticleSystem system in Systems(withChildren))
-            {
-                if (system.isPlaying)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         private ParticleSystem[] Systems(bool withChildren)

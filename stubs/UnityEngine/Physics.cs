@@ -9,11 +9,6 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = ~0;
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return SphereCast(ray, 0f, out hitInfo, maxDistance, layerMask);
-        }
-
         /// <summary>The nearest hit of a ball of the radius swept along the ray (against each collider's box grown by the radius).</summary>
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {

@@ -7,16 +7,6 @@ namespace UnityEngine
     {
         private static readonly object Gate = new object();
         private static System.Random source = new System.Random();
-        private static int seedValue;
-
-        public static void InitState(int newSeed)
-        {
-            lock (Gate)
-            {
-                seedValue = newSeed;
-                source = new System.Random(newSeed);
-            }
-        }
 
         /// <summary>An integer from min up to but not including max (min when max is not above min).</summary>
         public static int Range(int min, int max)

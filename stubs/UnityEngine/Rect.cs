@@ -37,35 +37,6 @@ namespace UnityEngine
             set { widthValue = value.x; heightValue = value.y; }
         }
 
-        public float xMin
-        {
-            get { return xPos; }
-            set { float oldMax = xMax; xPos = value; widthValue = oldMax - xPos; }
-        }
-
-        public float yMin
-        {
-            get { return yPos; }
-            set { float oldMax = yMax; yPos = value; heightValue = oldMax - yPos; }
-        }
-
-        public float xMax
-        {
-            get { return xPos + widthValue; }
-            set { widthValue = value - xPos; }
-        }
-
-        public float yMax
-        {
-            get { return yPos + heightValue; }
-            set { heightValue = value - yPos; }
-        }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
         public static bool operator ==(Rect lhs, Rect rhs)
         {
             return lhs.Equals(rhs);

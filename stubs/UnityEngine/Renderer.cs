@@ -32,16 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])sharedMaterialList.Clone(); }
-            set
-            {
-                sharedMaterialList = value != null ? (Material[])value.Clone() : new Material[0];
-                materialOwnerId = 0;
-            }
-        }
-
         /// <summary>
         /// This renderer's own copy of its material: the first read copies the shared material,
         /// later reads return the same copy.

@@ -6,7 +6,5 @@ namespace UnityEngine
         public static int width { get; private set; } = 1024;
 
         public static int height { get; private set; } = 768;
-
-        public static bool fullScreen { get; set; } = true;
     }
 }
