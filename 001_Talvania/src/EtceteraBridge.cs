@@ -4,13 +4,10 @@ using UnityEngine;
 
 /// <summary>
 /// Shows the device's own alerts (the Etcetera plug-in). The scene's object registers itself as
-/// Instance. Pressing an alert's button runs its action.
+/// Instance.
 /// </summary>
 public class EtceteraBridge : MonoBehaviour
 {
-    private string[] alertButtons = new string[0];
-    private List<Action> alertActions = new List<Action>();
-
     public static EtceteraBridge Instance { get; private set; }
 
     private void Awake()
@@ -32,7 +29,5 @@ public class EtceteraBridge : MonoBehaviour
     public void ShowNativeAlert(string title, string description, string[] buttons, List<Action> actions)
     {
         Debug.Log("Native alert: " + title + " - " + description + " [" + string.Join(", ", buttons) + "]");
-        alertButtons = buttons;
-        alertActions = actions;
     }
 }

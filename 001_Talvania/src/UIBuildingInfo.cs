@@ -12,7 +12,6 @@ public abstract class UIBuildingInfo : UIPopUpBase
     /// </summary>
     public class DescriptorData
     {
-        public string buildingName;
         public string title;
         public string description;
         public UIProgressIndicator.DescriptorData[] bars;
@@ -24,7 +23,6 @@ public abstract class UIBuildingInfo : UIPopUpBase
         public DescriptorData(string buildingName, string title, string description, UIProgressIndicator.DescriptorData[] bars,
             string upgradeTime, ResourceAmount upgradeCost, int requiredMainBuildingLevel, GameObject preview)
         {
-            this.buildingName = buildingName;
             this.title = title;
             this.description = description;
             this.bars = bars;

@@ -3,10 +3,7 @@
 /// </summary>
 public class UIIcon : SimpleSprite
 {
-    private int iconIndex;
-
     public void Setup(int iconIndex)
     {
-        this.iconIndex = iconIndex;
     }
 }

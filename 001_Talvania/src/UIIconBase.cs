@@ -3,8 +3,6 @@
 /// </summary>
 public abstract class UIIconBase : SimpleSprite
 {
-    private int iconIndex;
-
     protected abstract IconFactory IconFactory { get; }
 
     public bool IsVisible
@@ -19,6 +17,5 @@ public abstract class UIIconBase : SimpleSprite
 
     public void Setup(int iconIndex)
     {
-        this.iconIndex = iconIndex;
     }
 }

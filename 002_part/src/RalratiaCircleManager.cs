@@ -1,8 +1,7 @@
 using System;
 
 /// <summary>
-/// The Ralratia platform with its gifts: a gift the platform gives the player is confirmed by the
-/// server, which gives its amber, and RewardServiceSucceed then tells how much amber it was.
+/// The Ralratia platform with its gifts: RewardServiceSucceed tells how much amber a gift gave.
 /// </summary>
 public class RalratiaCircleManager : RalratiaManager
 {

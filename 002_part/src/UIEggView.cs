@@ -8,11 +8,8 @@ public class UIEggView : MonoBehaviour
 	[SerializeField] private GameObject eggModel;
 	[SerializeField] private Animation eggAnimation;
 
-	private DragonType eggType;
-
 	public void Setup(DragonType eggType, bool isEggVisible, bool isAnimated, Vector3 scale)
 	{
-		this.eggType = eggType;
 		eggModel.SetActive(isEggVisible);
 		transform.localScale = scale;
 

@@ -12,12 +12,10 @@ public class UIRaidHistoryList : MonoBehaviour
 	[SerializeField] private UILabel emptyListLabel;
 
 	private List<RaidFieldContainer> fields = new List<RaidFieldContainer>();
-	private bool isDefense;
 
 	public void Setup(List<RaidFieldContainer> fields, bool isDefense)
 	{
 		this.fields = fields;
-		this.isDefense = isDefense;
 		RefreshItems();
 	}
 

@@ -22,11 +22,6 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static string version
-        {
-            get { return "1.0"; }
-        }
-
         /// <summary>Set by the host through EngineHost.InternetReachability (reachable by default).</summary>
         public static NetworkReachability internetReachability
         {

@@ -61,11 +61,6 @@ namespace UnityEngine
             startTime = Time.time;
         }
 
-        public void Play(ulong delay)
-        {
-            Play();
-        }
-
         public void PlayOneShot(AudioClip clip)
         {
         }

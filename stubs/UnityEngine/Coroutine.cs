@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour Owner;
         internal readonly IEnumerator Routine;
-        internal readonly string MethodName;
         internal bool IsFinished;
 
         // Nested enumerators run to completion before the one that yielded them goes on.
@@ -28,7 +27,6 @@ namespace UnityEngine
         {
             Owner = owner;
             Routine = routine;
-            MethodName = methodName;
             stack.Push(routine);
         }
 

@@ -17,25 +17,7 @@ namespace UnityEngine
             return TakePress(text);
         }
 
-        public static bool Button(Rect position, string text, GUIStyle style)
-        {
-            return TakePress(text);
-        }
-
-        public static bool Button(Rect position, Texture image)
-        {
-            return TakePress(image != null ? image.name : null);
-        }
-
         public static void Label(Rect position, string text)
-        {
-        }
-
-        public static void Label(Rect position, string text, GUIStyle style)
-        {
-        }
-
-        public static void Label(Rect position, Texture image)
         {
         }
 

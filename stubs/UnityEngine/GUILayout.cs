@@ -15,10 +15,5 @@ namespace UnityEngine
         {
             GUI.Label(new Rect(0f, 0f, 0f, 0f), text);
         }
-
-        public static bool Button(string text, params GUILayoutOption[] options)
-        {
-            return GUI.TakePress(text);
-        }
     }
 }

@@ -26,14 +26,6 @@ namespace UnityEngine
             EngineHost.RegisterGameObject(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type componentType in components)
-            {
-                AddComponent(componentType);
-            }
-        }
-
         // Builds an object outside the scene (assets and copies under construction).
         internal GameObject(string name, bool outsideScene)
         {

@@ -25,18 +25,6 @@ namespace UnityEngine
         public float width { get { return widthValue; } set { widthValue = value; } }
         public float height { get { return heightValue; } set { heightValue = value; } }
 
-        public Vector2 position
-        {
-            get { return new Vector2(xPos, yPos); }
-            set { xPos = value.x; yPos = value.y; }
-        }
-
-        public Vector2 size
-        {
-            get { return new Vector2(widthValue, heightValue); }
-            set { widthValue = value.x; heightValue = value.y; }
-        }
-
         public static bool operator ==(Rect lhs, Rect rhs)
         {
             return lhs.Equals(rhs);

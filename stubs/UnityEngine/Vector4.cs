@@ -23,7 +23,6 @@ namespace UnityEngine
         }
 
         public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
-        public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 
         public static implicit operator Vector4(Vector3 v)
         {
