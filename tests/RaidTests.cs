@@ -112,9 +112,6 @@ internal static class Raid
     /// </summary>
     public static SessionStartService StartSession(GameHost host, string userId)
     {
-        // The resolver keeps what it found in the last test's world.
-        typeof(Locator).GetField("resolver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DragonResolver());
-
         NonGameplaySceneNames sceneNames = new NonGameplaySceneNames();
         Set(sceneNames, "names", Enum.GetValues(typeof(DragonFamily)).Cast<DragonFamily>()
             .Select(family => new NonGameplaySceneNamePerFamily { family = family, name = family + " Kingdom" }).ToList());
