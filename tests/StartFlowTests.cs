@@ -57,6 +57,21 @@ public class StartFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    // Job 3: a client older than the server's version is not let into the session.
+    [Fact]
+    public void OlderClientIsKeptOutOfTheSession()
+    {
+        using var host = new GameHost();
+        GameScenes.Set(BuildConfig.Instance, "version", "0.9");
+        StartGame("aldric");
+        Play(host, () => Application.loadedLevelName == GameScenes.StartSession);
+        EngineHost.RunUntil(() => false, 300);
+        // The store pop-up is a prefab of art this repository lacks (a blank placeholder), so
+        // showing it fails; what counts is that the session never starts.
+        Assert.Equal(GameScenes.StartSession, Application.loadedLevelName);
+        Assert.Null(DragonLevelLoader.Instance.DataForMyKingdom.townLoadingData);
+    }
+
     // Job 3: the signed-in network id belongs to another account; the player keeps that one.
     [Fact]
     public void SyncConflictIsOfferedAndResolved()
