@@ -106,7 +106,7 @@ public class DragonRulesTests
     {
         using var host = new GameHost();
         MyKingdomManager kingdom = Kingdom.Load(host);
-        DragonKingdom.CreatePopUp();
+        DragonKingdom.CreateMessages();
         UIDragonInfo window = DragonKingdom.DragonWindow();
         kingdom.ResourceContainers.SetAmount((int)ResourceType.Essence, 9);
         bool closed = false;

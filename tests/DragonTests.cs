@@ -120,7 +120,7 @@ public class DragonTests
             Kingdom.User(host)["resources"]["Amber"] = 600;
         }
         MyKingdomManager kingdom = Kingdom.Load(host);
-        UIButtonText accept = DragonKingdom.CreatePopUp();
+        DragonKingdom.CreateMessages();
         Dictionary<DragonFamily, UIRiderButton> riders = new[] { DragonFamily.Fire, DragonFamily.Water, DragonFamily.Earth, DragonFamily.Air }
             .ToDictionary(f => f, f => Kingdom.Create<UIRiderButton>(f + " rider", r => { r.button = Kingdom.Create<UIButtonBase>("Button"); r.family = f; Kingdom.Set(r, "selectionMark", new GameObject("Mark")); }));
         DragonUIButtonResources switchButton = Kingdom.Create<DragonUIButtonResources>("Switch", b => Kingdom.Set(b, "indicator", Kingdom.Create<UIResourceIndicator>("Cost", i =>
@@ -147,7 +147,7 @@ public class DragonTests
         riders[DragonFamily.Earth].button.Press();
         switchButton.Press();
         EngineHost.Step(0.1f);
-        accept.Press();
+        DragonKingdom.PopUpAccept().Press();
 
         Assert.Equal(DragonFamily.Earth, DragonGlobalParams.Instance.RiderFamily);
         Assert.Equal(100, kingdom.ResourceContainers.GetAmount((int)ResourceType.Amber));
@@ -231,25 +231,16 @@ internal static class DragonKingdom
         }
     }
 
-    /// <summary>
-    /// The game's message pop-up, in place of the one its resources would give, and the scene's
-    /// messages; the pop-up's accept button is returned.
-    /// </summary>
-    public static UIButtonText CreatePopUp()
+    /// <summary>The scene's messages, which the game's pop-ups show.</summary>
+    public static void CreateMessages()
     {
         Kingdom.Create<CommonMessages>("Messages");
-        UIButtonText accept = Kingdom.Create<UIButtonText>("Accept");
-        UIPopUp popUp = Kingdom.Create<UIPopUp>("Pop-up", p =>
-        {
-            Kingdom.Set(p, "titleLabel", Kingdom.Create<UILabel>("Title"));
-            Kingdom.Set(p, "descriptionLabel", Kingdom.Create<UILabel>("Description"));
-            Kingdom.Set(p, "acceptButton", accept);
-            Kingdom.Set(p, "resourceButton", Kingdom.Create<UIButtonText>("Resource"));
-            Kingdom.Set(p, "closeButton", Kingdom.Create<UIButtonBase>("Close"));
-        });
-        popUp.IsVisible = false;
-        object resolver = typeof(Locator).GetField("resolver", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        Kingdom.Set(resolver, "popUpDisplayer", new UIPopUpManager(popUp, popUp));
-        return accept;
+    }
+
+    /// <summary>The accept button of the message pop-up the game shows.</summary>
+    public static UIButtonText PopUpAccept()
+    {
+        UIPopUp popUp = UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible);
+        return Kingdom.Field(popUp, "acceptButton") as UIButtonText;
     }
 }

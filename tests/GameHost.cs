@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using Talvania.Server;
 using UnityEngine;
@@ -23,8 +22,6 @@ public sealed class GameHost : IDisposable
         EngineHost.ResourcesFolder = Path.Combine(RepositoryRoot, "Resources");
         EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "talvania-tests");
         PlayerPrefs.DeleteAll();
-        // The game's resolver keeps what it found in the last test's world.
-        typeof(Locator).GetField("resolver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DragonResolver());
         Server = new GameServer();
         Server.Start();
         ServerSettings.Instance.Domain = Server.Domain;

@@ -65,11 +65,15 @@ public class StartFlowTests
         GameScenes.Set(BuildConfig.Instance, "version", "0.9");
         StartGame("aldric");
         Play(host, () => Application.loadedLevelName == GameScenes.StartSession);
-        EngineHost.RunUntil(() => false, 300);
-        // The store pop-up is a prefab of art this repository lacks (a blank placeholder), so
-        // showing it fails; what counts is that the session never starts.
+        Play(host, () => UnityEngine.Object.FindObjectsOfType<UIPopUp>().Any(p => p.IsVisible));
+        UIButtonText store = GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "acceptButton");
+        Assert.True(store.IsVisible);
+        store.Press();
+        EngineHost.RunUntil(() => false, 100);
+
         Assert.Equal(GameScenes.StartSession, Application.loadedLevelName);
         Assert.Null(DragonLevelLoader.Instance.DataForMyKingdom.townLoadingData);
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     // Job 3: the signed-in network id belongs to another account; the player keeps that one.
@@ -86,7 +90,8 @@ public class StartFlowTests
 
         Play(host, () => UnityEngine.Object.FindObjectOfType<UIMessageSyncConflict>() != null);
         UIMessageSyncConflict message = UnityEngine.Object.FindObjectOfType<UIMessageSyncConflict>();
-        GameScenes.Get<UIButtonBase>(message, "cloudProfileButton").OnPressedHandleEvent();
+        EngineHost.Step(1f / 30f);
+        GameScenes.Get<UIButtonBase>(message, "cloudProfileButton").Press();
         Play(host, () => Application.loadedLevelName == GameScenes.FamilyScenes[DragonFamily.Water]);
 
         Assert.Equal("aldric", DragonSessionInformation.Instance.UserId);
@@ -108,6 +113,27 @@ public class StartFlowTests
         Assert.Equal(2, kingdom.MainBuilding.BasicBuildingInfo.Level);
         Assert.Equal(4200, kingdom.ResourceContainers.GetAmount((int)ResourceType.Lumber));
         Assert.Contains("Lumber 4200", GameScenes.HudResources());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // After a scene change the locator answers with the live scene's objects, not the destroyed ones.
+    [Fact]
+    public void LocatorFollowsTheSceneChange()
+    {
+        using var host = new GameHost();
+        StartGame("aldric");
+        Play(host, () => MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
+        MyKingdomManager first = MyKingdomManager.Instance;
+        ITransactionManager firstTransactions = Locator.Transactions;
+        IUIForMyTown firstUI = Locator.UIForMyTown;
+
+        LevelLoader.Instance.LoadMyTownAfterStartSession(LevelLoader.Instance.DataForMyTown);
+        Play(host, () => MyKingdomManager.Instance != first && MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
+
+        Assert.NotSame(firstTransactions, Locator.Transactions);
+        Assert.Same(UnityEngine.Object.FindObjectOfType<TransactionManager>(), Locator.Transactions);
+        Assert.NotSame(firstUI, Locator.UIForMyTown);
+        Assert.True((UnityEngine.Object)Locator.UIForMyTown != null);
         Assert.Empty(EngineHost.Exceptions);
     }
 

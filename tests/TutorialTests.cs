@@ -137,7 +137,6 @@ public class TutorialTests
         Assert.True(managers[1].gameObject.activeSelf);
 
         EngineHost.Reset();
-        ResetLocator();
         MakeLoader().DataForTutorialsInMyKingdom = new LoadingDataForMyKingdom();
         Make<UITutorial>("UITutorial", ui => Set(ui, "container", new GameObject("Container")));
         managers = new List<TutorialManagerBase> { Make<TutorialMyKingdomManager>("Manager0"), Make<TutorialMyKingdomManager>("Manager1") };
@@ -221,14 +220,6 @@ public class TutorialTests
     #endregion
 
     #region Helpers
-    /// <summary>
-    /// The resolver keeps what it found in the last test's world.
-    /// </summary>
-    private static void ResetLocator()
-    {
-        typeof(Locator).GetField("resolver", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DragonResolver());
-    }
-
     /// <summary>
     /// A scene object: its serialized fields are set before it wakes, as the inspector would.
     /// </summary>

@@ -70,6 +70,15 @@ public abstract class BuilderResolver
 	public abstract IReplaysPersistanceManager GetReplaysPersistanceManager();
 
 	/// <summary>
+	/// True when nothing was found yet, or when what was found is a scene object destroyed since
+	/// (a reference through an interface doesn't compare equal to null once its object is gone).
+	/// </summary>
+	protected static bool IsMissing(object found)
+	{
+		return found == null || (found is Object sceneObject && sceneObject == null);
+	}
+
+	/// <summary>
 	/// The one T in the scene. When there is none, a new object with the given name is made for it
 	/// and kept through scene loads.
 	/// </summary>

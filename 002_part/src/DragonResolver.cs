@@ -19,6 +19,8 @@ public class DragonResolver : BuilderResolver
     UIPreloader uiBlockingPreloader;
     IUIPopUpDisplayer popUpDisplayer;
     IUIPopUpDisplayer popUpDisplayerOnUserActivityTimeOut;
+    UIPopUp popUp;
+    UIPopUp popUpOnUserActivityTimeOut;
     IUITutorialStept uiTutorial;
     ITutorialHighLightFinder tutorialHighLightFinder;
     private LangClient _langClient;
@@ -57,7 +59,7 @@ public class DragonResolver : BuilderResolver
 
     public override ITransactionAtEnemyKingdom GetTransactionForEnemyKingdom()
     {
-        if (null == transactionAtEnemyKingdom)
+        if (IsMissing(transactionAtEnemyKingdom))
         {
             transactionAtEnemyKingdom = GetSingleInstance<TransactionAtEnemyKingdomBase>("TransactionAtEnemyKingdom");
         }
@@ -66,7 +68,7 @@ public class DragonResolver : BuilderResolver
 
     public override ITransactionManager GetTransactionManager()
     {
-        if (null == transactions)
+        if (IsMissing(transactions))
         {
             transactions = UnityEngine.Object.FindObjectOfType<TransactionManager>();
         }
@@ -85,7 +87,7 @@ public class DragonResolver : BuilderResolver
 
     public override IScreenLogger GetScreenLogger()
     {
-        if (null == screenLogger)
+        if (IsMissing(screenLogger))
         {
             screenLogger = GetSingleInstance<ScreenLogger>("ScreenLogger");            
         }
@@ -94,7 +96,7 @@ public class DragonResolver : BuilderResolver
 
     public override IChat Chat()
     {
-        if (null == messenger)
+        if (IsMissing(messenger))
         {
             messenger = GetSingleInstance<Chat>("Chat");
         }
@@ -103,7 +105,7 @@ public class DragonResolver : BuilderResolver
 
     public override IUI GetUIForTown()
     {
-        if (null == uiForTown)
+        if (IsMissing(uiForTown))
         {
             uiForTown = UnityEngine.Object.FindObjectOfType<UIBase>();
         }
@@ -112,7 +114,7 @@ public class DragonResolver : BuilderResolver
 
     public override IUIForMyTown GetUIForMyTown()
     {
-        if (null == uiForMyTown)
+        if (IsMissing(uiForMyTown))
         {
             uiForMyTown = UnityEngine.Object.FindObjectOfType<DragonUIForMyKingdomBase>();
         }
@@ -121,7 +123,7 @@ public class DragonResolver : BuilderResolver
 
     public override IUIForEnemyTown GetUIForEnemyTown()
     {
-        if (null == uiForEnemyTown)
+        if (IsMissing(uiForEnemyTown))
         {
             uiForEnemyTown = UnityEngine.Object.FindObjectOfType<DragonUIForEnemyKingdom>();
         }
@@ -130,7 +132,7 @@ public class DragonResolver : BuilderResolver
 
     public override IUIForReplayTown GetUIForReplayTown()
     {
-        if (null == uiForReplayTown)
+        if (IsMissing(uiForReplayTown))
         {
             uiForReplayTown = UnityEngine.Object.FindObjectOfType<DragonUIForReplayKingdom>();
         }
@@ -162,21 +164,21 @@ public class DragonResolver : BuilderResolver
 
     public override IUIPopUpDisplayer GetPopUpDisplayer()
     {
-        GetPopUp(ref popUpDisplayer, "UIPopUp");
+        GetPopUp(ref popUpDisplayer, ref popUp, "UIPopUp");
         return popUpDisplayer;
     }
 
     public override IUIPopUpDisplayer GetPopUpDisplayerOnUserActivityTimeOut()
     {
-        GetPopUp(ref popUpDisplayerOnUserActivityTimeOut, "UIPopUpOnUserActivityTimeOut");
+        GetPopUp(ref popUpDisplayerOnUserActivityTimeOut, ref popUpOnUserActivityTimeOut, "UIPopUpOnUserActivityTimeOut");
         return popUpDisplayerOnUserActivityTimeOut;
     }
 
-    private void GetPopUp(ref  IUIPopUpDisplayer uiPopUpDisplayer, string uiPopUpName)
+    private void GetPopUp(ref  IUIPopUpDisplayer uiPopUpDisplayer, ref UIPopUp iPhoneStylePopUpInstance, string uiPopUpName)
     {
-        if (null == uiPopUpDisplayer)
+        if (null == uiPopUpDisplayer || iPhoneStylePopUpInstance == null)
         {
-            UIPopUp iPhoneStylePopUpInstance = LoadInstanceFromResources<UIPopUp>(uiPopUpName);
+            iPhoneStylePopUpInstance = LoadInstanceFromResources<UIPopUp>(uiPopUpName);
             UIPopUp layer2PopUpInstance = LoadInstanceFromResources<UIPopUp>(uiPopUpName);
             uiPopUpDisplayer = new UIPopUpManager(iPhoneStylePopUpInstance, layer2PopUpInstance);
         }
@@ -184,7 +186,7 @@ public class DragonResolver : BuilderResolver
 
     public override IUITutorialStept GetUITutorial()
     {
-        if (null == uiTutorial)
+        if (IsMissing(uiTutorial))
         {         
             uiTutorial = UnityEngine.Object.FindObjectOfType<UITutorial>();
             if(uiTutorial != null)
@@ -226,7 +228,7 @@ public class DragonResolver : BuilderResolver
 
     public override  ITutorialData GetTutorialDataManager()
     {
-        if (null == tutorialDataManager)
+        if (IsMissing(tutorialDataManager))
         {
             tutorialDataManager = UnityEngine.Object.FindObjectOfType<TutorialDataManagerBase>();
         }
@@ -292,7 +294,7 @@ public class DragonResolver : BuilderResolver
 
     public override IUIProvider GetUIProvider()
     {
-        if (null == uiProvider)
+        if (IsMissing(uiProvider))
         {
             uiProvider = UnityEngine.Object.FindObjectOfType<UIProvider>();
         }
@@ -302,7 +304,7 @@ public class DragonResolver : BuilderResolver
 
     public override IReplaysPersistanceManager GetReplaysPersistanceManager()
     {
-        if(null == replaysPersistanceManager)
+        if(IsMissing(replaysPersistanceManager))
         {
             replaysPersistanceManager = UnityEngine.Object.FindObjectOfType<ReplaysPersistanceManager>();
         }
