@@ -148,6 +148,15 @@ public class StartFlowTests
         }
     }
 
+    /// <summary>From the first scene to the user's My Kingdom, shown with its HUD.</summary>
+    internal static MyKingdomManager PlayToMyKingdom(GameHost host, string storedUserId)
+    {
+        StartGame(storedUserId);
+        Play(host, () => MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
+        EngineHost.Step(1f / 30f);
+        return MyKingdomManager.Instance;
+    }
+
     /// <summary>Steps frames as the player would play them: Continue is tapped once it shows.</summary>
     internal static void Play(GameHost host, Func<bool> condition)
     {
