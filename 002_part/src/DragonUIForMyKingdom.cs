@@ -16,13 +16,18 @@ public class DragonUIForMyKingdom : DragonUIForMyKingdomBase
 
     /// <summary>
     /// Base setup runs first. Then the raid history inbox and the egg-stolen manager are fetched
-    /// from the locator, which creates them if needed, and activated.
+    /// from the locator, which creates them if needed, and activated; the raids on the kingdom
+    /// that the player has not been told about are shown.
     /// </summary>
     protected override void InitializeMessage()
     {
         base.InitializeMessage();
         ServiceLocator.GetService<UIRaidHistoryInbox>().gameObject.SetActive(true);
         ServiceLocator.GetService<DragonUIMessageEggStolenManager>().gameObject.SetActive(true);
+        if (DragonSessionInformation.Instance.RaidHistory.unnotifiedFields.Count > 0)
+        {
+            ServiceLocator.GetService<UIRecentEnemyAttacks>().IsVisible = true;
+        }
     }
 
     /// <summary>

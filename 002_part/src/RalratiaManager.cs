@@ -33,6 +33,8 @@ public class RalratiaManager : MonoBehaviour
             Instance = this;
             Platform = new RalratiaPlatform();
             Terms = new RalratiaTerms();
+            // The plug-in answers (a gift, for one) through this object.
+            UnityToAndroid.setUnityListerner(gameObject);
             DontDestroyOnLoad(gameObject);
         }
         else

@@ -26,7 +26,7 @@ public static class UnityToAndroid
         return uuid;
     }
 
-    /// <summary>Keeps the object that the plug-in would send its answers to (none come here).</summary>
+    /// <summary>Keeps the object that the plug-in sends its answers to (none come here but a handed gift).</summary>
     public static void setUnityListerner(GameObject unityListener)
     {
         listener = unityListener;
@@ -70,10 +70,24 @@ public static class UnityToAndroid
         Log("setUserAcceptC2dm(" + accept + ")");
     }
 
-    /// <summary>Asks for the install reward; no device answers, so no reward comes.</summary>
+    /// <summary>Asks for the install reward; no device answers, so no reward comes but through HandGift.</summary>
     public static void requestRalratiaGift()
     {
         Log("requestRalratiaGift()");
+    }
+
+    /// <summary>
+    /// The device's answer to requestRalratiaGift when the platform has a gift for the player: the
+    /// gift's data sent to the listener's OnRalratiaGift. The stand-in hands none by itself; only a
+    /// test's or a run's own call does.
+    /// </summary>
+    public static void HandGift(string giftData)
+    {
+        Log("gift " + giftData);
+        if (listener != null)
+        {
+            listener.SendMessage("OnRalratiaGift", giftData, SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     /// <summary>1 when logged in to Ralratia Live; never, without a device.</summary>
