@@ -585,7 +585,10 @@ internal static class Kingdom
         return null;
     }
 
-    /// <summary>The kingdom's interface with its HUD and messages, without the scene's windows.</summary>
+    /// <summary>
+    /// The kingdom's interface with its HUD and messages; of the scene's windows only the
+    /// achievements window, which the kingdom feeds as it loads.
+    /// </summary>
     private class KingdomUI : DragonUIForMyKingdomBase
     {
         private readonly LocatorForUI services = new LocatorForUI();
@@ -597,6 +600,10 @@ internal static class Kingdom
 
         public override void OnSceneLoaded()
         {
+            Transform windows = new GameObject("Window prefabs").transform;
+            windows.gameObject.SetActive(false);
+            Set(services, "Achievement", GameScenes.CreateWired(typeof(UIAchievement), "Achievements", windows, windows));
+            services.Initialize(transform);
         }
     }
 }

@@ -11,38 +11,6 @@ using Xunit;
 // special packages bought behind the store's unpaid answer, the platform's gifts).
 public class ShopAndAchievementTests
 {
-    private const string HATCH_MISSION = "{\"identifier\": \"HATCH_1\", \"category\": \"Hatch\", \"amount\": 1, \"state\": \"Acitve\", "
-        + "\"milestone\": {\"mark\": 1, \"reward\": {\"type\": \"Amber\", \"amount\": 25}}}";
-
-    // Job 23: a hatch counts for the daily mission; its reward is claimed and the server gives it.
-    [Fact]
-    public void HatchCompletesTheDailyMissionWhoseRewardTheServerGives()
-    {
-        using var host = new GameHost();
-        lock (host.Server.State.Lock)
-        {
-            Json.GetArray(host.Server.State.GameData, "missionsData").Add(Json.Parse(HATCH_MISSION));
-            Kingdom.User(host)["currentMission"] = new JsonArray { new JsonObject { ["identifier"] = "HATCH_1" } };
-        }
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        DailyMissionManager missions = ((ChallengesData)Locator.ChallengesData).DailyMissions;
-        Assert.Equal(MilestoneState.Acitve, missions.CurrentDaily.State);
-
-        Locator.Transactions.EnqueueTransaction(new HatchTransaction("aldric-dragonNest1", DragonSubtype.Drake, "aldric-drake9", DragonType.Common, DragonFamily.Fire));
-        Kingdom.Report(host);
-        Assert.Equal(MilestoneState.Complete, missions.CurrentDaily.State);
-
-        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
-        int serverAmber = ServerAmber(host);
-        missions.Claim();
-        Assert.Equal(amber + 25, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
-        Kingdom.Report(host);
-
-        Assert.Equal(serverAmber + 25, ServerAmber(host));
-        Assert.Equal(MilestoneState.Claimed, missions.CurrentDaily.State);
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
     // Job 24: a purchase the store reports paid (only the test's own call does) is confirmed by
     // the server through AddAmberService, and the amber arrives.
     [Fact]

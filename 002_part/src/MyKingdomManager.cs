@@ -206,6 +206,7 @@ public class MyKingdomManager : MyKingdomManagerBase
         (Locator.ChallengesData as ChallengesData).UserAchievements = DragonLevelLoader.Instance.DataForMyKingdom.UserAchievements;
         (Locator.ChallengesData as ChallengesData).QuestManager = DragonLevelLoader.Instance.DataForMyKingdom.QuestManager;
         (Locator.ChallengesData as ChallengesData).DailyMissions = DragonLevelLoader.Instance.DataForMyKingdom.DailyMissionManager;
+        new AchievementsBridge().FeedUI();
     }
 
     protected override void ShowSpecialPackages()
