@@ -11,10 +11,14 @@ public static class Program
 {
     private const float FrameTime = 1f / 30f;
 
-    /// <summary>dotnet run --project example [-- frameLimit]; without a limit it runs until stopped.</summary>
+    /// <summary>
+    /// dotnet run --project example [-- frameLimit] [--new-device]; without a limit it runs until stopped.
+    /// As a new device no account is made before the start, so the game goes into the tutorial.
+    /// </summary>
     public static int Main(string[] args)
     {
-        int frameLimit = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
+        int frameLimit = args.Length > 0 && int.TryParse(args[0], out int limit) ? limit : int.MaxValue;
+        bool newDevice = Array.IndexOf(args, "--new-device") >= 0;
 
         // A fresh install on this machine: the game's files in a folder of their own.
         EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "talvania-example");
@@ -26,10 +30,13 @@ public static class Program
         ServerSettings.Instance.ChatServerURL = server.ChatServerURL;
 
         // The device already has an account on the server: a new player's, bound to the device's
-        // id, as playing the tutorial once leaves it (the tutorial's scenes are not part of this start).
-        lock (server.State.Lock)
+        // id, as playing the tutorial once leaves it; not as a new device.
+        if (!newDevice)
         {
-            server.State.CreateUser(null)["uuid"] = UnityToAndroid.getUUID();
+            lock (server.State.Lock)
+            {
+                server.State.CreateUser(null)["uuid"] = UnityToAndroid.getUUID();
+            }
         }
 
         GameScenes.RegisterScenes();

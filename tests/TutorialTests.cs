@@ -1,250 +1,168 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
+using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Job 4: the tutorial. Its game data comes from the server, the saved progress picks the scene,
-// and the scene's managers run their steps in order.
+// Job 4: the tutorial, from the start of a new device: its scenes in order, each step's panel and
+// what the player does for it, the name and the rider chosen, and the account made at the end.
 public class TutorialTests
 {
-    private const string BuilderScene = "Tuto Builder";
-    private const string SinglePlayerScene = "Tuto SinglePlayer";
-
     [Fact]
-    public void TutorialDataFromServerResumesTheSavedSceneAndRunsItsStepsInOrder()
+    public void NewDevicePlaysTheTutorialAndEndsInItsKingdom()
     {
         using var host = new GameHost();
-        new TutorialDataProgress().SaveProgressAtMyKingdomBuilderScene();
-        List<TutorialStep> steps = null;
-        EngineHost.RegisterScene("Loading Screen", () => Make<LoadingScreen>("LoadingScreen"));
-        EngineHost.RegisterScene("Air Base", () => { });
-        EngineHost.RegisterScene(BuilderScene, () => steps = MakeBuilderScene());
-        bool singlePlayerLoaded = false;
-        EngineHost.RegisterScene(SinglePlayerScene, () => singlePlayerLoaded = true);
-        MakeLoader();
-        MakeStartTutorialScene();
+        StartFlowTests.StartGame(null);
 
-        host.RunUntil(() => steps != null && steps[0].gameObject.activeSelf);
-        int serverTroops = host.Server.State.GameData["troopsData"]["troops"].AsArray().Count;
-        Assert.Equal(serverTroops, DragonLevelLoader.Instance.DataForTutorialsInMyKingdom.troopDatasForTransactions.TroopDatas.Count);
+        PlayTheFirstKingdom(host);
 
-        Locator.Instance.Tutorial.OnButtonPress();
-        Assert.False(steps[0].gameObject.activeSelf);
-        Assert.True(steps[1].gameObject.activeSelf);
-        Locator.Instance.Tutorial.OnButtonPress();
-        Assert.True(steps[2].gameObject.activeSelf);
-        Assert.True(PlayerPrefs.HasKey(TutorialKeysCollections.Instance.KEY_PLAYER_PREFS_AT_KINGDOM));
-        Locator.Instance.Tutorial.OnButtonPress();
-        host.RunUntil(() => singlePlayerLoaded);
+        // The raid, then the kingdom back from it: the fairy's button goes on, a stray tap does not.
+        TutorialStep raidWon = PlayToStep(host, "RaidWon");
+        Assert.Equal("TUTORIAL_RAID_WON", FairyMessage());
+        Tap(host);
+        Assert.Same(raidWon, CurrentStep());
+        PressFairyButton(host);
+        PlayToStep(host, "EggStolen");
+        PressFairyButton(host);
+        PlayToStep(host, "GoToSinglePlayer");
+        PressFairyButton(host);
+        PlayToStep(host, "SinglePlayerSelectTroop");
+        PressFairyButton(host);
+
+        // The last kingdom: its end starts the session, which makes the account, named, with the rider.
+        PlayToStep(host, "KingdomReady");
+        PressFairyButton(host);
+        StartFlowTests.Play(host, () => MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
+        EngineHost.Step(1f / 30f);
+        Assert.Equal(GameScenes.FamilyScenes[DragonFamily.Earth], Application.loadedLevelName);
+        JsonObject account;
+        lock (host.Server.State.Lock)
+        {
+            account = host.Server.State.FindUser(DragonSessionInformation.Instance.UserId);
+        }
+        Assert.Equal("Rowena", (string)account["userName"]);
+        Assert.Equal("Earth", (string)account["riderFamily"]);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<UIMessageFairy>(), message => GameScenes.Get<UILabel>(message, "messageLabel").LocalizationKey == "TUTORIAL_FINAL_FAIRY_MESSAGE");
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Theory]
-    [InlineData(null, "Tuto Start")]
-    [InlineData(nameof(TutorialDataProgress.SaveProgressAtRaidScene), "Tuto Raid")]
-    [InlineData(nameof(TutorialDataProgress.SaveProgressAtMyKingdomFinishScene), "Tuto Finish")]
-    public void SavedProgressPicksTheSceneTheTutorialGoesOnFrom(string save, string scene)
-    {
-        using var host = new GameHost();
-        var loaded = new List<string>();
-        foreach (string name in new[] { "Tuto Start", "Tuto Raid", "Tuto Finish" })
-        {
-            EngineHost.RegisterScene(name, () => loaded.Add(name));
-        }
-        EngineHost.RegisterScene("Loading Screen", () => Make<LoadingScreen>("LoadingScreen"));
-        EngineHost.RegisterScene("Air Base", () => { });
-        MakeLoader().DataForTutorialsInMyKingdom = new LoadingDataForMyKingdom();
-        var progress = new TutorialDataProgress();
-        if (save != null)
-        {
-            typeof(TutorialDataProgress).GetMethod(save).Invoke(progress, null);
-        }
-
-        progress.LoadScene(new DragonDataCollectionContainer());
-
-        host.RunUntil(() => loaded.Count > 0, 10);
-        Assert.Equal(new[] { scene }, loaded);
-    }
-
+    // A tutorial left halfway goes on at its saved scene and manager, and asks again for the
+    // name the closed game forgot.
     [Fact]
-    public void TutorialWithNoProgressStartsOverWithoutTheSavedKingdom()
+    public void TutorialLeftHalfwayResumesAtItsSavedScene()
     {
         using var host = new GameHost();
-        TutorialKeysCollections keys = TutorialKeysCollections.Instance;
-        PlayerPrefs.SetInt(keys.KEY_INDEX_MANAGER_TUTORIAL, 2);
-        PlayerPrefs.SetString(keys.KEY_TROOPS_AT_KINGDOM_PREFS, "[]");
-        MakeLoader().DataForTutorialsInMyKingdom = new LoadingDataForMyKingdom();
+        StartFlowTests.StartGame(null);
+        PlayTheFirstKingdom(host);
+        PlayToStep(host, "RaidWon");
+        PressFairyButton(host);
+        PlayToStep(host, "EggStolen");
+        PressFairyButton(host);
+        PlayToStep(host, "GoToSinglePlayer");
 
-        new TutorialDataProgress().LoadScene(new DragonDataCollectionContainer());
-
-        Assert.False(PlayerPrefs.HasKey(keys.KEY_INDEX_MANAGER_TUTORIAL));
-        Assert.False(PlayerPrefs.HasKey(keys.KEY_TROOPS_AT_KINGDOM_PREFS));
-    }
-
-    /// <summary>
-    /// A manager's end saves the kingdom; a later kingdom scene reads it back, and the raid scene
-    /// is raided with its troops.
-    /// </summary>
-    [Fact]
-    public void KingdomSavedByTheTutorialIsReadBackByItsLaterScenes()
-    {
-        using var host = new GameHost();
-        DragonLevelLoader loader = MakeLoader();
-        LoadingDataForMyKingdom kingdom = new LoadingDataForMyKingdom();
-        kingdom.myTownResources.SetAmount((int)ResourceType.Iron, 300);
-        kingdom.troops.SetAmount(6, (int)TroopSubtype.Pikeman);
-        kingdom.troops.SetLevel((int)TroopSubtype.Pikeman, 2);
-        loader.DataForTutorialsInMyKingdom = kingdom;
-        Make<TutorialDataManager>("TutorialData");
-        Locator.TutorialDataManager.SaveData();
-
-        loader.DataForTutorialsInMyKingdom = new LoadingDataForMyKingdom();
-        Locator.TutorialDataManager.LoadData();
-        Assert.Equal(300, loader.DataForTutorialsInMyKingdom.myTownResources.GetAmount((int)ResourceType.Iron));
-        Assert.Equal(2, loader.DataForTutorialsInMyKingdom.troops.GetLevel((int)TroopSubtype.Pikeman));
-
-        var progress = new TutorialDataProgress();
-        progress.SaveProgressAtRaidScene();
-        progress.LoadScene(new DragonDataCollectionContainer());
-        TroopInstancesDescription troop = Assert.Single(loader.DragonDataForRaid.troops.Troops);
-        Assert.Equal((6, 2, (int)TroopSubtype.Pikeman), (troop.amount, troop.level, troop.subtype));
-    }
-
-    /// <summary>
-    /// A step that needs two taps ends on the second; the builder scene left after its first
-    /// manager starts again at the second.
-    /// </summary>
-    [Fact]
-    public void BuilderSceneLeftHalfwayResumesAtTheNextManager()
-    {
-        using var host = new GameHost();
-        MakeLoader().DataForTutorialsInMyKingdom = new LoadingDataForMyKingdom();
-        Make<UITutorial>("UITutorial", ui => Set(ui, "container", new GameObject("Container")));
-        Make<TutorialDataManager>("TutorialData");
-        var managers = new List<TutorialManagerBase>();
-        for (int i = 0; i < 2; i++)
-        {
-            managers.Add(Make<TutorialMyKingdomManager>("Manager" + i, manager =>
-                Set(manager, "steps", new List<TutorialStep> { Make<TutorialStepMultipleTapInFakeButton>("Step" + i, step => Set(step, "tapsToNextStep", 2)) })));
-        }
-        TutorialControllerOfManagers controller = Make<TutorialControllerOfManagers>("Controller", c => Set(c, "managers", managers));
-        controller.Initialize();
-
-        Locator.Instance.Tutorial.OnButtonPress();
-        Assert.True(managers[0].gameObject.activeSelf);
-        Locator.Instance.Tutorial.OnButtonPress();
-        Assert.True(managers[1].gameObject.activeSelf);
-
+        // The game is closed and started again; the device keeps what the game saved.
         EngineHost.Reset();
-        MakeLoader().DataForTutorialsInMyKingdom = new LoadingDataForMyKingdom();
-        Make<UITutorial>("UITutorial", ui => Set(ui, "container", new GameObject("Container")));
-        managers = new List<TutorialManagerBase> { Make<TutorialMyKingdomManager>("Manager0"), Make<TutorialMyKingdomManager>("Manager1") };
-        Set(managers[1], "steps", new List<TutorialStep> { Make<TutorialStepMultipleTapInFakeButton>("Step1") });
-        Make<TutorialControllerOfManagers>("Controller", c => Set(c, "managers", managers)).Initialize();
-        Assert.False(managers[0].gameObject.activeSelf);
-        Assert.True(managers[1].gameObject.activeSelf);
+        ServerSettings.Instance.Domain = host.Server.Domain;
+        ServerSettings.Instance.ChatServerURL = host.Server.ChatServerURL;
+        StartFlowTests.StartGame(null);
+        PlayToStep(host, "GoToSinglePlayer");
+
+        // The builder kingdom (the one with a controller of managers), at its second manager.
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<TutorialControllerOfManagers>());
+        Assert.Equal("Tutorial Go To Single Player", CurrentStep().transform.parent.name);
+        Assert.True(UnityEngine.Object.FindObjectOfType<UIMessageLogin>().IsVisible);
+        Assert.Empty(EngineHost.Exceptions);
     }
 
-    #region Scenes
-    /// <summary>
-    /// The objects that live through the scenes: the session and the level loader.
-    /// </summary>
-    private static DragonLevelLoader MakeLoader()
-    {
-        Make<DragonSessionInformation>("Session");
-        return Make<DragonLevelLoader>("LevelLoader", loader =>
-        {
-            var names = new NonGameplaySceneNames();
-            Set(names, "names", new List<NonGameplaySceneNamePerFamily> { new NonGameplaySceneNamePerFamily { family = DragonFamily.Air, name = "Air Base" } });
-            Set(loader, "nonGameplaySceneNames", names);
-            Set(loader, "debugTroopsForRaid", new List<DebugTroopDefinition>());
-            Set(loader, "debugDragonsForRaid", new List<DragonAtEnemyKingdomLoadingData>());
-            Set(loader, "myKingdomTutorialStartSceneName", "Tuto Start");
-            Set(loader, "raidTutorialSceneName", "Tuto Raid");
-            Set(loader, "myKingdomTutorialBuilderSceneName", BuilderScene);
-            Set(loader, "singlePlayerTutorialSceneName", SinglePlayerScene);
-            Set(loader, "myKingdomTutorialFinishSceneName", "Tuto Finish");
-        });
-    }
-
-    private static void MakeStartTutorialScene()
-    {
-        Make<MainConfig>("MainConfig", config =>
-        {
-            // The default data of a building the server sends none for (the dragon den).
-            var defaultContainer = new ResourceContainerDataContainer();
-            Set(defaultContainer, "storedResourceTypes", new List<ResourceType>());
-            Set(defaultContainer, "stats", new List<ResourceBuildingLevelData> { new ResourceBuildingLevelData() });
-            Set(config, "defaultBuildingData", new DefaultBuildingData { resourceContainerBuilding = defaultContainer });
-        });
-        Make<DragonGlobalParams>("GlobalParams");
-        Make<ProgressLoaderGame>("Progress");
-        Make<LoadingScreenTooltipManager>("TooltipManager");
-        Make<LoadingScreenTooltip>("Tooltip", tooltip =>
-        {
-            Set(tooltip, "tooltip", new GameObject("Label").AddComponent<UILabel>());
-            Set(tooltip, "tooltipsKeys", new[] { "TOOLTIP_0" });
-        });
-        Make<StartTutorialScreen>("StartTutorialScreen");
-    }
+    #region The player
 
     /// <summary>
-    /// The builder scene: its tutorial kingdom, the tutorial's panel and data manager, and a
-    /// controller running a kingdom manager of two button steps, then the manager that leads to the
-    /// single player scene.
+    /// The first tutorial kingdom, from the start of the game to the raid: the welcome, the name,
+    /// the rider and the raid window's button.
     /// </summary>
-    private static List<TutorialStep> MakeBuilderScene()
+    private static void PlayTheFirstKingdom(GameHost host)
     {
-        Make<DragonLevelAttributes>("LevelAttributes");
-        Make<UITutorial>("UITutorial", ui => Set(ui, "container", new GameObject("Container")));
-        Make<TutorialDataManager>("TutorialData");
-        Make<MyTutorialKingdomManager>("Kingdom", kingdom => Set(kingdom, "townEditionHelper", new MyKingdomEditionHelper()));
-        var steps = new List<TutorialStep>();
-        TutorialMyKingdomManager first = Make<TutorialMyKingdomManager>("Manager1", manager =>
-        {
-            steps.Add(Make<TutorialStepButtonPress>("Step1"));
-            steps.Add(Make<TutorialStepButtonPress>("Step2"));
-            Set(manager, "steps", new List<TutorialStep>(steps));
-        });
-        TutorialGoToSinglePlayerManager last = Make<TutorialGoToSinglePlayerManager>("Manager2", manager =>
-        {
-            steps.Add(Make<TutorialStepButtonPress>("Step3"));
-            Set(manager, "steps", new List<TutorialStep> { steps[2] });
-        });
-        TutorialControllerOfManagers controller = Make<TutorialControllerOfManagers>("Controller", c =>
-            Set(c, "managers", new List<TutorialManagerBase> { first, last }));
-        Make<TutorialStarter>("Starter", starter => Set(starter, "controller", controller));
-        return steps;
-    }
-    #endregion
+        // The first tutorial kingdom: the fairy welcomes the player, who taps on.
+        PlayToStep(host, "Welcome");
+        Assert.Equal("TUTORIAL_WELCOME", FairyMessage());
 
-    #region Helpers
-    /// <summary>
-    /// A scene object: its serialized fields are set before it wakes, as the inspector would.
-    /// </summary>
-    private static T Make<T>(string name, Action<T> setup = null) where T : Component
-    {
-        var gameObject = new GameObject(name);
-        gameObject.SetActive(false);
-        T component = gameObject.AddComponent<T>();
-        setup?.Invoke(component);
-        gameObject.SetActive(true);
-        return component;
+        // The name's window: a cursed name is refused, a good one taken.
+        UIMessageLogin login = UnityEngine.Object.FindObjectOfType<UIMessageLogin>();
+        Assert.True(login.IsVisible);
+        UIButtonBase nameContinue = GameScenes.Get<UIButtonBase>(login, "continueButton");
+        Type(login, "Admin Bob");
+        nameContinue.Press();
+        Assert.True(login.IsVisible);
+        Assert.Equal("LOGIN_TOOLTIP_ALREADYEXISTS", GameScenes.Get<UILabel>(login, "tooltipLabel").Text);
+        Type(login, "Rowena");
+        nameContinue.Press();
+        Assert.False(login.IsVisible);
+        Tap(host);
+        PlayToStep(host, "NameMessage");
+        Tap(host);
+
+        // The rider: one is picked in the rider's window and confirmed.
+        PlayToStep(host, "SelectRider");
+        StartFlowTests.Play(host, () => UnityEngine.Object.FindObjectOfType<UIMessageSelectRider>() != null);
+        EngineHost.Step(1f / 30f);
+        UIMessageSelectRider riders = UnityEngine.Object.FindObjectOfType<UIMessageSelectRider>();
+        GameScenes.Get<List<UIRiderButton>>(riders, "riderButtons").Single(r => r.family == DragonFamily.Earth).button.Press();
+        GameScenes.Get<UIButtonBase>(GameScenes.Get<UISelectRider>(riders, "selectRider"), "okButton").Press();
+        EngineHost.Step(1f / 30f);
+        GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "acceptButton").Press();
+
+        // The way to the raid: a stray tap does not end the step; the raid window's button does.
+        TutorialStep goToRaid = PlayToStep(host, "GoToRaid");
+        Assert.Equal("TUTORIAL_GO_TO_RAID", FairyMessage());
+        Tap(host);
+        Assert.Same(goToRaid, CurrentStep());
+        UIRaidPvP raidPvP = UnityEngine.Object.FindObjectOfType<UIGoToRaidWindow>().GetComponentInChildren<UIRaidPvP>();
+        GameScenes.Get<UIButtonBase>(raidPvP, "findMatchButton").Press();
     }
 
-    private static void Set(object target, string field, object value)
+
+    /// <summary>Plays until the step is the one running, and a frame more for its panel.</summary>
+    private static TutorialStep PlayToStep(GameHost host, string stepName)
     {
-        for (Type type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (info != null)
-            {
-                info.SetValue(target, value);
-                return;
-            }
-        }
-        throw new ArgumentException("No field " + field + " on " + target.GetType());
+        StartFlowTests.Play(host, () => CurrentStep()?.name == stepName);
+        EngineHost.Step(1f / 30f);
+        return CurrentStep();
     }
+
+    private static TutorialStep CurrentStep()
+    {
+        return UnityEngine.Object.FindObjectsOfType<TutorialStep>().FirstOrDefault(step => step.gameObject.activeInHierarchy);
+    }
+
+    private static string FairyMessage()
+    {
+        UILabel label = GameScenes.Get<UILabel>(UnityEngine.Object.FindObjectOfType<UITutorial>(), "fairyMessage");
+        return label.gameObject.activeSelf ? label.Text : null;
+    }
+
+    /// <summary>The player types the name into the window's field.</summary>
+    private static void Type(UIMessageLogin login, string name)
+    {
+        UITextField field = GameScenes.Get<UITextField>(login, "nameField");
+        int insertionPoint = name.Length;
+        field.SetInputText(name, ref insertionPoint);
+    }
+
+    private static void PressFairyButton(GameHost host)
+    {
+        GameScenes.Get<UIButtonBase>(UnityEngine.Object.FindObjectOfType<UITutorial>(), "fairyMessageButton").Press();
+        EngineHost.Step(1f / 30f);
+    }
+
+    /// <summary>A finger put on the screen and lifted.</summary>
+    private static void Tap(GameHost host)
+    {
+        Input.SetTouches(new Touch(0, new Vector2(100, 100), TouchPhase.Began));
+        EngineHost.Step(1f / 30f);
+        Input.SetTouches();
+        EngineHost.Step(1f / 30f);
+    }
+
     #endregion
 }

@@ -41,4 +41,12 @@ public class SessionInformation : MonoBehaviour
 		PlayerPrefs.SetString(USER_ID_KEY, userId);
 		PlayerPrefs.Save();
 	}
+
+	/// <summary>
+	/// The name the player gives before the account is made; the account is made with it.
+	/// </summary>
+	public void SetUserName(string userName)
+	{
+		UserName = userName;
+	}
 }

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Asks the player for a name. Each edit of the name is checked and the continue button shows only
-/// for a valid name, with a tooltip telling what is wrong. Continuing sends the name to the server
-/// and closes the window.
+/// Asks the player for a name, while the session has none. Each edit of the name is checked and
+/// the continue button shows only for a valid name, with a tooltip telling what is wrong. Continuing gives the session the
+/// name, sends it to the server and closes the window.
 /// </summary>
 public abstract class UIMessageLogin : UIPopUpBase
 {
@@ -23,6 +23,7 @@ public abstract class UIMessageLogin : UIPopUpBase
         continueButton.Pressed += OnContinueButtonPressed;
         continueButton.Hide(true);
         DisplayTooltip(TooltipType.Empty);
+        IsVisible = string.IsNullOrEmpty(SessionInformation.Instance.UserName);
     }
 
     protected override void OnDestroy()
@@ -61,6 +62,7 @@ public abstract class UIMessageLogin : UIPopUpBase
         string username = nameField.Text;
         if (IsUsernameValid(username))
         {
+            SessionInformation.Instance.SetUserName(username);
             Locator.Transactions.EnqueueTransaction(Locator.TransactionFactory.GetUpdateUserNameTransaction(username));
             Close();
         }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Fetches the game data for the tutorial, which runs before the player has an account. The data
 /// goes into the global parameters, and the loading data of the tutorial kingdoms gets the troop
-/// and dragon data.
+/// and dragon data and the tutorial's starting amber.
 /// </summary>
 public class GetTutorialDataService : ServiceCalculationParameters
 {
@@ -47,6 +47,7 @@ public class GetTutorialDataService : ServiceCalculationParameters
 		LoadingDataForMyKingdom tutorialData = new LoadingDataForMyKingdom();
 		tutorialData.troopDatasForTransactions = Container.troopsData.GetTroopsDataCollection();
 		tutorialData.dragonDataForTransactions = Container.dragonInformation;
+		tutorialData.myTownResources.SetAmount((int)ResourceType.Amber, TutorialInformation.Instance.Amber);
 		DragonLevelLoader.Instance.DataForTutorialsInMyKingdom = tutorialData;
 
 		base.OnFinishSuccesService();
