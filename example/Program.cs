@@ -49,6 +49,10 @@ public static class Program
         {
             EngineHost.RunUntil(() => false, 1, FrameTime);
             log.Observe();
+            if (newDevice)
+            {
+                TutorialPlayer.Observe();
+            }
             TapContinue();
             int ahead = (int)((frame + 1) * FrameTime * 1000 - clock.ElapsedMilliseconds);
             if (ahead > 0)
