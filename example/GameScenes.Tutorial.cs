@@ -58,7 +58,7 @@ public static partial class GameScenes
     /// <summary>The tutorial's raid: the enemy kingdom placed in the scene.</summary>
     private static void CreateTutorialRaidScene()
     {
-        CreateTutorialEnemyKingdom(typeof(TutorialPVPKingdomManager), typeof(HudTutorialTown));
+        CreateTutorialEnemyKingdom(typeof(TutorialPVPKingdomManager), typeof(HudTutorialTown), typeof(TransactionAtPVP));
         TutorialManagerBase manager = CreateTutorialManager<TutorialRaidManager>("Tutorial Raid",
             Step<TutorialStepButtonPress>(TutorialSequences.Raid, "RaidWon"));
         Create<TutorialStarter>("Tutorial Starter", starter => Set(starter, "tutorial", manager));
@@ -82,7 +82,7 @@ public static partial class GameScenes
     /// <summary>The tutorial's single player level: the fairy shows the troops, and the tutorial goes on to its last kingdom.</summary>
     private static void CreateTutorialSinglePlayerScene()
     {
-        CreateTutorialEnemyKingdom(typeof(EnemyKingdomManager), typeof(HudSinglePlayerTutorialKingdom));
+        CreateTutorialEnemyKingdom(typeof(EnemyKingdomManager), typeof(HudSinglePlayerTutorialKingdom), typeof(TransactionAtSinglePlayer));
         TutorialManagerBase manager = CreateTutorialManager<TutorialSinglePlayerManager>("Tutorial Single Player",
             Step<TutorialStepButtonPress>(TutorialSequences.SinglePlayer, "SinglePlayerSelectTroop"));
         Create<TutorialStarter>("Tutorial Starter", starter => Set(starter, "tutorial", manager));
@@ -145,13 +145,13 @@ public static partial class GameScenes
     /// A tutorial raid: the enemy kingdom's manager with the castle's prefab, its settings and
     /// transactions, its HUD, the castle placed in the scene and the tutorial's panel and data.
     /// </summary>
-    private static void CreateTutorialEnemyKingdom(Type managerType, Type hudType)
+    private static void CreateTutorialEnemyKingdom(Type managerType, Type hudType, Type transactionsType)
     {
         Transform prefabs = new GameObject("Prefabs").transform;
         prefabs.gameObject.SetActive(false);
         Create<EnemyTownManagerSettings>("Town Settings");
         Create<TransactionManagerAtPVP>("Transaction Manager");
-        Create<TransactionAtPVP>("Transaction At PVP");
+        new GameObject("Raid Transactions").AddComponent(transactionsType);
         Create<DragonCommonLevelAssetManager>("Common Assets");
         CreateTutorialPanel(prefabs);
         CreateCastleMarker();
