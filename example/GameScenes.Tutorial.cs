@@ -101,9 +101,9 @@ public static partial class GameScenes
 
     /// <summary>
     /// A tutorial kingdom: its manager with the building prefabs and the castle placed in the scene,
-    /// the transactions' reporter, the tutorial's panel, data and notifications, and the kingdom's
-    /// interface with its windows (the raid window holds the raid against other players, the rider's window a button for each family) and the
-    /// common messages.
+    /// the transactions' reporter, the tutorial's panel, data and notifications, the kingdom's
+    /// interface with its windows (the raid window holds the raid against other players, the
+    /// rider's window a button for each family) and the common messages.
     /// </summary>
     private static void CreateTutorialKingdom()
     {
