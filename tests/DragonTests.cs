@@ -62,28 +62,33 @@ public class DragonTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 12: two dragons are bred in the breeding tunnel: the server picks the egg, which goes
-    // to the free nest, is paid for and starts both parents' cooldowns; once hatched the new
-    // dragon joins the player's dragons and the raid team, and the hatch is reported.
+    // Job 12: two dragons are bred from the breeding tunnel's window: the server picks the egg,
+    // which goes to the free nest, is paid for and starts both parents' cooldowns; hatched from
+    // the nest's bar, the new dragon joins the player's dragons and the raid team, and the hatch is
+    // reported.
     [Fact]
     public void DragonsAreBredAndTheEggHatches()
     {
         using var host = new GameHost();
-        MyKingdomManager kingdom = DragonKingdom.LoadWithTunnel(host);
-        PlaceableBreedingTunnel tunnel = (PlaceableBreedingTunnel)kingdom.SelectedElement;
+        MyKingdomFlowTests.AddBuildings(host, ("BreedingTunnel", "breedingTunnel-0000a2", 5, 5));
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
         PlaceableDragonNest nest = kingdom.DragonNests.Single();
-        UIDragonInfo dragonWindow = DragonKingdom.DragonWindow();
-        List<DragonBreedingItemData> items = tunnel.DragonsData;
 
-        DragonBreeder breeder = new DragonBreeder();
-        breeder.BreedingEnabled += () => breeder.TryToBreed(0);
-        breeder.SetUp(items.Find(d => d.dragonId == DRAKE_1), items.Find(d => d.dragonId == DRAKE_2));
-        Assert.Equal(Availability.OK, breeder.ValidateStartBreed(false));
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-breedingTunnel-0000a2", UIWrapper.Instance.GetBreedButtonType());
+        UIDragonBreeding window = Locator.UIForMyTown.ServiceLocator.GetService<UIDragonBreeding>();
+        UIBreedingTunnelPrincipalWindow principal = GameScenes.Get<UIBreedingTunnelPrincipalWindow>(window, "principalState");
+        foreach ((string slot, string dragon) in new[] { ("dragon1Container", DRAKE_1), ("dragon2Container", DRAKE_2) })
+        {
+            GameScenes.Get<UIButtonBase>(GameScenes.Get<UIDragonInfoListContainer>(principal, slot), "selectButton").Press();
+            EngineHost.Step(0.1f);
+            GameScenes.Get<UIButtonBase>(Object.FindObjectsOfType<UIDragonInfoListItem>().Single(i => i.BreedingData.dragonId == dragon), "button").Press();
+        }
+        GameScenes.Get<UIButtonBase>(principal, "breedButton").Press();
         host.RunUntil(() => nest.HasAnEgg, 300);
 
         Assert.Equal(DragonType.Common, nest.EggType);
         Assert.Equal(4200 - 400, kingdom.ResourceContainers.GetAmount((int)ResourceType.Lumber));
-        Assert.True(breeder.DragonIsInCooldown(DRAKE_1) && breeder.DragonIsInCooldown(DRAKE_2));
+        Assert.True(new DragonBreeder().DragonIsInCooldown(DRAKE_1) && new DragonBreeder().DragonIsInCooldown(DRAKE_2));
         lock (host.Server.State.Lock)
         {
             Assert.Equal("Common", (string)Kingdom.ServerKingdomElements(host).Single(e => (string)e["id"] == nest.BasicInfo.ElementID)["egg"]["type"]);
@@ -92,14 +97,14 @@ public class DragonTests
         int amber = kingdom.ResourceContainers.GetAmount((int)ResourceType.Amber);
         bool hatchReported = false;
         ((TransactionManager)Locator.Transactions).SucceededReportDelegate += () => hatchReported = true;
-        PreEditionOperationValidator.ValidateSkipTimegate(nest, null, null);
+        MyKingdomFlowTests.TapAndPress(kingdom, nest.BasicInfo.ElementID, UIWrapper.Instance.GetEggHatchButtonType());
         Assert.True(kingdom.ResourceContainers.GetAmount((int)ResourceType.Amber) < amber);
         host.RunUntil(() => hatchReported, 300);
         DragonLoadingData hatched = kingdom.DragonInstanceDescriptions.Datas.Last();
         Assert.Equal(6, kingdom.DragonInstanceDescriptions.Datas.Count);
         Assert.Equal(DragonSubtype.Drake, hatched.Subtype);
         Assert.True(hatched.IsSelectedForRaid);
-        Assert.True(dragonWindow.IsVisible);
+        Assert.True(Locator.UIForMyTown.ServiceLocator.GetService<UIDragonInfo>().IsVisible);
         Kingdom.Report(host);
         Assert.Equal(new[] { 11, 29 }, DragonKingdom.LoggedTypes(host).TakeLast(2));
         lock (host.Server.State.Lock)
@@ -109,8 +114,8 @@ public class DragonTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 13: the rider is switched from the HUD's rider window: a family is picked, the switch
-    // confirmed and paid in amber, and the server keeps the new family.
+    // Job 13: the rider is switched from the HUD's rider window, which offers the four families:
+    // one is picked, the switch confirmed and paid in amber, and the server keeps the new family.
     [Fact]
     public void RiderIsSwitchedAndPaid()
     {
@@ -119,33 +124,16 @@ public class DragonTests
         {
             Kingdom.User(host)["resources"]["Amber"] = 600;
         }
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        DragonKingdom.CreateMessages();
-        Dictionary<DragonFamily, UIRiderButton> riders = new[] { DragonFamily.Fire, DragonFamily.Water, DragonFamily.Earth, DragonFamily.Air }
-            .ToDictionary(f => f, f => Kingdom.Create<UIRiderButton>(f + " rider", r => { r.button = Kingdom.Create<UIButtonBase>("Button"); r.family = f; Kingdom.Set(r, "selectionMark", new GameObject("Mark")); }));
-        DragonUIButtonResources switchButton = Kingdom.Create<DragonUIButtonResources>("Switch", b => Kingdom.Set(b, "indicator", Kingdom.Create<UIResourceIndicator>("Cost", i =>
-        {
-            Kingdom.Set(i, "icon", Kingdom.Create<UIIcon>("Icon"));
-            Kingdom.Set(i, "amountLabel", Kingdom.Create<UILabel>("Amount"));
-        })));
-        UISwitchRider switchRider = new UISwitchRider();
-        Kingdom.Set(switchRider, "switchButton", switchButton);
-        Kingdom.Set(switchRider, "container", new GameObject("Switch rider"));
-        UISelectRider selectRider = new UISelectRider();
-        Kingdom.Set(selectRider, "okButton", Kingdom.Create<UIButtonBase>("Ok"));
-        Kingdom.Set(selectRider, "container", new GameObject("Select rider"));
-        UIMessageSelectRider window = Kingdom.Create<UIMessageSelectRider>("Rider window", w =>
-        {
-            Kingdom.Set(w, "selectRider", selectRider);
-            Kingdom.Set(w, "switchRider", switchRider);
-            Kingdom.Set(w, "riderButtons", riders.Values.ToList());
-            Kingdom.Set(w, "answerLabel", Kingdom.Create<UIRiderAnswerLabel>("Answer", a => Kingdom.Set(a, "label", Kingdom.Create<UILabel>("Label"))));
-        });
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
 
-        window.ShowForSwitch();
+        GameScenes.Get<UIButtonBase>(GameScenes.Get<HudRiderIndicator>(Locator.UIForMyTown.Hud, "hudRiderIndicator"), "actionButton").Press();
+        UIMessageSelectRider window = Locator.UIForMyTown.ServiceLocator.GetService<UIMessageSelectRider>();
+        List<UIRiderButton> riders = GameScenes.Get<List<UIRiderButton>>(window, "riderButtons");
+        Assert.True(window.IsVisible);
+        Assert.Equal(new[] { DragonFamily.Fire, DragonFamily.Water, DragonFamily.Earth, DragonFamily.Air }, riders.Where(r => r.gameObject.activeInHierarchy).Select(r => r.family));
         EngineHost.Step(0.1f);
-        riders[DragonFamily.Earth].button.Press();
-        switchButton.Press();
+        riders.Single(r => r.family == DragonFamily.Earth).button.Press();
+        GameScenes.Get<UIButtonBase>(GameScenes.Get<UISwitchRider>(window, "switchRider"), "switchButton").Press();
         EngineHost.Step(0.1f);
         DragonKingdom.PopUpAccept().Press();
 

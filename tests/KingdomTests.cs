@@ -93,31 +93,32 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 10: two pikemen and a paladin are summoned at the portal, the paladin is cancelled,
-    // and the training is skipped from the portal's queue window; the server counts the troops.
+    // Job 10: from the portal's window two pikemen and a paladin are summoned, the paladin is
+    // cancelled from the queue and the training skipped; the server counts the troops.
     [Fact]
     public void TroopsAreSummonedCancelledAndSkipped()
     {
         using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host);
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
         int lumber = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber);
         PlaceableSummoningPortal portal = Kingdom.Element<PlaceableSummoningPortal>(kingdom, "aldric-summoningPortal1");
-        kingdom.TownEditionHelper.SelectElement(portal);
-        UITroopsMessage troopsWindow = Kingdom.Create<UITroopsMessage>("Troops window", Kingdom.FillSerializedFields);
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-summoningPortal1", UIWrapper.Instance.GetSummonTroopsButtonType());
+        EngineHost.RunUntil(() => false, 3);
 
         foreach (TroopSubtype troop in new[] { TroopSubtype.Pikeman, TroopSubtype.Pikeman, TroopSubtype.Paladin })
         {
-            portal.StartCoroutine(portal.TryEnqueueTroop((int)troop));
+            ((UIButtonBase)Kingdom.Field(UITroopsMessage.Instance.GetComponentsInChildren<DragonButtonTroop>().Single(b => b.subtype == (int)troop), "button")).Press();
+            EngineHost.Step(0.1f);
         }
         Assert.Equal(lumber - 25 - 25 - 40, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
-        portal.CancelTroopProduction((int)TroopSubtype.Paladin, 1);
+        SummonItemQueueTrainingTroop paladin = UITroopsMessage.Instance.GetComponentsInChildren<SummonItemQueueTrainingTroop>().Single(i => i.TroopData != null && i.TroopData.Subtype == (int)TroopSubtype.Paladin);
+        ((UIButtonBase)Kingdom.Field(paladin, "cancelButton")).Press();
         Assert.Equal(lumber - 50, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
         Assert.True(portal.IsProducing);
 
         int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
-        DragonUIButtonFinishNow finishNow = (DragonUIButtonFinishNow)Kingdom.Field(Kingdom.Field(troopsWindow, "queueSection"), "finishNowButton");
         EngineHost.Step(0.1f);
-        finishNow.Press();
+        ((DragonUIButtonFinishNow)Kingdom.Field(Kingdom.Field(UITroopsMessage.Instance, "queueSection"), "finishNowButton")).Press();
         Assert.False(portal.IsProducing);
         Assert.True(kingdom.MyTownResources.GetAmount((int)ResourceType.Amber) < amber);
         Kingdom.Report(host);
@@ -128,30 +129,23 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 10: the pikemen are upgraded at the boot camp: the camp's HUD shows the upgrade's
-    // time, the server keeps the new level, and once the wait is skipped the pikemen stand at
-    // level 2.
+    // Job 10: the pikemen are upgraded from the boot camp's window: the camp's HUD shows the
+    // upgrade's time, the server keeps the new level, and once the wait is skipped the pikemen
+    // stand at level 2.
     [Fact]
     public void TroopIsUpgradedAtTheBootCamp()
     {
         using var host = new GameHost();
-        lock (host.Server.State.Lock)
-        {
-            ((JsonArray)Kingdom.User(host)["kingdom"]["armyUpgraderBuildingsData"]).Add(new JsonObject
-            {
-                ["id"] = "aldric-bootCamp-0000b1", ["subtype"] = "BootCamp", ["level"] = 1,
-                ["lowestTile"] = new JsonObject { ["row"] = 28, ["column"] = 28 },
-                ["troopsCurrentLevel"] = new JsonArray { new JsonObject { ["type"] = "Pikeman", ["level"] = 1 } }
-            });
-        }
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        // The inspector's troop data: the pikeman has three levels.
-        TroopGeneralData pikeman = Kingdom.Create<TroopGeneralData>("Pikeman", t => Kingdom.Set(t, "subtype", TroopSubtype.Pikeman));
-        ((List<AttackerTroopGeneralDataPerLevel>)Kingdom.Field(pikeman, "levels")).AddRange(new[] { new AttackerTroopGeneralDataPerLevel(), new AttackerTroopGeneralDataPerLevel(), new AttackerTroopGeneralDataPerLevel() });
-        Kingdom.Set(kingdom.TroopAssets, "troopsGeneralData", new List<TroopGeneralData> { pikeman });
+        MyKingdomFlowTests.AddBuildings(host, ("BootCamp", "bootCamp-0000b1", 28, 28));
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
         PlaceableBootCamp camp = Kingdom.Element<PlaceableBootCamp>(kingdom, "aldric-bootCamp-0000b1");
 
-        camp.TryStartTroopUpgrade(TroopSubtype.Pikeman);
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-bootCamp-0000b1", UIWrapper.Instance.GetBootCampButtonType());
+        EngineHost.RunUntil(() => false, 3);
+        ((UIButtonBase)Kingdom.Field(UITroopsMessage.Instance.GetComponentsInChildren<DragonButtonTroop>().Single(b => b.subtype == (int)TroopSubtype.Pikeman), "button")).Press();
+        UITroopInfo troopWindow = GameObject.Find("UITroopsManager").GetComponent<UITroopsManager>().messageUnitsInfo;
+        EngineHost.Step(0.1f);
+        ((UIButtonBase)Kingdom.Field(troopWindow, "upgradeButton")).Press();
         Assert.True(camp.IsResearching && camp.Hud.TimeProgressBar.IsVisible);
         Kingdom.Report(host);
         JsonNode level = ((JsonArray)Kingdom.ServerKingdomElements(host).Single(e => (string)e["id"] == "aldric-bootCamp-0000b1")["troopsCurrentLevel"]).Single();
@@ -169,13 +163,14 @@ public class KingdomTests
     public void CreatureWalksAndIsHunted()
     {
         using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host, "movingObstaclesLoadingData", "aldric-c0ffee");
+        Kingdom.AddObstacle(host, "movingObstaclesLoadingData", "aldric-c0ffee");
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
         PlaceableMovingObstaclesForKingdomBase creature = Kingdom.Element<PlaceableMovingObstaclesForKingdomBase>(kingdom, "aldric-c0ffee");
         Vector3 start = creature.MainModel.position;
         Assert.True(EngineHost.RunUntil(() => Vector3.Distance(creature.MainModel.position, start) > 1f, 300));
         int lumber = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber);
 
-        PreEditionOperationValidator.ValidateRemoveObstacle(creature, false);
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-c0ffee", UIWrapper.Instance.GetRemoveMovingButtonType());
         PlaceableTrapObstacle trap = Kingdom.Element<PlaceableTrapObstacle>(kingdom, "aldric-c0ffee");
         Assert.Equal(lumber - 100, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
         Assert.True(EngineHost.RunUntil(() => creature == null, 100, 0.5f));
@@ -325,21 +320,7 @@ internal static class Kingdom
         globals.AddComponent<DefaultTransactionManager>();
         globals.SetActive(true);
         DragonSessionInformation.Instance.SetUserId(USER);
-        lock (host.Server.State.Lock)
-        {
-            // Removing the kingdom's obstacles costs 100 lumber and takes 30 s.
-            ((JsonArray)host.Server.State.GameData["obstaclesData"]["obstacles"]).Add(new JsonObject
-            {
-                ["type"] = "Undefined", ["subType"] = "Undefined", ["removalTime"] = 30, ["removalCost"] = 100, ["removalCostResourceType"] = "Lumber"
-            });
-            if (obstacleList != null)
-            {
-                ((JsonArray)User(host)["kingdom"][obstacleList]).Add(new JsonObject
-                {
-                    ["id"] = obstacleId, ["subtype"] = "Undefined", ["lowestTile"] = new JsonObject { ["row"] = 5, ["column"] = 30 }
-                });
-            }
-        }
+        AddObstacle(host, obstacleList, obstacleId);
 
         SessionStartService session = new SessionStartService();
         bool done = false;
@@ -394,6 +375,30 @@ internal static class Kingdom
         town.SetActive(true);
         host.RunUntil(() => manager.IsTownLoaded, 100);
         return manager;
+    }
+
+    /// <summary>
+    /// The server's data of the kingdom's obstacles (removing one costs 100 lumber and takes 30 s),
+    /// and an obstacle of the given list ("staticObstaclesLoadingData" or
+    /// "movingObstaclesLoadingData") at tile (5, 30) when one is asked for.
+    /// </summary>
+    public static void AddObstacle(GameHost host, string obstacleList, string obstacleId)
+    {
+        lock (host.Server.State.Lock)
+        {
+            // Removing the kingdom's obstacles costs 100 lumber and takes 30 s.
+            ((JsonArray)host.Server.State.GameData["obstaclesData"]["obstacles"]).Add(new JsonObject
+            {
+                ["type"] = "Undefined", ["subType"] = "Undefined", ["removalTime"] = 30, ["removalCost"] = 100, ["removalCostResourceType"] = "Lumber"
+            });
+            if (obstacleList != null)
+            {
+                ((JsonArray)User(host)["kingdom"][obstacleList]).Add(new JsonObject
+                {
+                    ["id"] = obstacleId, ["subtype"] = "Undefined", ["lowestTile"] = new JsonObject { ["row"] = 5, ["column"] = 30 }
+                });
+            }
+        }
     }
 
     private static GameObject prefabAssets;

@@ -4,7 +4,7 @@
 /// in its place at level 1; when it is cancelled, the build cost is given back and the scaffolding
 /// goes.
 /// </summary>
-public abstract class PlaceableBuildingUnderConstruction : PlaceablePlacedElement
+public abstract class PlaceableBuildingUnderConstruction : PlaceablePlacedBuilding
 {
 	private BasicUnderConstructionBuildingInfo UnderConstructionInfo
 	{

@@ -265,6 +265,15 @@ public class PlaceableDragonNest : PlaceableBuildingBase, IBoostable
 	{
 		return UIWrapper.Instance.GetContextualBarButtonData(UIWrapper.Instance.GetBoostButtonType());
 	}
+
+	public override void OnContextualButtonPressed(int buttonType)
+	{
+		base.OnContextualButtonPressed(buttonType);
+		if (buttonType == UIWrapper.Instance.GetEggHatchButtonType())
+		{
+			PreEditionOperationValidator.ValidateSkipTimegate(this);
+		}
+	}
 	
 	public void SetTypeHatch(HatchType type)
 	{
@@ -753,6 +762,19 @@ public class PlaceableGuildOracle : PlaceableAttackBuilding
 
 		return buttons;
 	}
+
+	public override void OnContextualButtonPressed(int buttonType)
+	{
+		base.OnContextualButtonPressed(buttonType);
+		if (buttonType == UIWrapper.Instance.GetGuildOracleButtonType())
+		{
+			Locator.UIForMyTown.ServiceLocator.GetService<UIGuildOracle>().IsVisible = true;
+		}
+		else if (buttonType == UIWrapper.Instance.GetGuizmosButtonType())
+		{
+			Locator.UIForMyTown.ServiceLocator.GetService<UIGizmos>().IsVisible = true;
+		}
+	}
 }
 #endregion
 
@@ -891,6 +913,19 @@ public class PlaceableSummoningPortal : PlaceableTroopsProducerBuilding
 		}
 
 		return buttons;
+	}
+
+	public override void OnContextualButtonPressed(int buttonType)
+	{
+		base.OnContextualButtonPressed(buttonType);
+		if (buttonType == UIWrapper.Instance.GetSummonTroopsButtonType())
+		{
+			UITroopsMessage.Instance.IsVisible = true;
+		}
+		else if (buttonType == UIWrapper.Instance.GetBoostButtonType())
+		{
+			AttemptBoost();
+		}
 	}
 	
 	public override void OnLoaded(ElementLoadingData data)

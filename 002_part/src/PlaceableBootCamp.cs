@@ -312,4 +312,13 @@ public class PlaceableBootCamp : PlaceableBuildingBase, IPortrayable
 		}
 		return buttonList;
 	}
+
+	public override void OnContextualButtonPressed(int buttonType)
+	{
+		base.OnContextualButtonPressed(buttonType);
+		if (buttonType == UIWrapper.Instance.GetBootCampButtonType())
+		{
+			UITroopsMessage.Instance.IsVisible = true;
+		}
+	}
 }

@@ -37,6 +37,15 @@ public class PlaceableBreedingTunnel : PlaceableBuildingBase
 		return buttonList;
 	}
 
+	public override void OnContextualButtonPressed(int buttonType)
+	{
+		base.OnContextualButtonPressed(buttonType);
+		if (buttonType == UIWrapper.Instance.GetBreedButtonType())
+		{
+			Locator.UIForMyTown.ServiceLocator.GetService<UIDragonBreeding>().IsVisible = true;
+		}
+	}
+
 	public List<DragonBreedingItemData> DragonsData {
 		get { return breedingDragonSelector.DragonsData; }
 	}

@@ -35,6 +35,15 @@ public class PlaceableDragonDen : DragonPlaceableResourceContainer
         return buttonList;
     }
 
+    public override void OnContextualButtonPressed(int buttonType)
+    {
+        base.OnContextualButtonPressed(buttonType);
+        if (buttonType == UIWrapper.Instance.GetDragonDenButtonType())
+        {
+            Locator.UIForMyTown.ServiceLocator.GetService<UIDragonDen>().IsVisible = true;
+        }
+    }
+
     public void UpdateHealingParticles(bool hasDragonHealing)
     {
         // Calling this before OnLoaded throws, since healingParticles is created there.

@@ -1,10 +1,7 @@
-using UnityEngine;
-
 /// <summary>
-/// The troop windows of the kingdom's interface, found in the scene by name ("UITroopsManager"):
-/// the troop information window among them.
+/// The troops manager of the kingdom's interface, found in the scene by name ("UITroopsManager"):
+/// it makes the troops window and the troop information window.
 /// </summary>
-public class UITroopsManager : MonoBehaviour
+public class UITroopsManager : TroopsManager
 {
-	public UITroopInfo messageUnitsInfo;
 }

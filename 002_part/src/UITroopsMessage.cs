@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The troops window of a summoning portal or boot camp, with the portal's training queue. Its
-/// object is created by the TroopsManager, which makes it the Instance.
+/// object is created by the TroopsManager; it becomes the Instance and hides until a building
+/// shows it.
 /// </summary>
 public class UITroopsMessage : MonoBehaviour
 {
@@ -20,6 +21,7 @@ public class UITroopsMessage : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+        Hide();
     }
 
     public void Hide()

@@ -1,0 +1,212 @@
+// The parts of the My Kingdom scene beside its manager and interface: the camera, the scripts the
+// game finds in the scene, the templates the level copies, the scaffolding and obstacle prefabs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class GameScenes
+{
+    /// <summary>The world size of a tile of the kingdom's grid.</summary>
+    private const float TileSize = 3f;
+
+    /// <summary>The scripts of the kingdom scene that stand on an object of their own.</summary>
+    private static readonly Type[] MyKingdomScripts =
+    {
+        typeof(DragonUIWrapper), typeof(CommonMessages), typeof(UIPopUpBehaviour), typeof(DragonCommonLevelAssetManager),
+        typeof(UIProvider), typeof(SpecialShop), typeof(UITroopsManager)
+    };
+
+    /// <summary>Fields, besides those named as prefabs, that hold a prefab the script instantiates.</summary>
+    private static readonly HashSet<string> PrefabFields = new HashSet<string>
+    {
+        "TroopsManager.troopsMessage", "TroopsManager.messageUnitsInfo", "DragonTroopsList.itemButton"
+    };
+
+    /// <summary>The parts a scene puts in a list or row field: the script of each, in order (null for an empty slot).</summary>
+    private static readonly Dictionary<string, Type[]> FieldElements = new Dictionary<string, Type[]>
+    {
+        { "UIMessageSelectRider.riderButtons", new[] { typeof(UIRiderButton), typeof(UIRiderButton), typeof(UIRiderButton), typeof(UIRiderButton) } },
+        { "UIActiveDragonsBar.buttonsPositions", new[] { typeof(Transform), typeof(Transform), typeof(Transform) } },
+        { "UIGuildContents.contentPrefabs", new[] { typeof(UIGuildEdition), typeof(UIGuildInfo), typeof(UIGuildSearch), typeof(UIGuildSendMessage), typeof(UIListOfGuilds) } },
+        { "DragonTroopsList.buttonItem", new Type[11] }
+    };
+
+    /// <summary>The windows whose scripts hide them when they wake: their prefabs are saved shown.</summary>
+    private static readonly Type[] WindowsHidingOnWaking =
+    {
+        typeof(Shop), typeof(UIDragonBreeding), typeof(UIMessageSelectRider), typeof(UIRewardPopup), typeof(UIDragonEssenceInfo)
+    };
+
+    /// <summary>The buttons the kingdom's HUD prefab holds beside the ones its script references.</summary>
+    private static readonly Type[] HudButtons = { typeof(HudShopButton), typeof(UILeaderboardButton), typeof(UISupportButton) };
+
+    /// <summary>The main camera over the kingdom, the scene's scripts and the level's templates (a scaffolding and an egg of each type).</summary>
+    private static void CreateMyKingdomScripts(Transform prefabs)
+    {
+        Camera camera = Create<Camera>("Main Camera");
+        camera.gameObject.tag = "MainCamera";
+        camera.transform.position = new Vector3(45, 60, 0);
+        camera.transform.LookAt(new Vector3(45, 0, 45));
+        foreach (Type script in MyKingdomScripts)
+        {
+            CreateWired(script, script.Name, null, prefabs);
+        }
+
+        Transform templates = new GameObject("Level Templates").transform;
+        CreateWired(typeof(Scaffolding), "Scaffolding", templates, prefabs);
+        foreach (DragonType type in new[] { DragonType.Common, DragonType.Uncommon, DragonType.Rare, DragonType.Epic })
+        {
+            Set(CreateWired(typeof(DragonEgg), type + " Egg", templates, prefabs), "type", type);
+        }
+    }
+
+    /// <summary>
+    /// The prefabs of the scaffolding and of the obstacles that the kingdom's manager instantiates,
+    /// and the data of each troop (three levels, as the server's troops have).
+    /// </summary>
+    private static void CreateMyKingdomPrefabs(MyKingdomManager manager, Transform prefabs)
+    {
+        OriginalBuildings originals = manager.OriginalBuidings;
+        Component site = CreateWired(typeof(DragonPlaceableBuildingUnderConstruction), "Scaffolding", prefabs, prefabs);
+        Set(CreateWired(typeof(DragonUnderConstructionBuildingInfo), "Scaffolding Info", site.transform, prefabs), "size", 1);
+        Set(originals, "buildingsUnderConstruction", new List<GameObject> { site.gameObject });
+
+        // The obstacles: the creature that walks the kingdom and the trap a hunt leaves.
+        Component creature = CreateWired(typeof(PlaceableMovingObstaclesForKingdomBase), "Creature", prefabs, prefabs);
+        Set(creature, "subtype", ObstacleSubtype.Undefined);
+        Component trap = CreateWired(typeof(PlaceableTrapObstacle), "Trap", prefabs, prefabs);
+        Set(CreateWired(typeof(TrapObstacleBasicInfo), "Trap Info", trap.transform, prefabs), "subtype", ObstacleSubtype.TrapAvatar);
+        foreach (Component element in new[] { site, creature, trap })
+        {
+            element.gameObject.AddComponent<BoxCollider>().size = new Vector3(TileSize, TileSize, TileSize);
+        }
+        Set(originals, "obstacles", new List<GameObject> { creature.gameObject, trap.gameObject });
+
+        List<TroopGeneralData> troops = new List<TroopGeneralData>();
+        foreach (TroopSubtype subtype in Enum.GetValues(typeof(TroopSubtype)))
+        {
+            if (subtype != TroopSubtype.Invalid)
+            {
+                TroopGeneralData troop = (TroopGeneralData)CreateWired(typeof(TroopGeneralData), subtype.ToString(), prefabs, prefabs);
+                Set(troop, "subtype", subtype);
+                Get<List<AttackerTroopGeneralDataPerLevel>>(troop, "levels").AddRange(new[] { new AttackerTroopGeneralDataPerLevel(), new AttackerTroopGeneralDataPerLevel(), new AttackerTroopGeneralDataPerLevel() });
+                troops.Add(troop);
+            }
+        }
+        Set(manager.TroopAssets, "troopsGeneralData", troops);
+    }
+
+    /// <summary>A list or array of new objects under the parent, each holding its script (a transform is every object's own).</summary>
+    private static object CreateElements(Type fieldType, Type[] scripts, string name, Transform parent, Transform prefabs, int depth)
+    {
+        Type elementType = fieldType.IsArray ? fieldType.GetElementType() : fieldType.GetGenericArguments()[0];
+        IList elements = fieldType.IsArray ? Array.CreateInstance(elementType, scripts.Length) : (IList)Activator.CreateInstance(fieldType);
+        for (int i = 0; i < scripts.Length; i++)
+        {
+            Component element = scripts[i] == null ? null : scripts[i] == typeof(Transform) ? Child<Transform>(parent.gameObject, name + " " + i)
+                : CreateWired(scripts[i], name + " " + i, parent, prefabs, depth);
+            if (fieldType.IsArray)
+            {
+                elements[i] = element;
+            }
+            else
+            {
+                elements.Add(element);
+            }
+        }
+        return elements;
+    }
+
+    /// <summary>What the kingdom scene's objects hold beside their references: parts their scripts find on them.</summary>
+    private static void AddMyKingdomDetails(Component component, Transform prefabs)
+    {
+        if (component is HudMyKingdom hud)
+        {
+            foreach (Type button in HudButtons)
+            {
+                CreateWired(button, button.Name, hud.transform, prefabs);
+            }
+        }
+        if (component is MyKingdomContextualBar bar)
+        {
+            // A button of each type the wrapper numbers (0 to 15); cancel has a script of its own.
+            List<MyKingdomContextualBar.DragonButtonInformation> buttons = new List<MyKingdomContextualBar.DragonButtonInformation>();
+            for (int type = 0; type <= 15; type++)
+            {
+                MyKingdomContextualBar.DragonButtonInformation button = new MyKingdomContextualBar.DragonButtonInformation();
+                Type script = UIWrapper.Instance != null && type == UIWrapper.Instance.GetCancelButtonType() ? typeof(UIContextualCancelButton) : typeof(UIContextualButton);
+                Set(button, "type", (ContextualButtonType)type);
+                Set(button, "button", CreateWired(script, "Button " + type, bar.transform, prefabs));
+                buttons.Add(button);
+            }
+            Set(bar, "buttonsInfo", buttons.ToArray());
+        }
+        if (component is UIMessageSelectRider riders)
+        {
+            List<UIRiderButton> buttons = Get<List<UIRiderButton>>(riders, "riderButtons");
+            int i = 0;
+            foreach (DragonFamily family in FamilyScenes.Keys)
+            {
+                buttons[i++].family = family;
+            }
+        }
+        if (component is UIBreedingTunnelPrincipalWindow breeding)
+        {
+            Set(Get<UIDragonInfoListContainer>(breeding, "dragon1Container"), "isForFirstDragon", true);
+        }
+        if (component is CommonMessages messages)
+        {
+            // A pop-up for each reason an edition is refused.
+            List<PopUpDataByAvailability.Item> refusals = Get<List<PopUpDataByAvailability.Item>>(messages.EditionOperationValidator, "items");
+            foreach (Availability reason in Enum.GetValues(typeof(Availability)))
+            {
+                if (reason != Availability.OK && !refusals.Exists(item => item.type == reason))
+                {
+                    PopUpDataByAvailability.Item refusal = new PopUpDataByAvailability.Item { type = reason };
+                    refusal.data.title.localizationKey = "POPUP_" + reason + "_TITLE";
+                    refusal.data.description.localizationKey = "POPUP_" + reason + "_DESCRIPTION";
+                    refusals.Add(refusal);
+                }
+            }
+        }
+        if (component is BasicElementInfo)
+        {
+            // The element's sounds play from its info.
+            component.gameObject.AddComponent<AudioSource>();
+        }
+        if (component is GnomeChaletBasicInfo)
+        {
+            AddWired(component.gameObject, prefabs, typeof(GnomeChaletAvailabilityEffect));
+        }
+        if (component is DragonGnome)
+        {
+            component.gameObject.AddComponent<Animation>();
+        }
+        if (component is ObstacleModelData)
+        {
+            component.gameObject.AddComponent<Animation>();
+            component.gameObject.AddComponent<NavMeshAgent>();
+            // The creature's info, and its reward once hunted.
+            Set(AddWired(component.gameObject, prefabs, typeof(BasicMovingObstacleInfo)), "reward", new ResourceAmount((int)ResourceType.Lumber, 25));
+        }
+        if (component is UITroopsMessage troops)
+        {
+            // The window's list of troops, a button each.
+            CreateWired(typeof(DragonTroopsList), "Troops List", troops.transform, prefabs);
+        }
+        if (component is DragonButtonTroop)
+        {
+            AddWired(component.gameObject, prefabs, typeof(UIListItemContainer));
+        }
+    }
+
+    /// <summary>Another script on the object, its serialized fields given as a scene file gives them.</summary>
+    private static Component AddWired(GameObject owner, Transform prefabs, Type type)
+    {
+        Component component = owner.AddComponent(type);
+        FillSerializedDefaults(component, 0);
+        Wire(component, owner, prefabs, 0);
+        return component;
+    }
+}
