@@ -36,6 +36,7 @@ public class MyKingdomFlowTests
         purchase.Initialize((int)BuildingSubtype.MessHall);
         PreEditionOperationValidator.ValidatePurchaseBuilding(purchase);
         BasicUnderConstructionBuildingInfo site = kingdom.BuildingsUnderConstruction.Single();
+        Assert.DoesNotContain(kingdom.Buildings, b => SceneElementUtils.CheckElementsIntersection(b.transform.position, b.Size, site.transform.position, site.Size));
         int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
         TapAndPress(kingdom, site.ElementID, UIWrapper.Instance.GetSkipButtonType());
         Assert.Empty(kingdom.BuildingsUnderConstruction);
