@@ -88,7 +88,7 @@ public class KingdomTests
         Kingdom.Report(host);
 
         JsonObject resources = (JsonObject)Kingdom.User(host)["resources"];
-        Assert.Equal((4200 + collected, 3900 + 100, 300 - 5), ((int)resources["Lumber"], (int)resources["Iron"], (int)resources["Amber"]));
+        Assert.Equal((4200 + collected, 3900 + 100, 300 - 5 - 100), ((int)resources["Lumber"], (int)resources["Iron"], (int)resources["Amber"]));
         Assert.Equal(new[] { 17, 5, 8, 35, 44 }, Kingdom.ReportedTypes(host));
         Assert.Empty(EngineHost.Exceptions);
     }

@@ -122,25 +122,6 @@ public class ShopAndAchievementTests
         Assert.Equal(serverAmber + 30, ServerAmber(host));
     }
 
-    [Fact]
-    public void ShopOrdersACategorysBuildingsAsItsEntriesListThem()
-    {
-        using var host = new GameHost();
-        NewStore();
-        DragonShop shop = Kingdom.Create<DragonShop>("Shop", s =>
-        {
-            Kingdom.FillSerializedFields(s);
-            Kingdom.Set(s, "orderBuildingsInShop", new List<OrderBuildingsInShop>
-            {
-                Order(ShopCategory.ResourceBuildings, BuildingSubtype.LumberMill, BuildingSubtype.IronMine),
-                Order(ShopCategory.Funds, BuildingSubtype.Castle),
-                Order(ShopCategory.ResourceBuildings, BuildingSubtype.LumberDepot)
-            });
-        });
-
-        Assert.Equal(new[] { (int)BuildingSubtype.LumberMill, (int)BuildingSubtype.IronMine, (int)BuildingSubtype.LumberDepot }, shop.GetOrderBuildingsInShop(ShopCategory.ResourceBuildings));
-    }
-
     [Theory]
     [InlineData("[]", -1)]
     [InlineData("[{\"starterSession\": 2, \"isActive\": false}]", -1)]
@@ -222,13 +203,6 @@ public class ShopAndAchievementTests
         + "\"content\": {\"list\": [{\"type\": \"Amber\", \"amount\": 200}, {\"type\": \"Essence\", \"amount\": 30}]}, \"conditions\": [{\"starterSession\": 1, \"isActive\": true}]}";
 
     private const IAPProductID STARTER = (IAPProductID)3;
-
-    private static OrderBuildingsInShop Order(ShopCategory category, params BuildingSubtype[] subtypes)
-    {
-        OrderBuildingsInShop order = new OrderBuildingsInShop { ShopCategory = category };
-        Kingdom.Set(order, "listOrderBuildingsSubtypes", subtypes.ToList());
-        return order;
-    }
 
     private static SpecialPackageContainer Package(string json)
     {

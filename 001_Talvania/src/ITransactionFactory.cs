@@ -24,4 +24,6 @@ public interface ITransactionFactory
     CancelTimegateTransaction GetCancelTimegateTransaction(string elementId);
 
     RemoveObstacleTransaction GetRemoveObstacleTransaction(string elementId, bool boughtMissingResource);
+
+    BuyShieldTransaction GetBuyShieldTransaction(int shieldID);
 }

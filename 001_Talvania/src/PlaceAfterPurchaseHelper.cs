@@ -4,12 +4,18 @@ using UnityEngine;
 
 /// <summary>
 /// A building the player picked in the shop, while it waits to be placed in the town. It shows the
-/// building's model on the best free spot around the middle of the screen. Once the purchase is
-/// validated, the building is paid and put under construction on that spot; a subtype in
-/// BuildingCanPurchaseAgain moves on to the next free spot to be bought again, any other is done.
+/// building's model on the best free spot around the middle of the screen. When the player confirms
+/// the spot and the purchase is validated, the building is paid and put under construction there; a
+/// subtype in BuildingCanPurchaseAgain moves on to the next free spot to be bought again, any other
+/// is done. Cancelling drops the purchase.
 /// </summary>
 public class PlaceAfterPurchaseHelper : MonoBehaviour
 {
+	[SerializeField]
+	private UIButtonBase confirmButton;
+	[SerializeField]
+	private UIButtonBase cancelButton;
+
 	protected int buildingSubType;
 
 	private List<int> buildingCanPurchaseAgain = new List<int>();
@@ -51,6 +57,8 @@ public class PlaceAfterPurchaseHelper : MonoBehaviour
 
 	protected virtual void Awake()
 	{
+		confirmButton.Pressed += OnConfirmButtonPressed;
+		cancelButton.Pressed += OnCancelButtonPressed;
 	}
 
 	public virtual void Initialize(int buildingSubType)
@@ -70,6 +78,16 @@ public class PlaceAfterPurchaseHelper : MonoBehaviour
 	protected virtual void Update()
 	{
 		transform.position = SceneElementUtils.GetElementCenterPosition(lowestTile, size);
+	}
+
+	private void OnConfirmButtonPressed(IPressable button)
+	{
+		PreEditionOperationValidator.ValidatePurchaseBuilding(this);
+	}
+
+	private void OnCancelButtonPressed(IPressable button)
+	{
+		Destroy();
 	}
 
 	/// <summary>

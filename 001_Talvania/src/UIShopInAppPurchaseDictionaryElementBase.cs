@@ -18,6 +18,11 @@ public abstract class UIShopInAppPurchaseDictionaryElementBase
 	/// </summary>
 	[HideInInspector] public int givenAmount;
 
+	/// <summary>
+	/// The package's picture in the shop.
+	/// </summary>
+	public string textureName;
+
 	public abstract int ProductID { get; }
 
 	public abstract int ResourceType { get; }

@@ -32,6 +32,15 @@ public class HudShopButton : UIButtonBase
 		}
 		RefreshBadge ();
 	}
+
+	/// <summary>
+	/// Opens the shop on its buildings.
+	/// </summary>
+	protected override void OnButtonPressed()
+	{
+		base.OnButtonPressed();
+		Locator.UIForMyTown.Shop.ShowCategory(ShopCategory.ResourceBuildings);
+	}
 	
 	public override void OnDestroy()
 	{

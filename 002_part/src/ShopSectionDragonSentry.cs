@@ -12,4 +12,9 @@ public class ShopSectionDragonSentry : ShopSectionShields
 
 		return null;
 	}
+
+	protected override void OnShieldPurchased(ShopDataForShield shield)
+	{
+		DragonGlobalParams.Instance.StoreData.StartDragonSentryCooldown(shield.shieldID);
+	}
 }

@@ -49,6 +49,7 @@ namespace Talvania.Server
         public const int SET_STANDARD_EGG_HEATER = 39;
         public const int CLAIM_ACHIEVEMENT = 40;
         public const int REPLAY_ID = 49;
+        public const int BUY_SHIELD = 35;
 
         /// <summary>Marks of an element whose construction or upgrade may still be cancelled.</summary>
         private const string UNDER_CONSTRUCTION = "underConstruction";
@@ -487,6 +488,22 @@ namespace Talvania.Server
                     }
 
                     Add(resources, resourceCost, -cost);
+                    return true;
+                }
+
+                case BUY_SHIELD:
+                {
+                    // A dragon sentry costs its price from the store's data.
+                    JsonNode sentry = (Json.GetArray(Json.GetObject(state.GameData, "storeData"), "dragonSentries") ?? new JsonArray())
+                        .FirstOrDefault(entry => Json.GetInt(entry, "shieldID") == Json.GetInt(transaction, "id"));
+                    JsonObject cost = Json.GetObject(sentry, "cost");
+                    string resourceCost = Json.GetString(cost, "type");
+                    if (sentry == null || Json.GetInt(cost, "amount") > Json.GetInt(resources, resourceCost))
+                    {
+                        return false;
+                    }
+
+                    Add(resources, resourceCost, -Json.GetInt(cost, "amount"));
                     return true;
                 }
 

@@ -1,0 +1,115 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using Talvania.Server;
+using UnityEngine;
+using Xunit;
+
+// Jobs 6 and 8 in the shop, from the start: the HUD's shop button opens it, a building is placed
+// and bought, a dragon sentry is bought; the server stand-in keeps what was bought.
+public class ShopFlowTests
+{
+    // Job 6: the shop lists its buildings in its order; the iron mine pressed there is placed on a
+    // free tile, bought once its place is confirmed, and kept by the server as a construction site.
+    [Fact]
+    public void BuildingPressedInTheShopIsPlacedAndBought()
+    {
+        using var host = new GameHost();
+        MyKingdomManager kingdom = OpenShop(host);
+
+        ShopItem[] items = Items<ShopSectionBuildings>();
+        Assert.Equal(GameScenes.ShopBuildings.Select(b => (int)b), items.Select(i => GameScenes.Get<ShopButtonDataForBuilding>(i, "data").subtype));
+        Press(items.Single(i => GameScenes.Get<ShopButtonDataForBuilding>(i, "data").subtype == (int)BuildingSubtype.IronMine));
+        Assert.False(Locator.UIForMyTown.Shop.IsVisible);
+        GameScenes.Get<UIButtonBase>(Object.FindObjectOfType<PlaceAfterPurchaseHelper>(), "confirmButton").Press();
+        EngineHost.Step(1f / 30f);
+
+        Assert.Contains("Lumber 4050", GameScenes.HudResources());
+        BasicUnderConstructionBuildingInfo site = Assert.Single(kingdom.BuildingsUnderConstruction);
+        Assert.Null(Object.FindObjectOfType<PlaceAfterPurchaseHelper>());
+        Assert.True(EngineHost.RunUntil(() => ServerElements(host).Any(e => (string)e["id"] == site.ElementID && (string)e["subtype"] == "IronMine"), 60, 1f));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 6: a building the town can't pay is not bought; the pop-up offers the missing lumber.
+    [Fact]
+    public void BuildingThePlayerCantAffordIsRefusedWithItsPopUp()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            host.Server.State.FindUser("aldric")["resources"]["Lumber"] = 100;
+        }
+        MyKingdomManager kingdom = OpenShop(host);
+
+        Press(Items<ShopSectionBuildings>().Single(i => GameScenes.Get<ShopButtonDataForBuilding>(i, "data").subtype == (int)BuildingSubtype.IronMine));
+        GameScenes.Get<UIButtonBase>(Object.FindObjectOfType<PlaceAfterPurchaseHelper>(), "confirmButton").Press();
+
+        UIPopUp popUp = Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible);
+        Assert.Equal("POPUP_NOTENOUGHRESOURCES_TITLE", GameScenes.Get<UILabel>(popUp, "titleLabel").Text);
+        Assert.Equal(100, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
+        Assert.Empty(kingdom.BuildingsUnderConstruction);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 8: the shortest dragon sentry is bought with amber and reported; its cooldown keeps a
+    // second one from being bought.
+    [Fact]
+    public void DragonSentryIsBoughtOnceUntilItsCooldownEnds()
+    {
+        using var host = new GameHost();
+        OpenShop(host);
+
+        ShopItem sentry = Items<ShopSectionDragonSentry>().First();
+        Press(sentry);
+        Press(sentry);
+
+        Assert.Contains("Amber 200", GameScenes.HudResources());
+        Assert.True(EngineHost.RunUntil(() => ServerAmber(host) == 200, 60, 1f));
+        lock (host.Server.State.Lock)
+        {
+            JsonNode bought = Assert.Single(host.Server.State.FindUser("aldric")["transactionLog"].AsArray(), t => (int)t["type"] == 35);
+            Assert.Equal(1, (int)bought["id"]);
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>From the start to My Kingdom, where the player presses the HUD's shop button.</summary>
+    private static MyKingdomManager OpenShop(GameHost host)
+    {
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, "aldric");
+        Object.FindObjectOfType<HudShopButton>().Press();
+        EngineHost.Step(1f / 30f);
+        Assert.True(Locator.UIForMyTown.Shop.IsVisible);
+        return kingdom;
+    }
+
+    /// <summary>The items of the shop's section, in its list's order.</summary>
+    private static ShopItem[] Items<T>() where T : ShopSection
+    {
+        UIScrollList list = GameScenes.Get<UIScrollList>(Object.FindObjectOfType<T>(), "list");
+        return Enumerable.Range(0, list.Count).Select(i => ((Component)list.GetItem(i)).GetComponent<ShopItem>()).ToArray();
+    }
+
+    /// <summary>Presses the item, then lets a frame pass.</summary>
+    private static void Press(ShopItem item)
+    {
+        GameScenes.Get<UIButtonBase>(item, "button").Press();
+        EngineHost.Step(1f / 30f);
+    }
+
+    private static JsonNode[] ServerElements(GameHost host)
+    {
+        lock (host.Server.State.Lock)
+        {
+            return host.Server.State.FindUser("aldric")["kingdom"].AsObject().Select(list => list.Value).OfType<JsonArray>().SelectMany(list => list).Select(e => e.DeepClone()).ToArray();
+        }
+    }
+
+    private static int ServerAmber(GameHost host)
+    {
+        lock (host.Server.State.Lock)
+        {
+            return Json.GetInt(host.Server.State.FindUser("aldric")["resources"], "Amber");
+        }
+    }
+}
