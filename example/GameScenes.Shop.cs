@@ -1,5 +1,5 @@
-// My Kingdom's shop as its prefab holds it (its sections, their item prefabs and the shop's
-// inspector lists), and the HUD's button that opens it. Nothing here runs game logic.
+// My Kingdom's shop as its prefab holds it: its sections, their item prefabs and the shop's
+// inspector lists. Nothing here runs game logic.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,10 +18,7 @@ public static partial class GameScenes
         BuildingSubtype.PolymorphTower
     };
 
-    /// <summary>
-    /// The shop's content under its prefab's panel, its inspector lists, the HUD's shop button, and
-    /// what the purchases need of the scene.
-    /// </summary>
+    /// <summary>The shop's content under its prefab's panel and its inspector lists.</summary>
     private static void CreateShop(MyKingdomManager manager, Transform prefabs)
     {
         DragonUIForMyKingdom ui = UnityEngine.Object.FindObjectOfType<DragonUIForMyKingdom>();
@@ -72,70 +69,5 @@ public static partial class GameScenes
             Get<ShopItem>(section, "itemPrefab").gameObject.AddComponent<UIListItemContainer>();
         }
         Set(Get<DragonPlaceAfterPurchaseHelper>(Get<ShopItemBuilding>(buildings, "itemPrefab"), "placeAfterPurchasePrefab"), "buildingCanPurchaseAgain", new[] { BuildingSubtype.Wall });
-
-        CreateWired(typeof(HudShopButton), "shopButton", Get<HudMyTown>(ui, "hud").transform, prefabs);
-        CreatePurchaseNeeds(manager, prefabs);
-    }
-
-    /// <summary>
-    /// What the purchases need of the scene. For placing a bought building: the building prefabs'
-    /// kinds (a defence shows its range while it is placed), the chalet's look while its gnome is
-    /// out and the gnome's animation, the camera over the kingdom, and a construction site prefab
-    /// and a scaffolding template of each building size. Then the pop-ups of the refusals and
-    /// confirmations, and the icons they show.
-    /// </summary>
-    private static void CreatePurchaseNeeds(MyKingdomManager manager, Transform prefabs)
-    {
-        SortedSet<int> sizes = new SortedSet<int>();
-        foreach (BasicBuildingInfo info in prefabs.GetComponentsInChildren<BasicBuildingInfo>(true))
-        {
-            Set(info, "buildingTypeForEnemyKingdom", info is BasicDefensiveBuildingInfo ? BuildingType.Defensive
-                : info.GetComponentInParent<PlaceableWall>() != null ? BuildingType.Wall : BuildingType.Generator);
-            sizes.Add(info.Size);
-        }
-        foreach (GnomeChaletBasicInfo chalet in prefabs.GetComponentsInChildren<GnomeChaletBasicInfo>(true))
-        {
-            FillSerializedDefaults(chalet.gameObject.AddComponent<GnomeChaletAvailabilityEffect>(), 0);
-        }
-        foreach (DragonGnome gnome in prefabs.GetComponentsInChildren<DragonGnome>(true))
-        {
-            gnome.gameObject.AddComponent<Animation>();
-        }
-        Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
-        camera.gameObject.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 40, -30);
-        camera.transform.LookAt(Vector3.zero);
-        Create<DragonCommonLevelAssetManager>("Level Assets");
-        List<GameObject> sites = new List<GameObject>();
-        foreach (int size in sizes)
-        {
-            Set(Create<Scaffolding>("Scaffolding " + size), "size", size);
-            Component site = CreateWired(typeof(DragonPlaceableBuildingUnderConstruction), "Site " + size, prefabs, prefabs);
-            Set(CreateWired(typeof(DragonUnderConstructionBuildingInfo), "Site " + size + " Info", site.transform, prefabs), "size", size);
-            sites.Add(site.gameObject);
-        }
-        Set(manager.OriginalBuidings, "buildingsUnderConstruction", sites);
-
-        Create<UIProvider>("UI Provider", provider => Set(provider, "settings", Resources.Load<UIProviderSettings>("UIProviderSettings")));
-        CommonMessages messages = Create<CommonMessages>("Common Messages");
-        List<PopUpDataByAvailability.Item> refusals = new List<PopUpDataByAvailability.Item>();
-        foreach (string refusal in new[] { nameof(Availability.NotEnoughResources), nameof(Availability.NotEnoughResourceToBuyResources), nameof(Availability.NotEnoughBuilders) })
-        {
-            refusals.Add(new PopUpDataByAvailability.Item { type = Enum.Parse<Availability>(refusal), data = Message(refusal) });
-        }
-        Set(messages.EditionOperationValidator, "items", refusals);
-        foreach (string message in new[] { "resourcePurchaseConfirmationToShop", "storeError", "disabledDevice" })
-        {
-            Set(messages, message, Message(message));
-        }
-    }
-
-    /// <summary>A pop-up's inspector values: its texts' localization keys.</summary>
-    private static PopUpData Message(string name)
-    {
-        PopUpData data = new PopUpData();
-        data.title.localizationKey = "POPUP_" + name.ToUpperInvariant() + "_TITLE";
-        data.description.localizationKey = "POPUP_" + name.ToUpperInvariant() + "_DESCRIPTION";
-        return data;
     }
 }

@@ -45,7 +45,7 @@ public class ShopFlowTests
         GameScenes.Get<UIButtonBase>(Object.FindObjectOfType<PlaceAfterPurchaseHelper>(), "confirmButton").Press();
 
         UIPopUp popUp = Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible);
-        Assert.Equal("POPUP_NOTENOUGHRESOURCES_TITLE", GameScenes.Get<UILabel>(popUp, "titleLabel").Text);
+        Assert.Equal("POPUP_" + Availability.NotEnoughResources + "_TITLE", GameScenes.Get<UILabel>(popUp, "titleLabel").Text);
         Assert.Equal(100, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
         Assert.Empty(kingdom.BuildingsUnderConstruction);
         Assert.Empty(EngineHost.Exceptions);
