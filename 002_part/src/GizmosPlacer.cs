@@ -27,6 +27,15 @@ public class GizmosPlacer
     }
 
     /// <summary>
+    /// The gizmo waits for its building: the kingdom's taps go to the building selection.
+    /// </summary>
+    public void PlaceGizmo(GizmoOverBuilding gizmo)
+    {
+        currentGizmo = gizmo;
+        gizmo.Use();
+    }
+
+    /// <summary>
     /// The next valid building tapped gets the current gizmo.
     /// </summary>
     public void ActivateBuildingSelection()

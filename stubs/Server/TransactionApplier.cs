@@ -493,10 +493,26 @@ namespace Talvania.Server
                 case SET_MINIATURE_EGG_HEATER:
                 case SET_STANDARD_EGG_HEATER:
                 {
-                    // The gizmo given with the chat message is used up.
+                    // The gizmo given with the chat message is used up; the nest keeps the heater
+                    // and its boost, which a new session resumes.
                     JsonArray gizmos = Json.GetArray(user, "gizmos") ?? new JsonArray();
                     JsonNode used = gizmos.FirstOrDefault(entry => Json.GetString(entry, "id") == Json.GetString(transaction, "messageId"));
-                    return used != null && gizmos.Remove(used);
+                    JsonObject nest = KingdomData.FindElement(kingdom, GetElementId(transaction), out list);
+                    if (used == null || nest == null)
+                    {
+                        return false;
+                    }
+
+                    string heater = Json.GetInt(transaction, "type") == SET_STANDARD_EGG_HEATER ? "StandardEggHeater" : "MiniatureEggHeater";
+                    JsonNode gizmo = (Json.GetArray(Json.GetObject(state.GameData, "gizmosData"), "gizmos") ?? new JsonArray())
+                        .FirstOrDefault(entry => Json.GetString(entry, "name") == heater);
+                    nest["activeGizmo"] = heater;
+                    nest["boost"] = new JsonObject
+                    {
+                        ["isActive"] = true,
+                        ["timeGate"] = new JsonObject { ["type"] = "Boost", ["duration"] = Json.GetInt(gizmo, "duration"), ["elapsedTime"] = 0, ["isActive"] = true }
+                    };
+                    return gizmos.Remove(used);
                 }
 
                 case REPLAY_ID:
