@@ -8,90 +8,8 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14 and 15: a raid on another player and a level of the single player campaign, reported to
-// the server stand-in.
-public class RaidTests
-{
-    [Fact]
-    public void RaidOnAPlayerStealsTheCastlesResources()
-    {
-        using var host = new GameHost();
-        Raid.StartSession(host, Raid.ATTACKER);
-        JsonObject attacker = host.Server.State.FindUser(Raid.ATTACKER);
-        JsonObject enemy = host.Server.State.FindUser(Raid.ENEMY);
-        int lumber = Json.GetInt(Json.GetObject(attacker, "resources"), "Lumber");
-        int enemyLumber = Json.GetInt(Json.GetObject(enemy, "resources"), "Lumber");
-
-        // The opponent the server finds is fetched into the loader's raid data.
-        Raid.FetchEnemy(host);
-        Assert.Equal(Raid.ENEMY, LevelLoader.Instance.DataForRaid.enemyUserData.UserID);
-
-        // The enemy's castle, which holds its resources, is loaded into the PVP scene.
-        PVPKingdomManager manager = Raid.CreatePvpScene();
-        AttackableCastle castle = (AttackableCastle)Raid.LoadTown(manager, Raid.ENEMY + "-castle")[0];
-
-        // A troop walks to it and hits it, on its animation's damage events, until it falls.
-        SimpleMeleeTroopAtEnemyKingdom troop = Raid.CreateTroop(castle.Position + new Vector3(4, 0, 0), 1500);
-        AnimEventPlayer animation = troop.GetComponentInParent<TroopGeneralData>().GetComponentInChildren<AnimEventPlayer>();
-        host.RunUntil(() =>
-        {
-            if (troop.ActiveAbility.IsPerformingAbilityNow)
-            {
-                animation.SendMessage("DoDamage");
-            }
-            return castle.IsDead;
-        }, 600);
-        Assert.Equal(enemyLumber, manager.RaidResources.GetStolenAmount((int)ResourceType.Lumber));
-
-        // The raid's report moves the stolen resources from the enemy to the attacker.
-        Locator.Transactions.ForceTransactionReport();
-        host.RunUntil(() => Json.GetInt(Json.GetObject(attacker, "resources"), "Lumber") > lumber, 300);
-        Assert.Equal(lumber + enemyLumber, Json.GetInt(Json.GetObject(attacker, "resources"), "Lumber"));
-        Assert.Equal(0, Json.GetInt(Json.GetObject(enemy, "resources"), "Lumber"));
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
-    [Fact]
-    public void ACampaignLevelPlayedFromTheMapIsReportedWithItsLevelAndLoot()
-    {
-        using var host = new GameHost();
-        SessionStartService session = Raid.StartSession(host, Raid.ATTACKER);
-        JsonObject player = host.Server.State.FindUser(Raid.ATTACKER);
-        int lumber = Json.GetInt(Json.GetObject(player, "resources"), "Lumber");
-
-        // The scenes the loader goes through: the loading screen loads a town's scenery and its
-        // scripts; My Kingdom holds the campaign map, "Level 2" the level; the session starts
-        // again after it.
-        UIButtonBase play = null;
-        EnemyKingdomManager level = null;
-        EngineHost.RegisterScene("Loading Screen", () => new GameObject("Loading Screen").AddComponent<LoadingScreen>());
-        foreach (DragonFamily family in Enum.GetValues(typeof(DragonFamily)))
-        {
-            EngineHost.RegisterScene(family + " Kingdom", () => new GameObject("Scenery").AddComponent<DragonLevelAttributes>());
-        }
-        EngineHost.RegisterScene("My Kingdom", () => play = Raid.CreateCampaignMap(2));
-        EngineHost.RegisterScene("Level 2", () => level = Raid.CreateCampaignLevel(2, 500));
-        EngineHost.RegisterScene("Start Session", () => { });
-        LevelLoader.Instance.LoadMyTownAfterStartSession(session.MyKingdomLoadingData);
-        host.RunUntil(() => play != null, 100);
-        EngineHost.Step(1f / 30f);
-
-        // Play loads the level, whose raid starts once its town is in place.
-        play.Press();
-        host.RunUntil(() => level != null && level.RaidIsRunning, 100);
-
-        // Destroying its only building wins all the stars; its loot is reported.
-        AttackableElement castle = (AttackableElement)level.Buildings[0].ElementBehaviour;
-        castle.TakeDamage(castle.MaxHealth, null);
-        host.RunUntil(() => level.CurrentState == AttackState.Win, 10);
-        Assert.Equal(3, level.AwardedStars);
-        level.LoadMyTownAfterRaid();
-        host.RunUntil(() => Json.GetInt(Json.GetObject(player, "resources"), "Lumber") == lumber + 500, 300);
-        JsonNode start = Json.GetArray(player, "transactionLog").First(t => Json.GetInt(t, "type") == new DragonSinglePlayerStartTransaction(2).Type);
-        Assert.Equal(2, Json.GetInt(start, "level"));
-        Assert.Empty(EngineHost.Exceptions);
-    }
-}
+// The objects of a raid that the rules' tests (RaidRulesTests) build around a raid's scripts. The
+// raid and the campaign themselves are played from the start in RaidFlowTests.
 
 /// <summary>
 /// The objects of a raid, as the game's scenes hold them, with their serialized fields set as the
@@ -277,33 +195,6 @@ internal static class Raid
         Set(projectile, "impacts", new List<ProjectileImpactSpecialFX>());
         Set(projectile, "speed", 20f);
         return projectile;
-    }
-
-    /// <summary>
-    /// My Kingdom's campaign map, at the level given: its manager (switched off once awake, as
-    /// its own load is not part of this) and the map's information panel with its play button.
-    /// </summary>
-    public static UIButtonBase CreateCampaignMap(int levelNumber)
-    {
-        GameObject town = new GameObject("My Kingdom");
-        town.SetActive(false);
-        MyKingdomManager manager = town.AddComponent<MyKingdomManager>();
-        Set(manager, "townEditionHelper", new MyKingdomEditionHelper());
-        town.SetActive(true);
-        manager.enabled = false;
-
-        GameObject map = new GameObject("Map");
-        map.SetActive(false);
-        SinglePlayerLevelInformationForUI levelInformation = map.AddComponent<SinglePlayerLevelInformationForUI>();
-        Set(levelInformation, "levelNumber", levelNumber);
-        levelInformation.resources = new List<ResourceAmount>();
-        UIMapInformation information = map.AddComponent<UIMapInformation>();
-        UIButtonBase play = new GameObject("Play").AddComponent<UIButtonBase>();
-        Set(information, "okButton", play);
-        Set(information, "nameLabel", new GameObject("Level Name").AddComponent<UILabel>());
-        map.SetActive(true);
-        information.Setup(levelInformation);
-        return play;
     }
 
     /// <summary>

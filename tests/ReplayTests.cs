@@ -7,63 +7,10 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Job 16: a raid is recorded, encoded, kept by the server, fetched and decoded back.
+// Job 16: a replay's encoding and its fetch (a raid kept and played back from the start is in
+// RaidFlowTests).
 public class ReplayTests
 {
-    [Fact]
-    public void RaidIsKeptAndFetchedBackAsTheSameEventsInTimeOrder()
-    {
-        using var host = new GameHost();
-        DragonLevelLoader loader = CreateRaidOnMorwen(host);
-        AmazonSettings bucket = ScriptableObject.CreateInstance<AmazonSettings>();
-        bucket.BucketUrl = host.Server.Domain + "/replays/download/";
-        Add<ReplaysPersistanceManager>(("serverSettings", bucket));
-        PVPKingdomManager raid = Add<PVPKingdomManager>();
-        host.RunUntil(() => raid.CurrentState == AttackState.PreRaid, 100);
-
-        // The first troop placed starts the raid, a dragon beside it; a defence hits the troop a
-        // second later; a spell cast at half a second is recorded when it ends, after the hit. The
-        // dragon is then sent 20 units ahead and flies there.
-        SimpleMeleeTroopAtEnemyKingdom troop = Raid.CreateTroop(new Vector3(4, 0, 4), 10);
-        DragonAtEnemyKingdom dragon = SettingsAndPlatformTests.MakeDragon(position: new Vector3(8, 0, 8));
-        host.RunUntil(() => raid.ElapsedTimeInSeconds >= 0.5f, 100);
-        float spellStart = raid.ReplayEventRecorder.CurrentRecordTime;
-        host.RunUntil(() => raid.ElapsedTimeInSeconds >= 1, 100);
-        troop.TakeDamage(5, null);
-        float hitTime = raid.ReplayEventRecorder.CurrentRecordTime;
-        raid.ReplayEventRecorder.RecordDragonSkill("dragon-1", spellStart);
-        dragon.TryMoveToPoint(new Vector3(8, 0, 28));
-        host.RunUntil(() => dragon.Movement.AutoMovementBasicData.IsInDesiredPosition, 300);
-        raid.EndBattle();
-        Locator.Transactions.ForceTransactionReport();
-        host.RunUntil(() => KeptReplayId(host) != null, 300);
-
-        // The defender watches it: the replay is fetched from the bucket and decoded.
-        loader.DataForReplay.replayId = KeptReplayId(host);
-        Add<GetReplayInfoScreen>();
-        host.RunUntil(() => loader.DataForReplay is DragonLoadingDataForReplay, 300);
-
-        DragonLoadingDataForReplay replay = loader.DragonDataForReplay;
-        Assert.Equal("Sir Aldric", replay.AttackerData.Name);
-        Assert.Equal("Morwen", replay.DefenderData.Name);
-        Assert.Equal(raid.ElapsedTimeInSeconds, replay.log.DurationInSeconds, 3);
-        Assert.Equal(new[] { ReplayEventType.SpawnTroop, ReplayEventType.SpawnDragon, ReplayEventType.MoveDragon, ReplayEventType.DragonSkill, ReplayEventType.Damage, ReplayEventType.MoveDragon },
-            replay.log.Events.Select(e => e.EventType));
-        Assert.Equal(new[] { "pikeman-1", "dragon-1", "dragon-1", "dragon-1", "pikeman-1", "dragon-1" }, replay.log.Events.Select(e => e.ElementId));
-        Assert.Equal(spellStart, replay.log.Events[3].EventTime, 3);
-        Assert.Equal(hitTime, replay.log.Events[4].EventTime, 3);
-        Assert.Equal(5, ((ReplayEventForElementReceivedDamage)replay.log.Events[4]).Magnitude);
-        // The dragon's moves, each dated to the record before it: it holds its place from its
-        // spawn, then flies from the order (at the hit) to the point it reached.
-        float height = MainConfig.Instance.DragonFlightHeight;
-        ReplayEventForMoveDragon hold = (ReplayEventForMoveDragon)replay.log.Events[2];
-        ReplayEventForMoveDragon flight = (ReplayEventForMoveDragon)replay.log.Events[5];
-        Assert.Equal((new Vector3(8, height, 8), MoveTroopType.ATTACK), (hold.Destination, hold.MoveType));
-        Assert.Equal((new Vector3(8, height, 28), MoveTroopType.ATTACK), (flight.Destination, flight.MoveType));
-        Assert.Equal(hitTime, flight.EventTime, 3);
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
     [Fact]
     public void EveryKindOfEventComesBackFromItsEncodingInTimeOrder()
     {
@@ -148,40 +95,6 @@ public class ReplayTests
             return "{" + string.Join(",", table.Keys.Cast<string>().OrderBy(k => k, StringComparer.Ordinal).Select(k => k + ":" + Canonical(table[k]))) + "}";
         }
         return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
-    }
-
-    /// <summary>
-    /// The id under which the server keeps the attacker's last reported replay (transaction 49).
-    /// </summary>
-    private static string KeptReplayId(GameHost host)
-    {
-        lock (host.Server.State.Lock)
-        {
-            JsonNode kept = Json.GetArray(host.Server.State.FindUser("aldric"), "transactionLog").LastOrDefault(t => Json.GetInt(t, "type") == 49);
-            return kept == null ? null : Json.GetString(kept, "replayId");
-        }
-    }
-
-    /// <summary>
-    /// The objects that live through scenes, with the raid on Morwen's (empty) kingdom as the
-    /// search leaves it, and the raid scene's settings and transactions.
-    /// </summary>
-    private static DragonLevelLoader CreateRaidOnMorwen(GameHost host)
-    {
-        Raid.StartSession(host, "aldric");
-        DragonLevelLoader loader = DragonLevelLoader.Instance;
-        EnemyUserInformation enemyInfo = new EnemyUserInformation();
-        new InformationContainerPopulator().Populate(enemyInfo, (Hashtable)JSON.JsonDecode("{\"userId\": \"morwen\", \"name\": \"Morwen\", \"guildName\": \"\", \"xp\": 800, \"riderFamily\": \"Earth\", \"maximumHonorToGain\": 10, \"honorToLose\": 10}"), null);
-        DragonEnemyUserDataManager enemy = new DragonEnemyUserDataManager();
-        enemy.CopyDataFrom(enemyInfo);
-        EngineHost.RegisterScene("Loading Screen", () => { });
-        loader.LoadEnemyTownAfterGettingInfo(enemy, new KingdomLoadingData(), null, null);
-
-        new GameObject("Scenery").AddComponent<DragonLevelAttributes>();
-        Add<EnemyTownManagerSettings>();
-        Add<TransactionManagerAtPVP>();
-        Add<TransactionAtPVP>();
-        return loader;
     }
 
     /// <summary>A scene object with its serialized fields set, as the inspector would, before it wakes.</summary>

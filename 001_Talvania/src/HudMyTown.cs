@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The HUD of the player's own town: the town's name, the attack button that starts a raid, and
+/// The HUD of the player's own town: the town's name, the attack button that opens the raid window, and
 /// the contextual bar of the selected element.
 /// </summary>
 public abstract class HudMyTown : HudTownBase
@@ -55,11 +55,12 @@ public abstract class HudMyTown : HudTownBase
 	protected abstract void SetUpTownName();
 
 	/// <summary>
-	/// Starts a raid when the player can pay for it.
+	/// Opens the window from which the player goes raiding (the campaign's map and the raid on
+	/// another player).
 	/// </summary>
 	protected virtual void OnAttackButtonPressed(IPressable button)
 	{
-		PreEditionOperationValidator.GoToRaidValidation();
+		Locator.UIForMyTown.ServiceLocator.GetService<UIGoToRaidWindow>().IsVisible = true;
 	}
 
 	/// <summary>

@@ -95,6 +95,15 @@ public abstract class ArmedDefensiveBuildingForReplay : DefenseBuildingForReplay
         BasicBehavior.Effect.Activate();
     }
 
+    /// <summary>
+    /// The behaviour takes the building's info and the replay's target selector once loaded.
+    /// </summary>
+    public override void OnLoaded(ElementLoadingData data)
+    {
+        base.OnLoaded(data);
+        BasicBehavior.Initialize((BasicDefensiveBuildingInfo)BasicInfo, targetSelector, OnActivateEffect);
+    }
+
     public override void AttackTarget(string targetId)
     {
         base.AttackTarget(targetId);

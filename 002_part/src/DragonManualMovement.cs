@@ -50,7 +50,11 @@ public class DragonManualMovement : DragonMovementBase, IDragonManualMovementBas
 
         float turn = Mathf.Clamp(InputDirection.z, -1f, 1f);
         state.angularSpeed = turn * MaxAngularSpeed;
-        SetRotation(ref state.yawRotation, state.angularSpeed);
+        // Without a turn asked for, the dragon keeps its heading.
+        if (turn != 0)
+        {
+            SetRotation(ref state.yawRotation, state.angularSpeed);
+        }
     }
 
     public void TryRecordMovement()

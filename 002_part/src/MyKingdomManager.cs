@@ -260,5 +260,15 @@ public class MyKingdomManager : MyKingdomManagerBase
 		base.OnBuildingCreated(info);
 	}
 
+	/// <summary>
+	/// The dragons selected for raids and the kingdom's troops go to the raid.
+	/// </summary>
+	public override void TryToLoadEnemyTown()
+	{
+		DragonLevelLoader.Instance.DragonDataForRaid.dragons = DragonInstanceDescriptions.GetLoadingDatasForRaid(DragonDatasForTransactions);
+		LevelLoader.Instance.DataForRaid.troops = TroopInstanceDescriptions;
+		base.TryToLoadEnemyTown();
+	}
+
 	#endregion
 }

@@ -28,7 +28,7 @@ public abstract class PlaceUnitHelper : MonoBehaviour
 	private void Update()
 	{
 		Vector3 tapPosition;
-		if (IsEnabled && ActiveUnitInfo != null && BuilderInputManager.Instance.ReleasedGameplayTapThisFrame(out tapPosition))
+		if (IsEnabled && BuilderInputManager.Instance.ReleasedGameplayTapThisFrame(out tapPosition) && ActiveUnitInfo != null)
 		{
 			TryToSpawn(ActiveUnitInfo, tapPosition);
 		}

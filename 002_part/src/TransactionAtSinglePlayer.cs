@@ -20,6 +20,11 @@ public class TransactionAtSinglePlayer : TransactionAtEnemyKingdomBase
         }
     }
 
+    public override void ReportStarWonTransaction()
+    {
+        Locator.Transactions.EnqueueTransaction(new DragonStarWonTransaction());
+    }
+
     public override void ReportSinglePlayerStartTransaction(int level)
     {
         DragonSinglePlayerStartTransaction transaction = new DragonSinglePlayerStartTransaction(level);

@@ -1,0 +1,428 @@
+// The scenes of a raid, of a replay and of the campaign's levels, as Unity would build them from
+// their files: the objects, their scripts and their prefabs. Nothing here runs game logic.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class GameScenes
+{
+    public const string EnemySearch = "Get Enemy Kingdom";
+    public const string PvpKingdom = "PVP Kingdom";
+    public const string ReplaySearch = "Get Replay Info";
+    public const string ReplayKingdom = "Replay Kingdom";
+
+    /// <summary>
+    /// The family of each campaign level's scenery, indexed by the level as DragonLevelLoader reads
+    /// it (entry 0 is no level): "Level 1" to "Level 3".
+    /// </summary>
+    public static readonly List<DragonFamily> StoryModeFamilies = new List<DragonFamily> { DragonFamily.Fire, DragonFamily.Fire, DragonFamily.Earth, DragonFamily.Water };
+
+    /// <summary>Each building a raided kingdom may hold: the attackable behaviour on its prefab's root and the info on its child.</summary>
+    public static readonly Dictionary<BuildingSubtype, (Type Behaviour, Type Info)> AttackableBuildings = new Dictionary<BuildingSubtype, (Type, Type)>
+    {
+        { BuildingSubtype.Castle, (typeof(AttackableCastle), typeof(CastleBasicInfo)) },
+        { BuildingSubtype.LumberMill, (typeof(DragonAttackableResourceBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.LumberDepot, (typeof(DragonAttackableResourceBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.IronMine, (typeof(DragonAttackableResourceBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.IronDepot, (typeof(DragonAttackableResourceBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.BrightsteelLab, (typeof(DragonAttackableResourceBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.BrightsteelDepot, (typeof(DragonAttackableResourceBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.DragonDen, (typeof(AttackableGenericBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.DragonNest, (typeof(AttackableDragonNest), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.SummoningPortal, (typeof(AttackableGenericBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.BootCamp, (typeof(AttackableGenericBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.BreedingTunnel, (typeof(AttackableGenericBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.MessHall, (typeof(AttackableGenericBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.GuildOracle, (typeof(AttackableGenericBuilding), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.GnomeChalet, (typeof(AttackableGnomeChalet), typeof(GnomeChaletBasicInfo)) },
+        { BuildingSubtype.Wall, (typeof(AttackableWall), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.Drakecapult, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
+        { BuildingSubtype.GoblinSilo, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
+        { BuildingSubtype.IcePillar, (typeof(AttackableIcePillar), typeof(IcePillarBasicInfo)) },
+        { BuildingSubtype.InfernoRidge, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
+        { BuildingSubtype.SniperBarricade, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
+        { BuildingSubtype.TrollTower, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) }
+    };
+
+    /// <summary>Each building of a replayed kingdom: the replay's behaviour on its prefab's root (the info on its child is the raid's).</summary>
+    public static readonly Dictionary<BuildingSubtype, Type> ReplayBuildings = new Dictionary<BuildingSubtype, Type>
+    {
+        { BuildingSubtype.Castle, typeof(ResourceBuildingForReplay) },
+        { BuildingSubtype.LumberMill, typeof(ResourceBuildingForReplay) },
+        { BuildingSubtype.LumberDepot, typeof(ResourceBuildingForReplay) },
+        { BuildingSubtype.IronMine, typeof(ResourceBuildingForReplay) },
+        { BuildingSubtype.IronDepot, typeof(ResourceBuildingForReplay) },
+        { BuildingSubtype.BrightsteelLab, typeof(ResourceBuildingForReplay) },
+        { BuildingSubtype.BrightsteelDepot, typeof(ResourceBuildingForReplay) },
+        { BuildingSubtype.DragonDen, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.DragonNest, typeof(DragonNestForReplay) },
+        { BuildingSubtype.SummoningPortal, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.BootCamp, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.BreedingTunnel, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.MessHall, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.GuildOracle, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.GnomeChalet, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.Wall, typeof(WallForReplay) },
+        { BuildingSubtype.Drakecapult, typeof(GenericDamageProducerBuildingForReplay) },
+        { BuildingSubtype.GoblinSilo, typeof(GenericDamageProducerBuildingForReplay) },
+        { BuildingSubtype.IcePillar, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.InfernoRidge, typeof(GenericDamageProducerBuildingForReplay) },
+        { BuildingSubtype.SniperBarricade, typeof(GenericDamageProducerBuildingForReplay) },
+        { BuildingSubtype.TrollTower, typeof(GenericDamageProducerBuildingForReplay) }
+    };
+
+    /// <summary>The troops a raid brings: the behaviour of each one's prefab.</summary>
+    public static readonly Dictionary<TroopSubtype, Type> AttackingTroops = new Dictionary<TroopSubtype, Type>
+    {
+        { TroopSubtype.Pikeman, typeof(SimpleMeleeTroopAtEnemyKingdom) },
+        { TroopSubtype.Paladin, typeof(SimpleMeleeTroopAtEnemyKingdom) },
+        { TroopSubtype.DwarvenRifleman, typeof(DwarvenRiflemanAtEnemyKingdom) }
+    };
+
+    /// <summary>Registers the scenes of a raid, of a replay and of the campaign's levels.</summary>
+    private static void RegisterRaidScenes()
+    {
+        EngineHost.RegisterScene(MyKingdom, () =>
+        {
+            CreateMyKingdomScene();
+            AddRaidWindowContent();
+        });
+        EngineHost.RegisterScene(EnemySearch, CreateEnemySearchScene);
+        EngineHost.RegisterScene(PvpKingdom, CreatePvpKingdomScene);
+        EngineHost.RegisterScene(ReplaySearch, CreateReplaySearchScene);
+        EngineHost.RegisterScene(ReplayKingdom, CreateReplayKingdomScene);
+        for (int level = 1; level < StoryModeFamilies.Count; level++)
+        {
+            int number = level;
+            EngineHost.RegisterScene("Level " + number, () => CreateCampaignLevelScene(number));
+        }
+    }
+
+    /// <summary>The search of an opponent: the loading screen's parts and the screen that asks the server.</summary>
+    private static void CreateEnemySearchScene()
+    {
+        CreateLoadingUI();
+        Create<GetEnemyKingdomScreen>("GetEnemyKingdomScreen");
+    }
+
+    /// <summary>The fetch of a kept replay: the loading screen's parts and the screen that fetches it.</summary>
+    private static void CreateReplaySearchScene()
+    {
+        CreateLoadingUI();
+        Create<ReplaysPersistanceManager>("Replays", replays => Set(replays, "serverSettings", Resources.Load<AmazonSettings>("AmazonSettings")));
+        Create<GetReplayInfoScreen>("GetReplayInfoScreen");
+    }
+
+    /// <summary>
+    /// The scripts of a raid on another player: the raid's manager with the attackable building
+    /// prefabs and the troops it brings, the transactions of the raid and their reporter, where
+    /// the replay is kept, the camera, the controls, and the raid's interface with its HUD.
+    /// </summary>
+    private static void CreatePvpKingdomScene()
+    {
+        Transform prefabs = CreateRaidCommon();
+        Create<TransactionManagerAtPVP>("Transaction Manager");
+        Create<TransactionAtPVP>("TransactionAtEnemyKingdom");
+        Create<ReplaysPersistanceManager>("Replays", replays => Set(replays, "serverSettings", Resources.Load<AmazonSettings>("AmazonSettings")));
+        GameObject hudRoot = new GameObject("HUD");
+        hudRoot.SetActive(false);
+        CreateWired(typeof(HudPVPKingdom), "Hud PVP Kingdom", hudRoot.transform, prefabs);
+        GiveGlowsTheirSprites(prefabs);
+        hudRoot.SetActive(true);
+        CreateRaidManager(typeof(PVPKingdomManager), "PVPKingdomManager", prefabs, null);
+    }
+
+    /// <summary>
+    /// The scripts of a replay: its manager with the replay's building prefabs and the dragon it
+    /// brings in, the camera, and the replay's interface with its HUD.
+    /// </summary>
+    private static void CreateReplayKingdomScene()
+    {
+        Transform prefabs = new GameObject("Prefabs").transform;
+        prefabs.gameObject.SetActive(false);
+        CreateWired(typeof(DragonCommonLevelAssetManager), "Common Level Assets", null, prefabs);
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+        CreateWired(typeof(DragonUIForReplayKingdom), "UI Replay Kingdom", null, prefabs);
+        CreateWired(typeof(HudReplayTown), "Hud Replay Town", null, prefabs);
+        List<GameObject> buildings = new List<GameObject>();
+        foreach (KeyValuePair<BuildingSubtype, Type> pair in ReplayBuildings)
+        {
+            buildings.Add(CreateReplayBuildingPrefab(pair.Key, pair.Value, AttackableBuildings[pair.Key].Info, prefabs));
+        }
+        GameObject managerObject = new GameObject("ReplayKingdomManager");
+        managerObject.SetActive(false);
+        ReplayKingdomManager manager = managerObject.AddComponent<ReplayKingdomManager>();
+        FillSerializedDefaults(manager, 0);
+        Set(manager.OriginalBuidings, "buildings", buildings);
+        Wire(manager, managerObject, prefabs, 0);
+        managerObject.SetActive(true);
+    }
+
+    /// <summary>A replayed building's prefab: the behaviour on the root, the info on a child; a defence also has the stone it throws.</summary>
+    private static GameObject CreateReplayBuildingPrefab(BuildingSubtype subtype, Type behaviour, Type infoType, Transform prefabs)
+    {
+        GameObject root = new GameObject(NameOf(subtype));
+        root.transform.parent = prefabs;
+        Component element = root.AddComponent(behaviour);
+        FillSerializedDefaults(element, 0);
+        if (HasField(behaviour, "subtype"))
+        {
+            Set(element, "subtype", subtype);
+        }
+        Component info = Child<Transform>(root, NameOf(subtype) + " Info").gameObject.AddComponent(infoType);
+        FillSerializedDefaults(info, 0);
+        if (HasField(infoType, "subType"))
+        {
+            Set(info, "subType", subtype);
+        }
+        Wire(info, info.gameObject, prefabs, 1);
+        Wire(element, root, prefabs, 1);
+        if (element is GenericDamageProducerBuildingForReplay)
+        {
+            ProjectileDamageBuildingEffectForReplay effect = root.AddComponent<ProjectileDamageBuildingEffectForReplay>();
+            Set(effect, "projectilePrefab", CreateProjectilePrefab("Stone", prefabs));
+            Set(effect, "settings", ScriptableObject.CreateInstance<ProjectileDamageBuildingEffectSettings>());
+            Set(Get<BasicBehaviorForDamageProducerBuilding>(element, "basicBehavior"), "effect", effect);
+        }
+        return root;
+    }
+
+    /// <summary>The sprite each glow of the interface's prefabs makes shine.</summary>
+    private static void GiveGlowsTheirSprites(Transform prefabs)
+    {
+        foreach (UISpriteAlphaAnimation glow in prefabs.GetComponentsInChildren<UISpriteAlphaAnimation>(true))
+        {
+            SimpleSprite sprite = glow.gameObject.AddComponent<SimpleSprite>();
+            sprite.gameObject.AddComponent<MeshRenderer>();
+            Set(glow, "sprite", sprite);
+        }
+    }
+
+    /// <summary>A level of the campaign: its buildings placed by the level's edition, as the level's designer left them.</summary>
+    private static void CreateCampaignLevelScene(int level)
+    {
+        Transform prefabs = CreateRaidCommon();
+        Create<DefaultTransactionManager>("Transaction Manager");
+        Create<TransactionAtSinglePlayer>("TransactionAtEnemyKingdom");
+        CreateWired(typeof(HudSinglePlayer), "Hud Single Player", null, prefabs);
+        PlaceLevelBuilding(BuildingSubtype.Castle, 15, 15, 300 * level);
+        PlaceLevelBuilding(BuildingSubtype.GnomeChalet, 15, 19, 0);
+        CreateRaidManager(typeof(EnemyKingdomManager), "Level " + level, prefabs, manager => Set(manager, "singlePlayerLevel", level));
+    }
+
+    /// <summary>A building of a level's edition on the tile given, holding the lumber given when it keeps resources.</summary>
+    private static void PlaceLevelBuilding(BuildingSubtype subtype, int row, int column, int lumber)
+    {
+        GameObject marker = new GameObject(NameOf(subtype) + " marker");
+        marker.SetActive(false);
+        marker.transform.position = new Vector3(column * 3f, 0, row * 3f);
+        if (subtype <= BuildingSubtype.BrightsteelDepot)
+        {
+            DragonResourceAmount stored = new DragonResourceAmount();
+            Set(stored, "type", ResourceType.Lumber);
+            stored.amount = lumber;
+            DragonResourceAmountList storedList = new DragonResourceAmountList();
+            storedList.list.Add(stored);
+            ResourceBuildingLoadingData data = new ResourceBuildingLoadingData();
+            Set(data, "subtype", subtype);
+            Set(data, "level", 1);
+            Set(data, "containedResources", storedList);
+            Set(marker.AddComponent<ResourceLevelEditionBuilding>(), "buildingData", data);
+        }
+        else
+        {
+            KingdomBuildingLoadingData data = new KingdomBuildingLoadingData();
+            Set(data, "subtype", subtype);
+            Set(data, "level", 1);
+            Set(marker.AddComponent<CommonLevelEditionBuilding>(), "buildingData", data);
+        }
+        marker.SetActive(true);
+    }
+
+    /// <summary>
+    /// What every raid scene holds: the raid's settings, the eggs' assets, the camera and its
+    /// behaviours, the controls of the ridden dragon, the placing of units and the raid's interface.
+    /// </summary>
+    private static Transform CreateRaidCommon()
+    {
+        Transform prefabs = new GameObject("Prefabs").transform;
+        prefabs.gameObject.SetActive(false);
+        Create<EnemyTownManagerSettings>("Town Settings");
+        Create<CommonMessages>("Common Messages");
+        CreateWired(typeof(DragonCommonLevelAssetManager), "Common Level Assets", null, prefabs);
+
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+        mainCamera.transform.position = new Vector3(45, 120, 45);
+        mainCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
+        DragonRaidingBehaviour raiding = new DragonRaidingBehaviour();
+        Set(raiding, "positionOffset", new Vector3(0, 5, -10));
+        Set(raiding, "positionInterpSpeed", 5f);
+        Set(raiding, "rotationInterpSpeed", 5f);
+        Set(raiding, "fov", 50f);
+        Create<EnemyKingdomCameraBehavioursController>("Camera Behaviours", cameras =>
+        {
+            Set(cameras, "raiding", raiding);
+            Set(cameras, "interpolating", new StaticInterpolatedCameraBehaviour());
+            Set(cameras, "shaking", new ShakeCameraBehaviour());
+        });
+
+        InputControllersForDragonAtRaidSettings controls = ScriptableObject.CreateInstance<InputControllersForDragonAtRaidSettings>();
+        Set(controls, "availableControllerPrefabs", new List<InputControllerBase> { Child<KeyboardController>(prefabs.gameObject, "Keyboard Controller") });
+        Create<InputControllersForDragonAtRaid>("Input Controllers", inputs => Set(inputs, "settings", controls));
+        Create<DragonPlaceUnitHelper>("Place Unit Helper");
+        CreateWired(typeof(DragonUIForEnemyKingdom), "UI Enemy Kingdom", null, prefabs).gameObject.AddComponent<AudioSource>();
+        return prefabs;
+    }
+
+    /// <summary>The raid's manager with its building prefabs and the prefabs of the troops it brings.</summary>
+    private static void CreateRaidManager(Type managerType, string name, Transform prefabs, Action<Component> serialize)
+    {
+        List<GameObject> buildings = new List<GameObject>();
+        foreach (KeyValuePair<BuildingSubtype, (Type Behaviour, Type Info)> pair in AttackableBuildings)
+        {
+            buildings.Add(CreateAttackableBuildingPrefab(pair.Key, pair.Value.Behaviour, pair.Value.Info, prefabs));
+        }
+        List<GroundTroopAtEnemyKingdom> troops = new List<GroundTroopAtEnemyKingdom>();
+        foreach (KeyValuePair<TroopSubtype, Type> pair in AttackingTroops)
+        {
+            troops.Add(CreateTroopPrefab(pair.Key, pair.Value, prefabs));
+        }
+        TroopAssetsAtEnemyKingdomSettings troopSettings = ScriptableObject.CreateInstance<TroopAssetsAtEnemyKingdomSettings>();
+        Set(troopSettings, "troopPrefabs", troops);
+
+        GameObject managerObject = new GameObject(name);
+        managerObject.SetActive(false);
+        EnemyKingdomManager manager = (EnemyKingdomManager)managerObject.AddComponent(managerType);
+        FillSerializedDefaults(manager, 0);
+        Set(manager.OriginalBuidings, "buildings", buildings);
+        Set(manager.TroopAssets, "settings", troopSettings);
+        serialize?.Invoke(manager);
+        Wire(manager, managerObject, prefabs, 0);
+        managerObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// An attackable building's prefab: the behaviour on the root, the info on a child with its
+    /// model below it; a defence also has its target selector and the stone it throws.
+    /// </summary>
+    private static GameObject CreateAttackableBuildingPrefab(BuildingSubtype subtype, Type behaviour, Type infoType, Transform prefabs)
+    {
+        GameObject root = new GameObject(NameOf(subtype));
+        root.transform.parent = prefabs;
+        Component element = root.AddComponent(behaviour);
+        FillSerializedDefaults(element, 0);
+        foreach (string field in new[] { "subtype", "subType" })
+        {
+            if (HasField(behaviour, field))
+            {
+                Set(element, field, subtype);
+            }
+        }
+        GameObject infoObject = new GameObject(NameOf(subtype) + " Info");
+        infoObject.transform.parent = root.transform;
+        Component info = infoObject.AddComponent(infoType);
+        FillSerializedDefaults(info, 0);
+        if (HasField(infoType, "subType"))
+        {
+            Set(info, "subType", subtype);
+        }
+        BuildingType type = subtype <= BuildingSubtype.BrightsteelDepot ? BuildingType.Generator : subtype == BuildingSubtype.Wall ? BuildingType.Wall
+            : subtype >= BuildingSubtype.DragonBarrier ? BuildingType.Defensive : BuildingType.RESEARCH_BUILDING;
+        Set(info, "buildingTypeForEnemyKingdom", type);
+        Wire(info, infoObject, prefabs, 1);
+        Wire(element, root, prefabs, 1);
+        if (element is AttackableGenericDamageProducerBuilding)
+        {
+            Set(info, "inflictedDamagePerSecond", 40);
+            Child<FirstFoundTargetSelectorForBuildings>(root, "Target Selector");
+            ProjectileDamageBuildingEffect effect = root.AddComponent<ProjectileDamageBuildingEffect>();
+            Set(effect, "projectilePrefab", CreateProjectilePrefab("Stone", prefabs));
+            Set(effect, "settings", ScriptableObject.CreateInstance<ProjectileDamageBuildingEffectSettings>());
+            Set(Get<BasicBehaviorForDamageProducerBuilding>(element, "basicBehavior"), "effect", effect);
+        }
+        if (element is AttackableIcePillar)
+        {
+            Child<FirstFoundTargetSelectorForBuildings>(root, "Target Selector");
+            IcePillarEffect effect = root.AddComponent<IcePillarEffect>();
+            Set(effect, "settings", ScriptableObject.CreateInstance<IcePillarEffectSettings>());
+            Set(Get<BasicBehaviorForIcePillar>(element, "basicBehavior"), "effect", effect);
+        }
+        return root;
+    }
+
+    /// <summary>A projectile's prefab: it flies 20 units a second.</summary>
+    private static Projectile CreateProjectilePrefab(string name, Transform prefabs)
+    {
+        Projectile projectile = Child<Projectile>(prefabs.gameObject, name);
+        Set(projectile, "impacts", new List<ProjectileImpactSpecialFX>());
+        Set(projectile, "speed", 20f);
+        return projectile;
+    }
+
+    /// <summary>
+    /// A troop's prefab: the behaviour on the root, and the model it makes, with the troop's
+    /// type, its levels, its nav agent and its animation.
+    /// </summary>
+    private static GroundTroopAtEnemyKingdom CreateTroopPrefab(TroopSubtype subtype, Type behaviour, Transform prefabs)
+    {
+        GameObject model = new GameObject(subtype + " Model");
+        model.transform.parent = prefabs;
+        TroopGeneralData generalData = model.AddComponent<TroopGeneralData>();
+        FillSerializedDefaults(generalData, 0);
+        Set(generalData, "subtype", subtype);
+        Set(generalData, "levels", new List<AttackerTroopGeneralDataPerLevel> { new AttackerTroopGeneralDataPerLevel() });
+        model.AddComponent<NavMeshAgent>();
+        GameObject animated = Child<Transform>(model, subtype + " Animation").gameObject;
+        animated.AddComponent<Animation>();
+        animated.AddComponent<AnimEventPlayer>();
+
+        GameObject root = new GameObject(subtype.ToString());
+        root.transform.parent = prefabs;
+        GroundTroopAtEnemyKingdom troop = (GroundTroopAtEnemyKingdom)root.AddComponent(behaviour);
+        FillSerializedDefaults(troop, 0);
+        Set(Get<TroopAssetsInstance>(troop, "assetsInstance"), "assetsPrefab", generalData);
+        ParticleAndSoundReferencesForTroop media = ScriptableObject.CreateInstance<ParticleAndSoundReferencesForTroop>();
+        object particles = Get<object>(media, "particles");
+        foreach (string field in new[] { "healParticlesPrefab", "slowDownParticlePrefab", "deathParticlePrefab" })
+        {
+            Set(particles, field, Child<ParticleSystem>(prefabs.gameObject, subtype + " " + field));
+        }
+        Set(Get<BasicParticlesAndSoundsForGroundTroops>(troop, "media"), "settings", media);
+        Wire(troop, root, prefabs, 1);
+        return troop;
+    }
+
+    /// <summary>
+    /// The content of My Kingdom's raid window (its prefab in the kingdom's interface, saved
+    /// hidden): the raid on another player with its find-match button, and the campaign's map, a
+    /// button for each level in a scroll list, with the level's panel and its play button.
+    /// </summary>
+    private static void AddRaidWindowContent()
+    {
+        LocatorForUI locator = Get<LocatorForUI>(UnityEngine.Object.FindObjectOfType<DragonUIForMyKingdom>(), "serviceLocator");
+        UIGoToRaidWindow window = Get<UIGoToRaidWindow>(locator, "GoToRaidWindow");
+        window.gameObject.SetActive(false);
+        CreateWired(typeof(UIRaidPvP), "Raid PvP", window.transform, null);
+        GameObject map = new GameObject("Singleplayer Map");
+        map.transform.parent = window.transform;
+        UIScrollList list = Child<UIScrollList>(map, "Map List");
+        List<GameObject> items = new List<GameObject>();
+        for (int level = 1; level < StoryModeFamilies.Count; level++)
+        {
+            GameObject item = Child<UIListItemContainer>(list.gameObject, "Level " + level + " Item").gameObject;
+            UIMapButton button = (UIMapButton)CreateWired(typeof(UIMapButton), "Level " + level + " Button", item.transform, null);
+            Set(button.MapInformation, "levelNumber", level);
+            button.MapInformation.resources = new List<ResourceAmount>();
+            items.Add(item);
+        }
+        list.sceneItems = items.ToArray();
+        UIMapInformation information = (UIMapInformation)CreateWired(typeof(UIMapInformation), "Map Information", map.transform, null);
+        UISingleplayerMapManager manager = map.AddComponent<UISingleplayerMapManager>();
+        Set(manager, "mapList", list);
+        Set(manager, "mapInformation", information);
+    }
+}
