@@ -8,6 +8,7 @@ public class GizmoFlowTests
 {
     private const string NEST_1 = "aldric-dragonNest-0000a1";
     private const string NEST_2 = "aldric-dragonNest-0000a2";
+    private const string ORACLE = "aldric-guildOracle-0000a3";
 
     // A standard and a miniature heater from the gizmos window go to two nests with eggs (a tap on
     // another building is refused first): each egg hatches three or two times as fast, the server
@@ -32,24 +33,25 @@ public class GizmoFlowTests
                 nest["timeGate"] = new JsonObject { ["type"] = "EGG_HATCH", ["duration"] = 3600, ["elapsedTime"] = 0, ["isActive"] = true };
             }
         }
+        MyKingdomFlowTests.AddBuildings(host, ("GuildOracle", "guildOracle-0000a3", 5, 28));
         MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, "aldric");
         PlaceableDragonNest standardNest = kingdom.DragonNests.Single(n => n.BasicInfo.ElementID == NEST_1);
         PlaceableDragonNest miniatureNest = kingdom.DragonNests.Single(n => n.BasicInfo.ElementID == NEST_2);
 
-        UIOracleGizmoItem[] listed = ShowGizmos(host);
+        UIOracleGizmoItem[] listed = ShowGizmos(host, kingdom);
         Assert.Equal(2, listed.Length);
         Use(listed.Single(i => Name(i).EndsWith("StandardEggHeater")));
-        Tap(kingdom.MainBuilding);
+        MyKingdomFlowTests.Tap(kingdom.MainBuilding);
         Assert.Equal("NEST_WITHOUT_EGG_ALERT", Alert());
-        Tap(standardNest);
+        MyKingdomFlowTests.Tap(standardNest);
         Assert.True(standardNest.IsBoosting);
         // The used heater has left the list before the server hears of it.
-        UIOracleGizmoItem miniature = Assert.Single(ShowGizmos(host));
+        UIOracleGizmoItem miniature = Assert.Single(ShowGizmos(host, kingdom));
         Assert.EndsWith("MiniatureEggHeater", Name(miniature));
         Use(miniature);
-        Tap(standardNest);
+        MyKingdomFlowTests.Tap(standardNest);
         Assert.Equal("BUILDING_ALREADY_HAS_GIZMO_ALERT", Alert());
-        Tap(miniatureNest);
+        MyKingdomFlowTests.Tap(miniatureNest);
 
         float standardLeft = standardNest.BasicInfo.TimeGate.RemainingTimeInSeconds;
         float miniatureLeft = miniatureNest.BasicInfo.TimeGate.RemainingTimeInSeconds;
@@ -70,15 +72,16 @@ public class GizmoFlowTests
             JsonArray nests = (JsonArray)user["kingdom"]["dragonNestsData"];
             Assert.Equal(new[] { "StandardEggHeater", "MiniatureEggHeater" }, nests.Select(n => (string)n["activeGizmo"]));
         }
-        Assert.Empty(ShowGizmos(host));
+        Assert.Empty(ShowGizmos(host, kingdom));
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    /// <summary>The gizmos window opened as the game opens it, once its list is shown.</summary>
-    private static UIOracleGizmoItem[] ShowGizmos(GameHost host)
+    /// <summary>The gizmos window opened from the guild oracle's contextual bar, once its list is shown.</summary>
+    private static UIOracleGizmoItem[] ShowGizmos(GameHost host, MyKingdomManager kingdom)
     {
+        MyKingdomFlowTests.TapAndPress(kingdom, ORACLE, UIWrapper.Instance.GetGuizmosButtonType());
         UIGizmos window = Locator.UIForMyTown.ServiceLocator.GetService<UIGizmos>();
-        window.IsVisible = true;
+        Assert.True(window.IsVisible);
         UIOracleGizmosListTabContent tab = GameScenes.Get<UIOracleGizmosListTabContent>(window, "unusedGizmosTab");
         host.RunUntil(() => !GameScenes.Get<GizmosService>(window, "gizmosService").isLoadingService && tab.IsVisible, 300);
         EngineHost.Step(1f / 30f);
@@ -99,15 +102,5 @@ public class GizmoFlowTests
     private static string Alert()
     {
         return GameScenes.Get<UILabel>(Locator.UIForMyTown.AlertMessageManager, "messageLabel").Text;
-    }
-
-    /// <summary>A finger put down on the building and lifted.</summary>
-    private static void Tap(Component building)
-    {
-        Vector3 point = Camera.main.WorldToScreenPoint(building.transform.position);
-        Input.SetTouches(new Touch(0, new Vector2(point.x, point.y), TouchPhase.Began));
-        EngineHost.RunUntil(() => false, 2);
-        Input.SetTouches();
-        EngineHost.RunUntil(() => false, 2);
     }
 }

@@ -46,27 +46,6 @@ public class KingdomRulesTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // A cancelled construction gives back what it cost and leaves the kingdom, on the server too.
-    [Fact]
-    public void CancelledConstructionGivesItsCostBack()
-    {
-        using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        int lumber = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber);
-        PlaceablePlacedElement site = Kingdom.Place(kingdom, BuildingSubtype.BreedingTunnel);
-        string id = site.BasicInfo.ElementID;
-
-        site.CancelTimeGate();
-        host.RunUntil(() => kingdom.BuildingsUnderConstruction.Count == 0, 5);
-
-        Assert.Equal(lumber, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
-        Assert.DoesNotContain(kingdom.Buildings, b => b.Subtype == (int)BuildingSubtype.BreedingTunnel);
-        Assert.Equal(0, kingdom.BuildersManager.NumberOfBusyBuilders);
-        Kingdom.Report(host);
-        Assert.DoesNotContain(Kingdom.ServerKingdomElements(host), e => (string)e["id"] == id);
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
     // A purchase waits for a free builder first, then for the resources; an upgrade too.
     [Fact]
     public void BuildingWaitsForAFreeBuilderThenForResources()

@@ -31,10 +31,7 @@ public class MyKingdomFlowTests
         TapAndPress(kingdom, "aldric-summoningPortal1", UIWrapper.Instance.GetSummonTroopsButtonType());
         Assert.True(UITroopsMessage.Instance.IsVisible);
 
-        // What the shop does with a bought building (job 21): the helper places it on free tiles.
-        DragonPlaceAfterPurchaseHelper purchase = (DragonPlaceAfterPurchaseHelper)GameScenes.CreateWired(typeof(DragonPlaceAfterPurchaseHelper), "Purchase", null, null);
-        purchase.Initialize((int)BuildingSubtype.MessHall);
-        PreEditionOperationValidator.ValidatePurchaseBuilding(purchase);
+        ShopFlowTests.BuyFromShop(BuildingSubtype.IronMine);
         BasicUnderConstructionBuildingInfo site = kingdom.BuildingsUnderConstruction.Single();
         Assert.DoesNotContain(kingdom.Buildings, b => SceneElementUtils.CheckElementsIntersection(b.transform.position, b.Size, site.transform.position, site.Size));
         int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);

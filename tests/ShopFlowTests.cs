@@ -9,7 +9,8 @@ using Xunit;
 public class ShopFlowTests
 {
     // Job 6: the shop lists its buildings in its order; the iron mine pressed there is placed on a
-    // free tile, bought once its place is confirmed, and kept by the server as a construction site.
+    // free tile, bought once its place is confirmed, and kept by the server as a construction site;
+    // its cancel, confirmed through the pop-up, gives the cost back and takes the site away.
     [Fact]
     public void BuildingPressedInTheShopIsPlacedAndBought()
     {
@@ -26,7 +27,16 @@ public class ShopFlowTests
         Assert.Contains("Lumber 4050", GameScenes.HudResources());
         BasicUnderConstructionBuildingInfo site = Assert.Single(kingdom.BuildingsUnderConstruction);
         Assert.Null(Object.FindObjectOfType<PlaceAfterPurchaseHelper>());
-        Assert.True(EngineHost.RunUntil(() => ServerElements(host).Any(e => (string)e["id"] == site.ElementID && (string)e["subtype"] == "IronMine"), 60, 1f));
+        Locator.Transactions.ForceTransactionReport();
+        Assert.True(EngineHost.RunUntil(() => ServerElements(host).Any(e => (string)e["id"] == site.ElementID && (string)e["subtype"] == "IronMine"), 300));
+
+        MyKingdomFlowTests.TapAndPress(kingdom, site.ElementID, UIWrapper.Instance.GetCancelButtonType());
+        GameScenes.Get<UIButtonText>(Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "acceptButton").Press();
+        EngineHost.Step(1f / 30f);
+        Assert.Empty(kingdom.BuildingsUnderConstruction);
+        Assert.Contains("Lumber 4200", GameScenes.HudResources());
+        Locator.Transactions.ForceTransactionReport();
+        Assert.True(EngineHost.RunUntil(() => !ServerElements(host).Any(e => (string)e["id"] == site.ElementID), 300));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -88,6 +98,16 @@ public class ShopFlowTests
     {
         UIScrollList list = GameScenes.Get<UIScrollList>(Object.FindObjectOfType<T>(), "list");
         return Enumerable.Range(0, list.Count).Select(i => ((Component)list.GetItem(i)).GetComponent<ShopItem>()).ToArray();
+    }
+
+    /// <summary>The HUD's shop button, then the building's item, then the placement's confirm button.</summary>
+    internal static void BuyFromShop(BuildingSubtype subtype)
+    {
+        Object.FindObjectOfType<HudShopButton>().Press();
+        EngineHost.Step(1f / 30f);
+        Press(Items<ShopSectionBuildings>().Single(i => GameScenes.Get<ShopButtonDataForBuilding>(i, "data").subtype == (int)subtype));
+        GameScenes.Get<UIButtonBase>(Object.FindObjectOfType<PlaceAfterPurchaseHelper>(), "confirmButton").Press();
+        EngineHost.Step(1f / 30f);
     }
 
     /// <summary>Presses the item, then lets a frame pass.</summary>
