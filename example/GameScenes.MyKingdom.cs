@@ -203,6 +203,16 @@ public static partial class GameScenes
         }
     }
 
+    /// <summary>A prefab saved hidden: its object, and a window's content panel.</summary>
+    private static void HideSaved(Component prefab)
+    {
+        prefab.gameObject.SetActive(false);
+        if (prefab is UIPopUpBase)
+        {
+            Get<GameObject>(prefab, "containerPanel").SetActive(false);
+        }
+    }
+
     /// <summary>Another script on the object, its serialized fields given as a scene file gives them.</summary>
     private static Component AddWired(GameObject owner, Transform prefabs, Type type)
     {

@@ -113,6 +113,7 @@ public class StartFlowTests
         Assert.Equal(2, kingdom.MainBuilding.BasicBuildingInfo.Level);
         Assert.Equal(4200, kingdom.ResourceContainers.GetAmount((int)ResourceType.Lumber));
         Assert.Contains("Lumber 4200", GameScenes.HudResources());
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<UIPopUpBase>().Where(window => window.IsVisible).Select(window => window.name));
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -26,13 +26,28 @@ public abstract class UIPopUpBase : MonoBehaviour, IHideable
         get { return containerPanel; }
     }
 
+    /// <summary>
+    /// A window shows its content panel; its object stays active while hidden, so its scripts go
+    /// on running. A window without a content panel shows or hides its object. Showing a window
+    /// whose object was never active wakes it first.
+    /// </summary>
     public virtual bool IsVisible
     {
-        get { return gameObject.activeSelf; }
+        get { return gameObject.activeSelf && (containerPanel == null || containerPanel.activeSelf); }
         set
         {
+            if (containerPanel == null)
+            {
+                isVisible = value;
+                gameObject.SetActive(value);
+                return;
+            }
+            if (value)
+            {
+                gameObject.SetActive(true);
+            }
             isVisible = value;
-            gameObject.SetActive(value);
+            containerPanel.SetActive(value);
         }
     }
 
