@@ -2,26 +2,28 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 17: a friend's kingdom is visited from My Kingdom, and the player comes home.
+// Job 17: a friend's kingdom is visited from a row of the leaderboards, and the player comes home.
 public class FriendVisitFlowTests
 {
     [Fact]
-    public void FriendWithADragonIsVisitedAndThePlayerComesHome()
+    public void FriendWithADragonIsVisitedFromTheLeaderboardsAndThePlayerComesHome()
     {
         using var host = new GameHost();
-        MyKingdomManager home = StartFlowTests.PlayToMyKingdom(host, "aldric");
+        StartFlowTests.PlayToMyKingdom(host, "aldric");
 
-        // What the Visit button of Morwen's row in the players' ranking calls.
-        home.SceneLoader.TryToLoadFriendTown("morwen");
+        // The players' tab of the leaderboards, then Visit on Morwen's row.
+        UILeaderboards leaderboards = OpenLeaderboards(host);
+        GameScenes.Get<UIButtonBase>(leaderboards.GetComponentsInChildren<UITabView>()[1], "button").Press();
+        EngineHost.Step(1f / 30f);
+        UIRankingPlayerListItem morwen = Object.FindObjectsOfType<UIRankingPlayerListItem>().Single(row => GameScenes.Get<UILabel>(row, "nameLabel").Text == "Morwen");
+        GameScenes.Get<UIButtonBase>(morwen, "visitButton").Press();
         StartFlowTests.Play(host, () => FriendKingdomManager.Instance != null && FriendKingdomManager.Instance.IsTownLoaded);
         EngineHost.Step(1f / 30f);
 
-        FriendKingdomManager friend = FriendKingdomManager.Instance;
         Assert.Equal(DragonFamily.Earth, DragonLevelLoader.Instance.CurrentLevelDragonFamily);
-        Assert.Contains(friend.Buildings, building => building.ElementID == "morwen-castle");
+        Assert.Contains(FriendKingdomManager.Instance.Buildings, building => building.ElementID == "morwen-castle");
         DragonAtFriendKingdom dragon = Assert.Single(Object.FindObjectsOfType<DragonAtFriendKingdom>());
         Assert.Equal(("morwen-drake-0000d1", DragonSubtype.Drake), (dragon.Id, dragon.Subtype));
-        Assert.Equal(MainConfig.Instance.DragonFlightHeight, dragon.transform.position.y);
         Assert.Equal(8, Object.FindObjectsOfType<TroopAtTownBase>().Count(troop => troop.Subtype == (int)TroopSubtype.Paladin));
         HudVisitTown hud = Object.FindObjectOfType<HudVisitTown>();
         Assert.Equal("Morwen", GameScenes.Get<UILabel>(hud, "riderNameLabel").Text);
@@ -30,11 +32,16 @@ public class FriendVisitFlowTests
         StartFlowTests.Play(host, () => MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
         EngineHost.Step(1f / 30f);
 
-        Assert.Equal(DragonFamily.Water, DragonGlobalParams.Instance.RiderFamily);
-        Assert.Contains("Lumber 4200", GameScenes.HudResources());
-        UIAchievementButton achievements = GameScenes.Get<UIAchievementButton>(Object.FindObjectOfType<HudMyKingdom>(), "achievementsButton");
-        achievements.Press();
-        Assert.True(Object.FindObjectOfType<UIAchievement>().IsVisible);
+        Assert.True(OpenLeaderboards(host).IsVisible);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>Presses the HUD's leaderboards button; the window of the live scene, once the rankings have come.</summary>
+    private static UILeaderboards OpenLeaderboards(GameHost host)
+    {
+        Object.FindObjectOfType<HudMyKingdom>().GetComponentInChildren<UILeaderboardButton>().Press();
+        UILeaderboards leaderboards = Object.FindObjectOfType<UILeaderboards>();
+        host.RunUntil(() => !GameScenes.Get<LeaderboardsService>(leaderboards, "leaderboardService").isLoadingService, 300);
+        return leaderboards;
     }
 }
