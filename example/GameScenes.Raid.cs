@@ -120,7 +120,7 @@ public static partial class GameScenes
     /// </summary>
     private static void CreatePvpKingdomScene()
     {
-        Transform prefabs = CreateRaidCommon();
+        Transform prefabs = CreateRaidCommon<EnemyKingdomCameraBehavioursController>();
         Create<TransactionManagerAtPVP>("Transaction Manager");
         Create<TransactionAtPVP>("TransactionAtEnemyKingdom");
         Create<ReplaysPersistanceManager>("Replays", replays => Set(replays, "serverSettings", Resources.Load<AmazonSettings>("AmazonSettings")));
@@ -203,7 +203,7 @@ public static partial class GameScenes
     /// <summary>A level of the campaign: its buildings placed by the level's edition, as the level's designer left them.</summary>
     private static void CreateCampaignLevelScene(int level)
     {
-        Transform prefabs = CreateRaidCommon();
+        Transform prefabs = CreateRaidCommon<EnemyKingdomCameraBehavioursController>();
         Create<DefaultTransactionManager>("Transaction Manager");
         Create<TransactionAtSinglePlayer>("TransactionAtEnemyKingdom");
         CreateWired(typeof(HudSinglePlayer), "Hud Single Player", null, prefabs);
@@ -243,9 +243,10 @@ public static partial class GameScenes
 
     /// <summary>
     /// What every raid scene holds: the raid's settings, the eggs' assets, the camera and its
-    /// behaviours, the controls of the ridden dragon, the placing of units and the raid's interface.
+    /// behaviours (those of the scene's kind), the controls of the ridden dragon, the placing of
+    /// units and the raid's interface.
     /// </summary>
-    private static Transform CreateRaidCommon()
+    private static Transform CreateRaidCommon<TCameras>() where TCameras : EnemyKingdomCameraBehavioursController
     {
         Transform prefabs = new GameObject("Prefabs").transform;
         prefabs.gameObject.SetActive(false);
@@ -263,7 +264,7 @@ public static partial class GameScenes
         Set(raiding, "positionInterpSpeed", 5f);
         Set(raiding, "rotationInterpSpeed", 5f);
         Set(raiding, "fov", 50f);
-        Create<EnemyKingdomCameraBehavioursController>("Camera Behaviours", cameras =>
+        Create<TCameras>("Camera Behaviours", cameras =>
         {
             Set(cameras, "raiding", raiding);
             Set(cameras, "interpolating", new StaticInterpolatedCameraBehaviour());
@@ -397,13 +398,14 @@ public static partial class GameScenes
     }
 
     /// <summary>
-    /// The content of My Kingdom's raid window (its prefab in the kingdom's interface, saved
-    /// hidden): the raid on another player with its find-match button, and the campaign's map, a
-    /// button for each level in a scroll list, with the level's panel and its play button.
+    /// The content of the raid window (its prefab in the kingdom's interface, My Kingdom's or a
+    /// tutorial kingdom's, saved hidden): the raid on another player with its find-match button,
+    /// and the campaign's map, a button for each level in a scroll list, with the level's panel and
+    /// its play button.
     /// </summary>
     private static void AddRaidWindowContent()
     {
-        LocatorForUI locator = Get<LocatorForUI>(UnityEngine.Object.FindObjectOfType<DragonUIForMyKingdom>(), "serviceLocator");
+        LocatorForUIBase locator = Get<LocatorForUIBase>(UnityEngine.Object.FindObjectOfType<DragonUIForMyKingdomBase>(), "serviceLocator");
         UIGoToRaidWindow window = Get<UIGoToRaidWindow>(locator, "GoToRaidWindow");
         window.gameObject.SetActive(false);
         CreateWired(typeof(UIRaidPvP), "Raid PvP", window.transform, null);

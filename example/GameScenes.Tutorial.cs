@@ -42,7 +42,7 @@ public static partial class GameScenes
 
     /// <summary>
     /// The first tutorial kingdom: the fairy's welcome, the player's name and rider, then the raid
-    /// from the raid window.
+    /// window, opened from the HUD.
     /// </summary>
     private static void CreateTutorialKingdomStartScene()
     {
@@ -51,17 +51,34 @@ public static partial class GameScenes
             Step<WaitToTouchForWelcome>(TutorialSequences.Builder, "Welcome"),
             Step<TutorialStepWaitToTouch>(TutorialSequences.Customization, "NameMessage"),
             Step<TutorialStepSelectRider>(TutorialSequences.Customization, "SelectRider"),
-            Step<TutorialStepButtonPress>(TutorialSequences.Raid, "GoToRaid"));
+            Step<TutorialStepOpenRideWindow>(TutorialSequences.Raid, "GoToRaid"));
         Create<TutorialStarter>("Tutorial Starter", starter => Set(starter, "tutorial", manager));
     }
 
-    /// <summary>The tutorial's raid: the enemy kingdom placed in the scene.</summary>
+    /// <summary>
+    /// The tutorial's raid, on the kingdom placed in the scene: its settings, then the player
+    /// deploys the dragon, rides it, is steered to the iron depot, casts the spell and sees the
+    /// target go, and the fairy's button leads back to the kingdom.
+    /// </summary>
     private static void CreateTutorialRaidScene()
     {
-        CreateTutorialEnemyKingdom(typeof(TutorialPVPKingdomManager), typeof(HudTutorialTown), typeof(TransactionAtPVP));
+        Transform prefabs = CreateRaidCommon<TutorialEnemyKingdomCameraBehavioursController>();
+        Create<TransactionManagerAtPVP>("Transaction Manager");
+        Create<TransactionAtPVP>("TransactionAtEnemyKingdom");
+        CreateWired(typeof(HudTutorialTown), "Hud Tutorial Town", null, prefabs);
+        CreateTutorialPanel(prefabs);
+        PlaceLevelBuilding(BuildingSubtype.Castle, 3, 3, 500);
+        PlaceLevelBuilding(BuildingSubtype.IronDepot, 10, 16, 0);
         TutorialManagerBase manager = CreateTutorialManager<TutorialRaidManager>("Tutorial Raid",
+            Step<EnemyKingdomSettingTutorialStep>(TutorialSequences.Raid, "RaidSettings", step => Set(step, "tutorialDragonData", TutorialDrake("tutorial-drake"))),
+            Step<TutorialStepTapToMap>(TutorialSequences.Raid, "DeployDragon"),
+            Step<TutorialStepRideDragon2>(TutorialSequences.Raid, "RideDragon"),
+            Step<TutorialStepDragonMove2>(TutorialSequences.Raid, "DragonMove"),
+            Step<TutorialStepDragonSpecialAttack1>(TutorialSequences.Raid, "FlameStrike"),
+            Step<TutorialStepTargetDestroy>(TutorialSequences.Raid, "TargetDestroy"),
             Step<TutorialStepButtonPress>(TutorialSequences.Raid, "RaidWon"));
         Create<TutorialStarter>("Tutorial Starter", starter => Set(starter, "tutorial", manager));
+        CreateRaidManager(typeof(TutorialPVPKingdomManager), "TutorialPVPKingdomManager", prefabs, null);
     }
 
     /// <summary>The kingdom back from the raid: its managers in turn, the last one leading to the single player level.</summary>
@@ -79,13 +96,37 @@ public static partial class GameScenes
         Create<TutorialStarter>("Tutorial Starter", starter => Set(starter, "controller", controller));
     }
 
-    /// <summary>The tutorial's single player level: the fairy shows the troops, and the tutorial goes on to its last kingdom.</summary>
+    /// <summary>
+    /// The tutorial's single player level: its settings (a second dragon and the tutorial's troops),
+    /// then the player picks the troops, places them, places the dragon and presses on, and the
+    /// return button (the last step, where a raid already over skips to) leads to the last kingdom.
+    /// </summary>
     private static void CreateTutorialSinglePlayerScene()
     {
-        CreateTutorialEnemyKingdom(typeof(EnemyKingdomManager), typeof(HudSinglePlayerTutorialKingdom), typeof(TransactionAtSinglePlayer));
+        Transform prefabs = CreateRaidCommon<TutorialEnemyKingdomCameraBehavioursController>();
+        Create<TransactionManagerAtPVP>("Transaction Manager");
+        Create<TransactionAtSinglePlayer>("TransactionAtEnemyKingdom");
+        CreateWired(typeof(HudSinglePlayerTutorialKingdom), "Hud Single Player Tutorial Kingdom", null, prefabs);
+        CreateTutorialPanel(prefabs);
+        PlaceLevelBuilding(BuildingSubtype.Castle, 15, 15, 300);
+        PlaceLevelBuilding(BuildingSubtype.GnomeChalet, 15, 19, 0);
+        TroopInstanceDescriptions troops = new TroopInstanceDescriptions();
+        troops.Troops.Add(new TroopInstancesDescription(3, 1, (int)TroopSubtype.Pikeman));
         TutorialManagerBase manager = CreateTutorialManager<TutorialSinglePlayerManager>("Tutorial Single Player",
-            Step<TutorialStepButtonPress>(TutorialSequences.SinglePlayer, "SinglePlayerSelectTroop"));
+            Step<TutorialStepSinglePlayerSettings>(TutorialSequences.SinglePlayer, "SinglePlayerSettings", step =>
+            {
+                Set(step, "tutorialDragonData", TutorialDrake("tutorial-drake"));
+                Set(step, "tutorialDragonData2", TutorialDrake("tutorial-drake-2"));
+                Set(step, "tutorialTroopsData", troops);
+            }),
+            Step<TutorialStepButtonPress>(TutorialSequences.SinglePlayer, "SinglePlayerSelectTroop"),
+            Step<TutorialStepSinglePlayerSpawnTroops>(TutorialSequences.SinglePlayer, "SinglePlayerSpawnTroops"),
+            Step<TutorialStepSinglePlayerSpawnDragon>(TutorialSequences.SinglePlayer, "SinglePlayerSpawnDragon", step => Set(step, "subtype", DragonSubtype.Drake)),
+            Step<TutorialStepSinglePlayerPressButtonDragon>(TutorialSequences.SinglePlayer, "SinglePlayerPressButtonDragon"),
+            Step<TutorialStepSinglePlayerRetunButtonPress>(TutorialSequences.SinglePlayer, "SinglePlayerReturn"));
+        Set(manager, "validateIfRaidFinish", true);
         Create<TutorialStarter>("Tutorial Starter", starter => Set(starter, "tutorial", manager));
+        CreateRaidManager(typeof(EnemyKingdomManager), "EnemyKingdomManager", prefabs, null);
     }
 
     /// <summary>The last tutorial kingdom: the fairy's last word, and the session starts.</summary>
@@ -101,9 +142,9 @@ public static partial class GameScenes
 
     /// <summary>
     /// A tutorial kingdom: its manager with the building prefabs and the castle placed in the scene,
-    /// the transactions' reporter, the tutorial's panel, data and notifications, the kingdom's
-    /// interface with its windows (the raid window holds the raid against other players, the
-    /// rider's window a button for each family) and the common messages.
+    /// the camera, the transactions' reporter, the tutorial's panel, data and notifications, the
+    /// kingdom's interface with its windows (the raid window's content is My Kingdom's, the rider's
+    /// window has a button for each family) and the common messages.
     /// </summary>
     private static void CreateTutorialKingdom()
     {
@@ -114,15 +155,18 @@ public static partial class GameScenes
         {
             buildings.Add(CreateBuildingPrefab(pair.Key, pair.Value.Behaviour, pair.Value.Info, prefabs));
         }
+        Camera camera = Create<Camera>("Main Camera");
+        camera.gameObject.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 40, -30);
+        camera.transform.LookAt(Vector3.zero);
         Create<MyTownManagerSettings>("Town Settings");
         Create<DefaultTransactionManager>("Transaction Manager");
         Create<TutorialMyKingdomLocalNotifications>("Local Notifications");
         CreateTutorialPanel(prefabs);
-        CreateCastleMarker();
+        PlaceLevelBuilding(BuildingSubtype.Castle, 10, 10, 500);
         DragonUIForMyTutorialKingdom ui = (DragonUIForMyTutorialKingdom)CreateWired(typeof(DragonUIForMyTutorialKingdom), "UI Tutorial Kingdom", null, prefabs);
-        LocatorForTutorialUI windows = Get<LocatorForTutorialUI>(ui, "serviceLocator");
-        CreateWired(typeof(UIRaidPvP), "Raid PvP", Get<UIGoToRaidWindow>(windows, "GoToRaidWindow").transform, prefabs);
-        UIMessageSelectRider riders = Get<UIMessageSelectRider>(windows, "MessageSelectRider");
+        AddRaidWindowContent();
+        UIMessageSelectRider riders = Get<UIMessageSelectRider>(Get<LocatorForTutorialUI>(ui, "serviceLocator"), "MessageSelectRider");
         List<UIRiderButton> riderButtons = new List<UIRiderButton>();
         foreach (DragonFamily family in FamilyScenes.Keys)
         {
@@ -141,59 +185,26 @@ public static partial class GameScenes
         managerObject.SetActive(true);
     }
 
-    /// <summary>
-    /// A tutorial raid: the enemy kingdom's manager with the castle's prefab, its settings and
-    /// transactions, its HUD, the castle placed in the scene and the tutorial's panel and data.
-    /// </summary>
-    private static void CreateTutorialEnemyKingdom(Type managerType, Type hudType, Type transactionsType)
-    {
-        Transform prefabs = new GameObject("Prefabs").transform;
-        prefabs.gameObject.SetActive(false);
-        Create<EnemyTownManagerSettings>("Town Settings");
-        Create<TransactionManagerAtPVP>("Transaction Manager");
-        new GameObject("Raid Transactions").AddComponent(transactionsType);
-        Create<DragonCommonLevelAssetManager>("Common Assets");
-        CreateTutorialPanel(prefabs);
-        CreateCastleMarker();
-        CreateWired(hudType, "Hud", null, prefabs);
-        GameObject managerObject = new GameObject("EnemyKingdomManager");
-        managerObject.SetActive(false);
-        Component manager = managerObject.AddComponent(managerType);
-        FillSerializedDefaults(manager, 0);
-        GameObject castle = CreateBuildingPrefab(BuildingSubtype.Castle, typeof(AttackableCastle), typeof(CastleBasicInfo), prefabs);
-        Set(((TownManager)manager).OriginalBuidings, "buildings", new List<GameObject> { castle });
-        Wire(manager, managerObject, prefabs, 0);
-        managerObject.SetActive(true);
-    }
-
-    /// <summary>The camera, the tutorial's panel and the manager of the kingdom the player builds in it.</summary>
+    /// <summary>The tutorial's panel and the data manager of the kingdom the player builds in the tutorial.</summary>
     private static void CreateTutorialPanel(Transform prefabs)
     {
-        Camera camera = Create<Camera>("Main Camera");
-        camera.gameObject.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 40, -30);
-        camera.transform.LookAt(Vector3.zero);
         CreateWired(typeof(UITutorial), "UI Tutorial", null, prefabs);
         Create<TutorialDataManager>("Tutorial Data");
     }
 
-    /// <summary>The castle, placed in the scene by the level's edition, with the lumber and iron it holds.</summary>
-    private static void CreateCastleMarker()
+    /// <summary>The dragon a tutorial raid gives the player: a level 1 drake of the common type.</summary>
+    private static DragonAtEnemyKingdomLoadingData TutorialDrake(string id)
     {
-        DragonResourceAmountList stored = new DragonResourceAmountList();
-        foreach (ResourceType type in new[] { ResourceType.Lumber, ResourceType.Iron })
+        return new DragonAtEnemyKingdomLoadingData
         {
-            DragonResourceAmount amount = new DragonResourceAmount();
-            Set(amount, "type", type);
-            amount.amount = 500;
-            stored.list.Add(amount);
-        }
-        ResourceBuildingLoadingData castle = new ResourceBuildingLoadingData();
-        Set(castle, "subtype", BuildingSubtype.Castle);
-        Set(castle, "level", 1);
-        Set(castle, "containedResources", stored);
-        ResourceLevelEditionBuilding marker = Create<ResourceLevelEditionBuilding>("Castle", m => Set(m, "buildingData", castle));
-        marker.transform.position = new Vector3(30, 0, 30);
+            subtype = DragonSubtype.Drake,
+            level = 1,
+            Id = id,
+            maxHitPoints = 1000,
+            family = DragonFamily.Fire,
+            baseType = DragonType.Common,
+            currentType = DragonType.Common
+        };
     }
 
     /// <summary>A tutorial manager with its steps (children of its object), switched off until the tutorial starts it.</summary>
@@ -207,13 +218,14 @@ public static partial class GameScenes
         return manager;
     }
 
-    /// <summary>A step of a sequence, named as its panel's descriptor.</summary>
-    private static TutorialStep Step<T>(TutorialSequences sequence, string stepName) where T : TutorialStep
+    /// <summary>A step of a sequence, named as its panel's descriptor, with what else its inspector sets.</summary>
+    private static TutorialStep Step<T>(TutorialSequences sequence, string stepName, Action<T> serialize = null) where T : TutorialStep
     {
         return Create<T>(stepName, step =>
         {
             Set(step, "stepName", stepName);
             Set(step, "sequence", sequence);
+            serialize?.Invoke(step);
         });
     }
 }

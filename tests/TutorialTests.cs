@@ -6,7 +6,8 @@ using UnityEngine;
 using Xunit;
 
 // Job 4: the tutorial, from the start of a new device: its scenes in order, each step's panel and
-// what the player does for it, the name and the rider chosen, and the account made at the end.
+// what the player does for it (the raid window, the raid's and the single player level's steps),
+// the name and the rider chosen, and the account made at the end.
 public class TutorialTests
 {
     [Fact]
@@ -16,18 +17,33 @@ public class TutorialTests
         StartFlowTests.StartGame(null);
 
         PlayTheFirstKingdom(host);
+        PlayTheRaid(host);
 
-        // The raid, then the kingdom back from it: the fairy's button goes on, a stray tap does not.
-        TutorialStep raidWon = PlayToStep(host, "RaidWon");
-        Assert.Equal("TUTORIAL_RAID_WON", FairyMessage());
-        Tap(host);
-        Assert.Same(raidWon, CurrentStep());
-        PressFairyButton(host);
+        // The kingdom back from the raid.
         PlayToStep(host, "EggStolen");
         PressFairyButton(host);
         PlayToStep(host, "GoToSinglePlayer");
         PressFairyButton(host);
+
+        // The single player level: its settings add a second drake and the tutorial's troops to
+        // the kingdom's drake; the player picks, places the troops, then a drake, and returns.
         PlayToStep(host, "SinglePlayerSelectTroop");
+        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<UIHudDragonUnit>().Count(u => u.name == "UnitDragon-Drake"));
+        PressFairyButton(host);
+        PlayToStep(host, "SinglePlayerSpawnTroops");
+        SpawnableUnitInfo pikemen = PressUnit<UIHudTroopUnit>("UnitTroop-Pikeman");
+        Assert.Equal(3, pikemen.AvailableUnitCount);
+        TapFloor(new Vector3(9, 0, 9));
+        TapFloor(new Vector3(9, 0, 12));
+        Assert.Equal("SinglePlayerSpawnTroops", CurrentStep().name);
+        TapFloor(new Vector3(12, 0, 9));
+        PlayToStep(host, "SinglePlayerSpawnDragon");
+        PressUnit<UIHudDragonUnit>("UnitDragon-Drake");
+        TapFloor(new Vector3(57, 0, 27));
+        PlayToStep(host, "SinglePlayerPressButtonDragon");
+        PressFairyButton(host);
+        PlayToStep(host, "SinglePlayerReturn");
+        Assert.Equal("TUTORIAL_SINGLE_PLAYER_RETURN", FairyMessage());
         PressFairyButton(host);
 
         // The last kingdom: its end starts the session, which makes the account, named, with the rider.
@@ -55,8 +71,7 @@ public class TutorialTests
         using var host = new GameHost();
         StartFlowTests.StartGame(null);
         PlayTheFirstKingdom(host);
-        PlayToStep(host, "RaidWon");
-        PressFairyButton(host);
+        PlayTheRaid(host);
         PlayToStep(host, "EggStolen");
         PressFairyButton(host);
         PlayToStep(host, "GoToSinglePlayer");
@@ -112,15 +127,50 @@ public class TutorialTests
         EngineHost.Step(1f / 30f);
         GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "acceptButton").Press();
 
-        // The way to the raid: a stray tap does not end the step; the raid window's button does.
+        // The way to the raid: a stray tap does not end the step. The HUD's attack button opens
+        // the raid window (the kingdom has the tutorial's drake, selected for raids); the fairy's
+        // button ends the step, which names the window's map after the tutorial's level; the
+        // window's find-match button starts the raid.
         TutorialStep goToRaid = PlayToStep(host, "GoToRaid");
         Assert.Equal("TUTORIAL_GO_TO_RAID", FairyMessage());
         Tap(host);
         Assert.Same(goToRaid, CurrentStep());
-        UIRaidPvP raidPvP = UnityEngine.Object.FindObjectOfType<UIGoToRaidWindow>().GetComponentInChildren<UIRaidPvP>();
-        GameScenes.Get<UIButtonBase>(raidPvP, "findMatchButton").Press();
+        GameScenes.Get<UIButtonBase>(Locator.UIForMyTown.Hud, "attackButton").Press();
+        UIGoToRaidWindow window = Locator.UIForMyTown.ServiceLocator.GetService<UIGoToRaidWindow>();
+        Assert.True(window.IsVisible);
+        PressFairyButton(host);
+        EngineHost.RunUntil(() => false, 4, 1f / 30f);
+        Assert.Equal(TutorialInformation.Instance.KeySinglePlayerName, GameScenes.Get<UILabel>(window.GetComponentInChildren<UIMapInformation>(), "nameLabel").Text);
+        GameScenes.Get<UIButtonBase>(window.GetComponentInChildren<UIRaidPvP>(), "findMatchButton").Press();
     }
 
+    /// <summary>
+    /// The tutorial's raid: the player deploys the kingdom's drake and rides it, the tutorial
+    /// steers it to the iron depot, the player casts its spell, and the fairy's button (a stray tap
+    /// does not) leads back to the kingdom.
+    /// </summary>
+    private static void PlayTheRaid(GameHost host)
+    {
+        PlayToStep(host, "DeployDragon");
+        Assert.Equal(TutorialInformation.Instance.InitialDragonSubType, DragonLevelLoader.Instance.DragonDataForRaid.dragons.Single().subtype);
+        PressUnit<UIHudDragonUnit>("UnitDragon-Drake");
+        TapFloor(new Vector3(63, 0, 30));
+        PlayToStep(host, "RideDragon");
+        PressUnit<UIHudDragonUnit>("UnitDragon-Drake");
+        PlayToStep(host, "DragonMove");
+        DragonAtEnemyKingdom dragon = EnemyKingdomManager.Instance.SelectedDragon;
+        Assert.True(EnemyKingdomManager.Instance.IsInDragonManualMode);
+        PlayToStep(host, "FlameStrike");
+        Assert.True(Vector3.Distance(dragon.FloorPosition, new Vector3(48, 0, 30)) <= 3.5f, "the drake is over the iron depot");
+        Input.PressKey(KeyCode.Alpha2);
+        EngineHost.Step(1f / 30f);
+        Input.ReleaseKey(KeyCode.Alpha2);
+        TutorialStep raidWon = PlayToStep(host, "RaidWon");
+        Assert.Equal("TUTORIAL_RAID_WON", FairyMessage());
+        Tap(host);
+        Assert.Same(raidWon, CurrentStep());
+        PressFairyButton(host);
+    }
 
     /// <summary>Plays until the step is the one running, and a frame more for its panel.</summary>
     private static TutorialStep PlayToStep(GameHost host, string stepName)
@@ -152,6 +202,25 @@ public class TutorialTests
     private static void PressFairyButton(GameHost host)
     {
         GameScenes.Get<UIButtonBase>(UnityEngine.Object.FindObjectOfType<UITutorial>(), "fairyMessageButton").Press();
+        EngineHost.Step(1f / 30f);
+    }
+
+    /// <summary>The player presses a unit of the raid's attack bar; the bar's selected unit.</summary>
+    private static SpawnableUnitInfo PressUnit<T>(string name) where T : UIHudAttackUnit
+    {
+        T unit = UnityEngine.Object.FindObjectsOfType<T>().First(u => u.name == name);
+        GameScenes.Get<UIButtonBase>(unit, "button").Press();
+        return UIHudAttackUnitsBar.Instance.Selected;
+    }
+
+    /// <summary>A finger taps the screen where the raid's camera sees the point of the floor.</summary>
+    private static void TapFloor(Vector3 floorPoint)
+    {
+        Vector3 screen = Camera.main.WorldToScreenPoint(floorPoint);
+        Input.SetTouches(new Touch(0, new Vector2(screen.x, screen.y), TouchPhase.Began));
+        EngineHost.Step(1f / 30f);
+        Input.SetTouches();
+        EngineHost.Step(1f / 30f);
         EngineHost.Step(1f / 30f);
     }
 

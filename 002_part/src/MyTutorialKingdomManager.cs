@@ -2,10 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The player's kingdom in the tutorial's kingdom scenes. Its layout is the one placed in the
-/// scene and its resources, troops and dragons are those the tutorial has kept so far. The steps
-/// of the tutorial may limit which buildings the player can select, set its resources, and select
-/// a building by code; the camera gets the blocks of the settings. Going to raid leads to the
-/// tutorial's raid.
+/// scene and its resources, troops and dragons are those the tutorial has kept so far (at first,
+/// the tutorial's initial dragon). The steps of the tutorial may limit which buildings the player
+/// can select, set its resources, and select a building by code; the camera gets the blocks of
+/// the settings. Going to raid leads to the tutorial's raid.
 /// </summary>
 public class MyTutorialKingdomManager : MyKingdomManagerBase
 {
@@ -70,9 +70,19 @@ public class MyTutorialKingdomManager : MyKingdomManagerBase
         MainConfig.Instance.SetMusicAudioSource(audio);
     }
 
+    /// <summary>
+    /// A kingdom the tutorial has given no dragon yet gets the tutorial's initial dragon, selected
+    /// for raids, so that the player can go raiding from it.
+    /// </summary>
     protected override void OnPreloadOperationsDone()
     {
         MovingObstacles = TutorialInformation.Instance.MovingObstacles;
+        if (DragonInstanceDescriptions.Datas.Count == 0)
+        {
+            TutorialInformation tutorial = TutorialInformation.Instance;
+            string dragonId = DragonInstanceDescriptions.AddNewDragon(tutorial.InitialDragonSubType, tutorial.InitialDragonType, tutorial.InitialDragonFamily);
+            DragonInstanceDescriptions.GetLoadingData(dragonId).IsSelectedForRaid = true;
+        }
         base.OnPreloadOperationsDone();
     }
     #endregion

@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Steers the ridden dragon toward a point as the player would with the joystick: full speed
-/// ahead, turning toward the point. While it is active the raid's input controllers are off, so
-/// the player's input does not overwrite its own.
+/// Steers the ridden dragon toward a point as the player would with the joystick: ahead as far
+/// as the point lies ahead, turning toward it. While it is active the raid's input controllers
+/// are off, so the player's input does not overwrite its own.
 /// </summary>
 [Serializable]
 public class SimulatedJoystick
@@ -65,7 +65,10 @@ public class SimulatedJoystick
 		forward.y = 0f;
 		// Positive to the right of the dragon's heading, as a positive turn goes.
 		float angle = Vector3.Angle(forward, toTarget) * Mathf.Sign(Vector3.Cross(forward, toTarget).y);
-		Push(new Vector3(1f, 0f, Mathf.Clamp(angle / fullTurnAngle, -1f, 1f)));
+		// Pushed less forward the more the point lies aside, so the dragon turns toward it rather
+		// than circling it.
+		float ahead = Mathf.Max(0f, Mathf.Cos(angle * Mathf.Deg2Rad));
+		Push(new Vector3(ahead, 0f, Mathf.Clamp(angle / fullTurnAngle, -1f, 1f)));
 	}
 
 	/// <summary>

@@ -1,8 +1,9 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Starts the tutorial of a tutorial scene once the scene's town is loaded: its controller of
-/// managers when it has one (the builder scene), else its only manager.
+/// Starts the tutorial of a tutorial scene once the scene's town is loaded and its HUD set up: its
+/// controller of managers when it has one (the builder scene), else its only manager.
 /// </summary>
 public class TutorialStarter : MonoBehaviour
 {
@@ -28,6 +29,16 @@ public class TutorialStarter : MonoBehaviour
 	void StartTutorial()
 	{
 		TownManager.Instance.SceneLoadedDelegate -= StartTutorial;
+		StartCoroutine(StartTutorialNextFrame());
+	}
+
+	/// <summary>
+	/// The scene's HUD sets itself up on the frame after the load; the steps rely on it (a raid's
+	/// dragon units select the dragon the player deploys).
+	/// </summary>
+	IEnumerator StartTutorialNextFrame()
+	{
+		yield return null;
 		if (controller != null)
 		{
 			controller.Initialize();

@@ -131,11 +131,12 @@ public class UITutorial : MonoBehaviour, IUITutorialStept
 	}
 
 	/// <summary>
-	/// Hides the step's messages and overlay; the step and its button callback stay.
+	/// Takes the step's overlay away, so the screen below it can be used (the rider's window, the
+	/// level); the step's messages, its button and its callback stay.
 	/// </summary>
 	public void Reset()
 	{
-		HideStep();
+		ShowOverlay(null);
 	}
 
 	/// <summary>
