@@ -119,7 +119,7 @@ public class TutorialTests
 
         // The rider: one is picked in the rider's window and confirmed.
         PlayToStep(host, "SelectRider");
-        StartFlowTests.Play(host, () => UnityEngine.Object.FindObjectOfType<UIMessageSelectRider>() != null);
+        StartFlowTests.Play(host, () => UnityEngine.Object.FindObjectOfType<UIMessageSelectRider>()?.IsVisible == true);
         EngineHost.Step(1f / 30f);
         UIMessageSelectRider riders = UnityEngine.Object.FindObjectOfType<UIMessageSelectRider>();
         GameScenes.Get<List<UIRiderButton>>(riders, "riderButtons").Single(r => r.family == DragonFamily.Earth).button.Press();
