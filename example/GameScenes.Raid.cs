@@ -82,11 +82,6 @@ public static partial class GameScenes
     /// <summary>Registers the scenes of a raid, of a replay and of the campaign's levels.</summary>
     private static void RegisterRaidScenes()
     {
-        EngineHost.RegisterScene(MyKingdom, () =>
-        {
-            CreateMyKingdomScene();
-            AddRaidWindowContent();
-        });
         EngineHost.RegisterScene(EnemySearch, CreateEnemySearchScene);
         EngineHost.RegisterScene(PvpKingdom, CreatePvpKingdomScene);
         EngineHost.RegisterScene(ReplaySearch, CreateReplaySearchScene);
