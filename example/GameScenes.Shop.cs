@@ -52,6 +52,8 @@ public static partial class GameScenes
             packages.Add(package);
         }
         Set(shop, "dictionaryForInAppPurchases", packages);
+        // The special package the store sells after the amber, by the name the server's store data gives it.
+        Set(manager.SpecialPackagesSettings, "specialPackagesDescriptors", new List<SpecialDescriptor> { new SpecialDescriptor { name = "Starter", id = (IAPProductID)3 } });
 
         Transform content = Get<GameObject>(shop, "containerPanel").transform;
         Component header = CreateWired(typeof(DragonShopHeader), "Header", content, prefabs);

@@ -16,47 +16,51 @@ public class DragonTests
     private const string WYVERN_1 = "aldric-wyvern-0000e1";
     private const string WYVERN_2 = "aldric-wyvern-0000e2";
 
-    // Job 11: the den selects and deselects dragons for raids, heals one at once, levels one up,
-    // evolves one with two others as materials and sacrifices one; the server gets each change.
+    // Job 11: from the den's window, opened from the den's contextual bar, a dragon is selected
+    // for raids and another taken off the active bar, one healed at once, one levelled up in the
+    // dragon window, one evolved with two others as materials and one sacrificed; the server gets
+    // each change.
     [Fact]
     public void DenSelectsHealsLevelsUpEvolvesAndSacrificesDragons()
     {
         using var host = new GameHost();
-        MyKingdomManager manager = Kingdom.Load(host);
-        DragonLoadingDataList dragons = manager.DragonInstanceDescriptions;
-        UIDragonInfo dragonWindow = DragonKingdom.DragonWindow();
+        MyKingdomFlowTests.AddBuildings(host, ("DragonDen", "dragonDen-0000a4", 28, 5));
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
+        DragonLoadingDataList dragons = kingdom.DragonInstanceDescriptions;
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-dragonDen-0000a4", UIWrapper.Instance.GetDragonDenButtonType());
+        UIDragonDen den = Locator.UIForMyTown.ServiceLocator.GetService<UIDragonDen>();
 
-        manager.TrySelectDragonForRaid(WYVERN_1);
-        manager.DeselectDragonForRaid(DRAKE_2);
-        manager.SkipDragonHealingTimegate(DRAKE_3);
-        bool levelUpClosed = false;
-        dragonWindow.IsVisible = true;
-        dragonWindow.SetupForLevelUp(dragons.GetLoadingData(DRAKE_2), () => levelUpClosed = true);
+        GameScenes.Get<UIButtonBase>(GameScenes.Get<UIDragonDenActionButtons>(Card(den, WYVERN_1), "dragonDenActionButtons"), "selectButton").Press();
+        GameScenes.Get<UIButtonBase[]>(den.GetComponentsInChildren<UIActiveDragon>().Single(s => s.DragonData != null && s.DragonData.Id == DRAKE_2), "removeButtons")[0].Press();
+        CardButton(den, DRAKE_3, "dragonDenButtonFinishHealing").Press();
+        EngineHost.Step(0.1f);
+        DragonKingdom.PopUpAccept().Press();
+        CardButton(den, DRAKE_2, "dragonDenButtonLevelUp").Press();
+        UIDragonInfo dragonWindow = Locator.UIForMyTown.ServiceLocator.GetService<UIDragonInfo>();
+        Assert.True(dragonWindow.IsVisible);
         EngineHost.Step(0.1f);
         DragonKingdom.LevelUpButton(dragonWindow).Press();
-        Assert.True(levelUpClosed);
         Assert.Equal(2, dragons.GetLoadingData(DRAKE_2).Level);
-        DragonEvolution evolution = new DragonEvolution();
-        evolution.Initialize();
-        evolution.SelectDragon(dragons.GetLoadingData(DRAKE_2));
-        evolution.SelectDragon(dragons.GetLoadingData(DRAKE_3));
-        bool evolved = false;
-        evolution.TryEvolve(dragons.GetLoadingData(DRAKE_1), () => evolved = true, null);
-        int essence;
-        string level;
-        manager.OnSacrificedDragon(dragons.GetLoadingData(WYVERN_2), out essence, out level);
+        CardButton(den, DRAKE_1, "dragonDenButtonEvolve").Press();
+        UIDragonEvolutionWindow evolution = Locator.UIForMyTown.ServiceLocator.GetService<UIDragonEvolutionWindow>();
+        EngineHost.Step(0.1f);
+        foreach (UIDragonEvolutionItem material in evolution.GetComponentsInChildren<UIDragonEvolutionItem>())
+        {
+            GameScenes.Get<UIButtonBase>(material, "dragonButton").Press();
+        }
+        GameScenes.Get<UIButtonBase>(evolution, "evolveButton").Press();
+        CardButton(den, WYVERN_2, "dragonDenButtonSacrifice").Press();
+        EngineHost.Step(0.1f);
+        DragonKingdom.PopUpAccept().Press();
 
-        Assert.True(evolved);
         Assert.Equal(new[] { DRAKE_1, WYVERN_1 }, dragons.Datas.Select(d => d.Id));
         Assert.Equal(DragonType.Uncommon, dragons.GetLoadingData(DRAKE_1).CurrentType);
-        Assert.Equal(40 - 10, manager.ResourceContainers.GetAmount((int)ResourceType.Essence));
-        Assert.Equal(25, essence);
-        int logCount = DragonKingdom.LoggedTypes(host).Length;
+        Assert.Equal(40 - 10 + 25, kingdom.ResourceContainers.GetAmount((int)ResourceType.Essence));
         Kingdom.Report(host);
-        Assert.Equal(new[] { 29, 30, 32, 33, 48, 31 }, DragonKingdom.LoggedTypes(host).Skip(logCount));
+        Assert.Equal(new[] { 29, 30, 32, 33, 48, 31 }, DragonKingdom.LoggedTypes(host));
         lock (host.Server.State.Lock)
         {
-            Assert.Equal(WYVERN_1, (string)Json.GetArray(Kingdom.User(host), "transactionLog")[logCount]["dragonId"]);
+            Assert.Equal(WYVERN_1, (string)Json.GetArray(Kingdom.User(host), "transactionLog")[0]["dragonId"]);
             Assert.Equal(1, Json.GetInt(Json.GetObject(Kingdom.User(host), "missionCounters"), "sacrificedDragons"));
         }
         Assert.Empty(EngineHost.Exceptions);
@@ -147,6 +151,17 @@ public class DragonTests
             }
         }, 300);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>The den's card of the dragon.</summary>
+    private static UIDragonDenItemButton Card(UIDragonDen den, string dragonId)
+    {
+        return den.GetComponentsInChildren<UIDragonDenItemButton>().Single(c => c.DragonLoadingData.Id == dragonId);
+    }
+
+    private static UIButtonBase CardButton(UIDragonDen den, string dragonId, string button)
+    {
+        return GameScenes.Get<UIButtonBase>(Card(den, dragonId), button);
     }
 }
 

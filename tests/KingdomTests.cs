@@ -11,47 +11,41 @@ using Xunit;
 // edition in the player's own kingdom, reported to the server stand-in.
 public class KingdomTests
 {
-    // Job 6: a breeding tunnel bought in the shop is placed and paid, waits out its
-    // construction with a builder, and stands at level 1; the server keeps it.
+    // Job 6: an iron mine bought in the shop (ShopFlowTests follows the purchase) waits out its
+    // construction with a builder, then stands at level 1 and frees it.
     [Fact]
     public void BoughtBuildingIsPlacedAndBuilt()
     {
         using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        int lumber = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber);
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
 
-        PreEditionOperationValidator.ValidatePurchaseBuilding(Kingdom.Purchase(BuildingSubtype.BreedingTunnel));
-
-        Assert.Equal(lumber - 1000, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
+        ShopFlowTests.BuyFromShop(BuildingSubtype.IronMine);
         BasicUnderConstructionBuildingInfo site = Assert.Single(kingdom.BuildingsUnderConstruction);
         Assert.Equal(1, kingdom.BuildersManager.NumberOfBusyBuilders);
-        Kingdom.Report(host);
-        Assert.Contains(Kingdom.ServerKingdomElements(host), e => (string)e["id"] == site.ElementID && (string)e["subtype"] == "BreedingTunnel");
 
-        Assert.True(EngineHost.RunUntil(() => kingdom.Buildings.Any(b => b.ElementID == site.ElementID), 130, 1f));
+        Assert.True(EngineHost.RunUntil(() => kingdom.Buildings.Any(b => b.ElementID == site.ElementID), 40, 1f));
+        Assert.Equal(1, Kingdom.Element<PlaceableBuildingBase>(kingdom, site.ElementID).BasicBuildingInfo.Level);
         Assert.Empty(kingdom.BuildingsUnderConstruction);
         Assert.Equal(0, kingdom.BuildersManager.NumberOfBusyBuilders);
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 7: a wall is upgraded (paid, built in its time, reported) and the drakecapult is moved
-    // to free tiles; the server keeps both.
+    // Job 7: the wall is upgraded from its contextual bar (paid, built in its time) and the
+    // drakecapult, selected, is dragged to free tiles; the server keeps both.
     [Fact]
     public void BuildingIsUpgradedAndMoved()
     {
         using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        int iron = kingdom.MyTownResources.GetAmount((int)ResourceType.Iron);
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
         PlaceableBuildingBase wall = Kingdom.Element<PlaceableBuildingBase>(kingdom, "aldric-wall1");
 
-        PreEditionOperationValidator.ValidateUpgrade(wall);
-        Assert.Equal(iron - 200, kingdom.MyTownResources.GetAmount((int)ResourceType.Iron));
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-wall1", UIWrapper.Instance.GetUpgradeButtonType());
+        Assert.Contains("Iron 3700", GameScenes.HudResources());
         Assert.True(EngineHost.RunUntil(() => wall.BasicBuildingInfo.Level == 2, 250, 1f));
 
         PlaceableElement catapult = Kingdom.Element<PlaceableElement>(kingdom, "aldric-drakecapult1");
-        catapult.StartRelocation();
-        catapult.Relocate(SceneElementUtils.GetElementCenterPosition(new Tile(5, 6), catapult.Size));
-        catapult.EndRelocation();
+        MyKingdomFlowTests.Tap(catapult);
+        MyKingdomFlowTests.Drag(catapult, SceneElementUtils.GetElementCenterPosition(new Tile(5, 6), catapult.Size));
         Kingdom.Report(host);
 
         List<JsonNode> elements = Kingdom.ServerKingdomElements(host);
@@ -61,35 +55,34 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 8: the boosted lumber mill's production is collected, iron is bought with amber, a
-    // shield is bought and an amber gift claimed; the server adds what was collected and bought.
+    // Job 8: the lumber mill is boosted and its production collected from its contextual bar, and
+    // iron is bought with amber in the shop's resources section, once the pop-up is accepted; the
+    // server adds what was collected and bought. (The shield: ShopFlowTests. Nothing in the game's
+    // interface claims hard currency.)
     [Fact]
-    public void ResourcesAreCollectedBoughtAndClaimed()
+    public void ResourcesAreCollectedAndBought()
     {
         using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        DragonTransactionFactory factory = (DragonTransactionFactory)Locator.TransactionFactory;
-        int lumber = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber);
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
         DragonPlaceableResourceProducer mill = Kingdom.Element<DragonPlaceableResourceProducer>(kingdom, "aldric-lumberMill1");
 
-        mill.AttemptBoost();
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-lumberMill1", UIWrapper.Instance.GetBoostButtonType());
         Assert.True(mill.IsBoosting);
         EngineHost.RunUntil(() => false, 90, 1f);
-        mill.Collect(true);
-        int collected = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber) - lumber;
+        // The bar shows the collect button as the mill is selected again.
+        MyKingdomFlowTests.Tap(kingdom.MainBuilding);
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-lumberMill1", UIWrapper.Instance.GetCollectButtonType());
+        int collected = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber) - 4200;
         Assert.Equal(20, collected);
 
-        kingdom.BuyResourceSpendingOtherResource((int)ResourceType.Iron, 100, (int)ResourceType.Amber, 5);
-        Locator.Transactions.EnqueueTransaction(factory.GetBuyResourceTransaction(5, (int)ResourceType.Iron, 100));
-        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
-        Assert.Equal(Availability.Available, new ShieldValidator().ValidatePurchase(false, amber, 20));
-        Locator.Transactions.EnqueueTransaction(factory.GetBuyShieldTransaction(1));
-        Locator.Transactions.EnqueueTransaction(factory.GetClaimHardCurrencyTransaction("gift1"));
+        ShopFlowTests.OpenShop();
+        ShopFlowTests.Press(ShopFlowTests.Items<DragonShopSectionResources>().First(i => GameScenes.Get<UILabel>(i, "nameLabel").Text.Contains("Iron")));
+        GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "resourceButton").Press();
         Kingdom.Report(host);
 
         JsonObject resources = (JsonObject)Kingdom.User(host)["resources"];
-        Assert.Equal((4200 + collected, 3900 + 100, 300 - 5 - 100), ((int)resources["Lumber"], (int)resources["Iron"], (int)resources["Amber"]));
-        Assert.Equal(new[] { 17, 5, 8, 35, 44 }, Kingdom.ReportedTypes(host));
+        Assert.Equal((4200 + collected, 3900 + 1400, 300 - 6), ((int)resources["Lumber"], (int)resources["Iron"], (int)resources["Amber"]));
+        Assert.Equal(new[] { 17, 5, 8 }, Kingdom.ReportedTypes(host));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -299,9 +292,8 @@ internal static class Kingdom
     }
 
     /// <summary>
-    /// The kingdom, with an obstacle of the given list ("staticObstaclesLoadingData" or
-    /// "movingObstaclesLoadingData") at tile (5, 30) when one is asked for. Besides the trap the
-    /// obstacles have only the subtype Undefined, so a kingdom holds one kind of them.
+    /// The kingdom, with an obstacle of the given list ("staticObstaclesLoadingData") at tile
+    /// (5, 30) when one is asked for.
     /// </summary>
     public static MyKingdomManager Load(GameHost host, string obstacleList = null, string obstacleId = null)
     {
@@ -369,9 +361,7 @@ internal static class Kingdom
         scaffolding.AddComponent<DragonPlaceableBuildingUnderConstruction>();
         Set(Child(scaffolding.transform, "Scaffolding info").AddComponent<DragonUnderConstructionBuildingInfo>(), "size", 1);
         Set(originals, "buildingsUnderConstruction", new List<GameObject> { scaffolding });
-        Set(originals, "obstacles", obstacleList == "movingObstaclesLoadingData"
-            ? new List<GameObject> { MakeCreaturePrefab(prefabs), MakeTrapPrefab(prefabs) }
-            : new List<GameObject> { MakeObstaclePrefab(prefabs) });
+        Set(originals, "obstacles", new List<GameObject> { MakeObstaclePrefab(prefabs) });
         town.SetActive(true);
         host.RunUntil(() => manager.IsTownLoaded, 100);
         return manager;
@@ -429,46 +419,6 @@ internal static class Kingdom
         return root;
     }
 
-    /// <summary>
-    /// A creature: its behaviour walks a model (an asset of its own with the info, the animations
-    /// and the agent) that the behaviour puts itself under.
-    /// </summary>
-    private static GameObject MakeCreaturePrefab(GameObject parent)
-    {
-        GameObject model = Child(PrefabAssets.transform, "Creature model");
-        ObstacleModelData modelData = model.AddComponent<ObstacleModelData>();
-        FillSerializedFields(modelData);
-        model.AddComponent<Animation>();
-        model.AddComponent<NavMeshAgent>();
-        BasicMovingObstacleInfo info = model.AddComponent<BasicMovingObstacleInfo>();
-        Set(info, "reward", new ResourceAmount((int)ResourceType.Lumber, 25));
-        Set(info, "normalModel", Child(model.transform, "Creature mesh"));
-
-        GameObject root = new GameObject("Creature");
-        root.transform.parent = parent.transform;
-        MovingObstacleSharedBehavior behaviour = new MovingObstacleSharedBehavior();
-        Set(behaviour, "walker", new RandomWalkerForTown());
-        Set(behaviour, "assetsPrefab", modelData);
-        PlaceableMovingObstaclesForKingdomBase creature = root.AddComponent<PlaceableMovingObstaclesForKingdomBase>();
-        Set(creature, "behavior", behaviour);
-        Set(creature, "subtype", ObstacleSubtype.Undefined);
-        FillSerializedFields(creature);
-        return root;
-    }
-
-    /// <summary>The trap a hunted creature leaves: its behaviour and a child with its info.</summary>
-    private static GameObject MakeTrapPrefab(GameObject parent)
-    {
-        GameObject root = new GameObject("Trap");
-        root.transform.parent = parent.transform;
-        FillSerializedFields(root.AddComponent<PlaceableTrapObstacle>());
-        TrapObstacleBasicInfo info = Child(root.transform, "Trap info").AddComponent<TrapObstacleBasicInfo>();
-        Set(info, "subtype", ObstacleSubtype.TrapAvatar);
-        info.gameObject.AddComponent<AudioSource>();
-        Set(info, "normalModel", Child(info.transform, "Trap model"));
-        return root;
-    }
-
     private static GameObject MakePrefab(GameObject parent, BuildingSubtype subtype, Type behaviour)
     {
         GameObject root = new GameObject(subtype.ToString());
@@ -510,7 +460,7 @@ internal static class Kingdom
     /// plain value of each serialized class, and a child object with the component for each
     /// serialized component or object (its own fields filled the same way).
     /// </summary>
-    public static void FillSerializedFields(Component element)
+    private static void FillSerializedFields(Component element)
     {
         FillSerializedFields(element, 0);
     }

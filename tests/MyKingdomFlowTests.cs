@@ -112,4 +112,18 @@ public class MyKingdomFlowTests
         Input.SetTouches();
         EngineHost.Step(1f / 30f);
     }
+
+    /// <summary>A finger laid on the component where the main camera shows it, moved to where it shows the point, and lifted.</summary>
+    internal static void Drag(Component element, Vector3 point)
+    {
+        Vector3 from = Camera.main.WorldToScreenPoint(element.transform.position);
+        Vector3 to = Camera.main.WorldToScreenPoint(point);
+        foreach ((Vector3 screen, TouchPhase phase) in new[] { (from, TouchPhase.Began), (to, TouchPhase.Moved), (to, TouchPhase.Ended) })
+        {
+            Input.SetTouches(new Touch(0, new Vector2(screen.x, screen.y), phase));
+            EngineHost.Step(1f / 30f);
+        }
+        Input.SetTouches();
+        EngineHost.Step(1f / 30f);
+    }
 }

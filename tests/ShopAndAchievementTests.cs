@@ -2,47 +2,42 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
 // Jobs 23 (achievements, daily missions, quests: progress and rewards claimed) and 24 (amber and
-// special packages bought behind the store's unpaid answer, the platform's gifts).
+// special packages bought behind the store's unpaid answer).
 public class ShopAndAchievementTests
 {
-    // Job 24: a purchase the store reports paid (only the test's own call does) is confirmed by
-    // the server through AddAmberService, and the amber arrives.
+    // Job 24: the amber package pressed in the shop's resources section isn't sent to the store
+    // while the player is not signed in to the platform's account (the pop-up says so); the
+    // store's paid answer (only the test's own call gives one) is confirmed by the server through
+    // AddAmberService, and the amber arrives.
     [Fact]
     public void PaidPurchaseOfAmberIsConfirmedByTheServer()
     {
         using var host = new GameHost();
         IAPPlatform store = NewStore();
-        MyKingdomManager kingdom = Kingdom.Load(host);
         store.OnProductListReceived(new List<IAPProduct> { SmallAmber });
-        UIShopInAppPurchaseDictionaryElement package = new UIShopInAppPurchaseDictionaryElement();
-        DragonShop shop = Kingdom.Create<DragonShop>("Shop", s =>
-        {
-            Kingdom.FillSerializedFields(s);
-            Kingdom.Set(s, "dictionaryForInAppPurchases", new List<UIShopInAppPurchaseDictionaryElement> { package });
-        });
-        Assert.Equal("$4.99", package.price);
-        Assert.Equal(500, package.givenAmount);
-        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
-        int serverAmber = ServerAmber(host);
+        StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
+        ShopFlowTests.OpenShop();
 
-        // The player is not signed in to the platform's account, so the store is not asked.
-        Assert.False(shop.Purchase(package.ProductID));
-        Assert.Equal(amber, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
+        ShopItem package = ShopFlowTests.Items<DragonShopSectionResources>().Single(i => GameScenes.Get<UILabel>(i, "priceLabel").Text == "$4.99");
+        Assert.EndsWith(" 500", GameScenes.Get<UILabel>(package, "nameLabel").Text);
+        ShopFlowTests.Press(package);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<UIPopUp>(), p => p.IsVisible);
+        Assert.Contains("Amber 300", GameScenes.HudResources());
 
-        store.OnPurchaseSucceeded((IAPProductID)package.ProductID, new Hashtable { { "productIdentifier", SmallAmber.storeProductIdentifier } });
-        host.RunUntil(() => ServerAmber(host) == serverAmber + 500, 300);
-        host.RunUntil(() => kingdom.MyTownResources.GetAmount((int)ResourceType.Amber) == serverAmber + 500, 300);
+        store.OnPurchaseSucceeded((IAPProductID)0, new Hashtable { { "productIdentifier", SmallAmber.storeProductIdentifier } });
+        host.RunUntil(() => ServerAmber(host) == 800 && GameScenes.HudResources().Contains("Amber 800"), 300);
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 24: a special package the store reports paid is confirmed by the server through
-    // AddSpecialPackage: its amber and essence arrive and the package counts as bought.
+    // Job 24: the special package the server's store data offers shows as My Kingdom loads; its
+    // buy button isn't sent to the store while the player is not signed in, and the offer is
+    // dismissed. The store's paid answer is confirmed by the server through AddSpecialPackage: its
+    // amber and essence arrive and the package counts as bought.
     [Fact]
     public void PaidSpecialPackageGivesItsContentAndCountsAsBought()
     {
@@ -52,42 +47,21 @@ public class ShopAndAchievementTests
         {
             Json.GetArray(Json.GetObject(host.Server.State.GameData, "storeData"), "specialPackages").Add(Json.Parse(STARTER_PACKAGE));
         }
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        SpecialPackageSettings settings = (SpecialPackageSettings)typeof(MyKingdomManager).GetField("specialPackagesSettings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(kingdom);
-        settings.SpecialPackagesDescriptors.Add(new SpecialDescriptor { name = "Starter", id = STARTER });
         store.OnProductListReceived(new List<IAPProduct> { new IAPProduct { productIdentifier = STARTER, storeProductIdentifier = "com.talvania.dragons.package.starter", price = 9.99f, currencySymbol = "$", formattedPrice = "$9.99" } });
-        Kingdom.Create<SpecialShop>("Special shop");
-        int essence = kingdom.MyTownResources.GetAmount((int)ResourceType.Essence);
-        int serverAmber = ServerAmber(host);
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
+
+        UISpecialPackages offer = Locator.UIForMyTown.ServiceLocator.GetService<UISpecialPackages>();
+        Assert.True(offer.IsVisible);
+        Assert.Equal("$9.99", GameScenes.Get<UILabel>(offer, "packagePrice").Text);
+        GameScenes.Get<UIButtonBase>(offer, "buyButton").Press();
+        Assert.False(offer.IsVisible);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<UIPopUp>(), p => p.IsVisible);
 
         store.OnPurchaseSucceeded(STARTER, new Hashtable { { "productIdentifier", "com.talvania.dragons.package.starter" } });
-
-        host.RunUntil(() => DragonSessionInformation.Instance.HasPurchasedPackage("Starter"), 300);
-        Assert.Equal(serverAmber + 200, ServerAmber(host));
-        Assert.Equal(serverAmber + 200, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
-        Assert.Equal(essence + 30, kingdom.MyTownResources.GetAmount((int)ResourceType.Essence));
+        host.RunUntil(() => DragonSessionInformation.Instance.HasPurchasedPackage("Starter") && GameScenes.HudResources().Contains("Amber 500"), 300);
+        Assert.Equal(500, ServerAmber(host));
+        Assert.Equal(40 + 30, kingdom.MyTownResources.GetAmount((int)ResourceType.Essence));
         Assert.Empty(EngineHost.Exceptions);
-    }
-
-    // Job 24: the platform's gift is confirmed by the server, which gives its amber; the listeners
-    // of the service are told how much it was.
-    [Fact]
-    public void PlatformGiftGivesItsAmberAndTellsHowMuch()
-    {
-        using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host);
-        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
-        int serverAmber = ServerAmber(host);
-        AndroidRewardService service = new AndroidRewardService();
-        int told = -1;
-        service.SucceededEvent += done => told = ((AndroidRewardService)done).AmberReward;
-
-        service.StartService(kingdom, "{\"amber\": 30}");
-
-        host.RunUntil(() => told >= 0, 300);
-        Assert.Equal(30, told);
-        Assert.Equal(amber + 30, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
-        Assert.Equal(serverAmber + 30, ServerAmber(host));
     }
 
     [Theory]

@@ -87,14 +87,20 @@ public class ShopFlowTests
     private static MyKingdomManager OpenShop(GameHost host)
     {
         MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, "aldric");
-        Object.FindObjectOfType<HudShopButton>().Press();
-        EngineHost.Step(1f / 30f);
+        OpenShop();
         Assert.True(Locator.UIForMyTown.Shop.IsVisible);
         return kingdom;
     }
 
+    /// <summary>The player presses the HUD's shop button.</summary>
+    internal static void OpenShop()
+    {
+        Object.FindObjectOfType<HudShopButton>().Press();
+        EngineHost.Step(1f / 30f);
+    }
+
     /// <summary>The items of the shop's section, in its list's order.</summary>
-    private static ShopItem[] Items<T>() where T : ShopSection
+    internal static ShopItem[] Items<T>() where T : ShopSection
     {
         UIScrollList list = GameScenes.Get<UIScrollList>(Object.FindObjectOfType<T>(), "list");
         return Enumerable.Range(0, list.Count).Select(i => ((Component)list.GetItem(i)).GetComponent<ShopItem>()).ToArray();
@@ -103,15 +109,14 @@ public class ShopFlowTests
     /// <summary>The HUD's shop button, then the building's item, then the placement's confirm button.</summary>
     internal static void BuyFromShop(BuildingSubtype subtype)
     {
-        Object.FindObjectOfType<HudShopButton>().Press();
-        EngineHost.Step(1f / 30f);
+        OpenShop();
         Press(Items<ShopSectionBuildings>().Single(i => GameScenes.Get<ShopButtonDataForBuilding>(i, "data").subtype == (int)subtype));
         GameScenes.Get<UIButtonBase>(Object.FindObjectOfType<PlaceAfterPurchaseHelper>(), "confirmButton").Press();
         EngineHost.Step(1f / 30f);
     }
 
     /// <summary>Presses the item, then lets a frame pass.</summary>
-    private static void Press(ShopItem item)
+    internal static void Press(ShopItem item)
     {
         GameScenes.Get<UIButtonBase>(item, "button").Press();
         EngineHost.Step(1f / 30f);
