@@ -25,7 +25,7 @@ public class MyKingdomFlowTests
         Assert.True(windows.GetService<UIDragonDen>().IsVisible);
         TapAndPress(kingdom, "aldric-guildOracle-0000a3", UIWrapper.Instance.GetGuildOracleButtonType());
         Assert.True(windows.GetService<UIGuildOracle>().IsVisible);
-        Assert.Equal(3, GameScenes.Get<UITabsView>(windows.GetService<UIGuildOracle>(), "tabs").Manager.ActiveTabsCount);
+        host.RunUntil(() => GameScenes.Get<UITabsView>(windows.GetService<UIGuildOracle>(), "tabs").Manager.ActiveTabsCount == 3, 300);
         TapAndPress(kingdom, "aldric-guildOracle-0000a3", UIWrapper.Instance.GetGuizmosButtonType());
         Assert.True(windows.GetService<UIGizmos>().IsVisible);
         TapAndPress(kingdom, "aldric-summoningPortal1", UIWrapper.Instance.GetSummonTroopsButtonType());

@@ -1,11 +1,13 @@
-// Stand-in for the game's chat server: a websocket-sharp WebSocketServer relaying messages by room.
+// Stand-in for the game's chat server: a WebSocket server on loopback relaying messages by room.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.WebSockets;
+using System.Text;
 using System.Text.Json.Nodes;
-using WebSocketSharp;
-using WebSocketSharp.Server;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace Talvania.Server
 {
@@ -17,6 +19,9 @@ namespace Talvania.Server
     /// "askForGizmo" as GuildTextMessage in the guild room, which keeps them as its history
     /// (sent as GuildHistory on registering); "sendGizmo" as SendGizmo; the membership messages
     /// change the guild in the server's state and go out as UserState to the user they change.
+    /// The connections are .NET's own WebSockets: websocket-sharp's server hands a message that
+    /// arrives while a session is opening to Delegate.BeginInvoke, which .NET doesn't support,
+    /// and loses the session.
     /// </summary>
     public class ChatServer
     {
@@ -25,8 +30,8 @@ namespace Talvania.Server
         private readonly GameState state;
         private readonly Dictionary<string, ChatClient> clients = new Dictionary<string, ChatClient>();
         private readonly Dictionary<string, List<JsonObject>> guildHistories = new Dictionary<string, List<JsonObject>>();
-        private WebSocketServer server;
-        private WebSocketSessionManager sessions;
+        private HttpListener listener;
+        private int sessionNumber;
         private int messageNumber;
 
         public ChatServer(GameState state)
@@ -39,69 +44,105 @@ namespace Talvania.Server
         public void Start(int port)
         {
             Port = port;
-            server = new WebSocketServer(IPAddress.Loopback, port);
-            server.Log.Level = LogLevel.Fatal;
-            server.AddWebSocketService<ChatSession>("/", () => new ChatSession(this));
-            server.Start();
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Task.Run(AcceptAsync);
         }
 
         public void Stop()
         {
-            if (server != null)
+            if (listener != null)
             {
-                server.Stop();
-                server = null;
+                listener.Close();
+                listener = null;
+            }
+            lock (clients)
+            {
+                foreach (ChatClient client in clients.Values)
+                {
+                    client.Socket.Abort();
+                }
+                clients.Clear();
             }
         }
 
         private class ChatClient
         {
+            public WebSocket Socket;
             public string UserId = string.Empty;
             public string GuildId = string.Empty;
             public string Language = string.Empty;
             public bool IsRegistered;
         }
 
-        /// <summary>
-        /// One client's connection; websocket-sharp makes one for each.
-        /// </summary>
-        private class ChatSession : WebSocketBehavior
+        /// <summary>Takes each connection's upgrade to a WebSocket, then reads its messages.</summary>
+        private async Task AcceptAsync()
         {
-            private readonly ChatServer chat;
-
-            public ChatSession(ChatServer chat)
+            HttpListener current = listener;
+            while (current != null && current.IsListening)
             {
-                this.chat = chat;
-            }
-
-            protected override void OnOpen()
-            {
-                chat.Open(ID, Sessions);
-            }
-
-            protected override void OnMessage(MessageEventArgs e)
-            {
-                chat.Receive(ID, e.Data);
-            }
-
-            protected override void OnClose(CloseEventArgs e)
-            {
-                chat.Close(ID);
-            }
-
-            protected override void OnError(ErrorEventArgs e)
-            {
-                GameServer.Log("chat: error " + e.Message);
+                HttpListenerContext context;
+                try
+                {
+                    context = await current.GetContextAsync();
+                }
+                catch (Exception exception) when (exception is HttpListenerException || exception is ObjectDisposedException || exception is InvalidOperationException)
+                {
+                    return;
+                }
+                if (!context.Request.IsWebSocketRequest)
+                {
+                    context.Response.StatusCode = 400;
+                    context.Response.Close();
+                    continue;
+                }
+                _ = Task.Run(() => ServeAsync(context));
             }
         }
 
-        private void Open(string sessionId, WebSocketSessionManager manager)
+        private async Task ServeAsync(HttpListenerContext context)
         {
+            WebSocket socket;
+            try
+            {
+                socket = (await context.AcceptWebSocketAsync(null)).WebSocket;
+            }
+            catch (Exception exception) when (exception is WebSocketException || exception is HttpListenerException)
+            {
+                GameServer.Log("chat: error " + exception.Message);
+                return;
+            }
+            string sessionId = "session" + Interlocked.Increment(ref sessionNumber);
             lock (clients)
             {
-                sessions = manager;
-                clients[sessionId] = new ChatClient();
+                clients[sessionId] = new ChatClient { Socket = socket };
             }
+            byte[] buffer = new byte[8192];
+            StringBuilder text = new StringBuilder();
+            try
+            {
+                while (socket.State == WebSocketState.Open)
+                {
+                    WebSocketReceiveResult result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                    if (result.MessageType == WebSocketMessageType.Close)
+                    {
+                        await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None);
+                        break;
+                    }
+                    text.Append(Encoding.UTF8.GetString(buffer, 0, result.Count));
+                    if (result.EndOfMessage)
+                    {
+                        Receive(sessionId, text.ToString());
+                        text.Clear();
+                    }
+                }
+            }
+            catch (Exception exception) when (exception is WebSocketException || exception is ObjectDisposedException || exception is HttpListenerException)
+            {
+                GameServer.Log("chat: connection lost: " + exception.Message);
+            }
+            Close(sessionId);
         }
 
         private void Close(string sessionId)
@@ -432,11 +473,24 @@ namespace Talvania.Server
             }
         }
 
+        /// <summary>
+        /// Sends are made under the clients' lock, one at a time, as a WebSocket takes them.
+        /// </summary>
         private void SendTo(string sessionId, JsonObject notification)
         {
-            if (sessions != null)
+            ChatClient client;
+            if (!clients.TryGetValue(sessionId, out client) || client.Socket.State != WebSocketState.Open)
             {
-                sessions.SendTo(Json.Write(notification), sessionId);
+                return;
+            }
+            try
+            {
+                byte[] data = Encoding.UTF8.GetBytes(Json.Write(notification));
+                client.Socket.SendAsync(new ArraySegment<byte>(data), WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
+            }
+            catch (Exception exception) when (exception is WebSocketException || exception is ObjectDisposedException)
+            {
+                GameServer.Log("chat: not sent to a lost connection: " + exception.Message);
             }
         }
     }
