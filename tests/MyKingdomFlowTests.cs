@@ -84,8 +84,7 @@ public class MyKingdomFlowTests
         {
             foreach ((string subtype, string id, int row, int column) in buildings)
             {
-                // The game keeps a den as a resource container; the seed's game data doesn't describe it.
-                string list = subtype == "DragonDen" ? "resourceContainerBuildingsData" : KingdomData.GetListForSubtype(host.Server.State.GameData, subtype);
+                string list = KingdomData.GetListForSubtype(host.Server.State.GameData, subtype);
                 ((JsonArray)Kingdom.User(host)["kingdom"][list]).Add(KingdomData.CreateBuilding(host.Server.State.GameData, list, Kingdom.USER + "-" + id, subtype,
                     new JsonObject { ["row"] = row, ["column"] = column }, 1));
             }

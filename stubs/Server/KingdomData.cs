@@ -1,5 +1,6 @@
 // Stand-in for the game's server: a user's kingdom as the game's loading data reads it.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace Talvania.Server
@@ -87,7 +88,9 @@ namespace Talvania.Server
                 return ARMY_UPGRADERS;
             }
 
-            return COMMON_BUILDINGS;
+            // A kind the game data doesn't describe is loaded by the game as a resource container.
+            bool described = buildingsData != null && buildingsData.Any(list => Describes(buildingsData, list.Key, subtype));
+            return described ? COMMON_BUILDINGS : RESOURCE_CONTAINERS;
         }
 
         private static bool Describes(JsonObject buildingsData, string listName, string subtype)
