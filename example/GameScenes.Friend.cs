@@ -47,14 +47,10 @@ public static partial class GameScenes
         }
         Component ui = CreateWired(typeof(DragonUIForFriendKingdom), "UI Friend Kingdom", null, prefabs);
         CreateWired(typeof(HudVisitTown), "Hud Visit Town", ui.transform, prefabs);
-        GameObject managerObject = new GameObject("FriendKingdomManager");
-        managerObject.SetActive(false);
-        FriendKingdomManager manager = managerObject.AddComponent<FriendKingdomManager>();
-        FillSerializedDefaults(manager, 0);
-        Set(manager.OriginalBuidings, "buildings", buildings);
+        TownManager manager = CreateTownManager(typeof(FriendKingdomManager), "FriendKingdomManager", buildings);
         Set(manager, "troopPrefabs", troops);
-        Wire(manager, managerObject, prefabs, 0);
-        managerObject.SetActive(true);
+        Wire(manager, manager.gameObject, prefabs, 0);
+        manager.gameObject.SetActive(true);
     }
 
     /// <summary>The behaviour a friend's building has: a look-only one of its kind.</summary>

@@ -146,13 +146,9 @@ public static partial class GameScenes
         {
             buildings.Add(CreateReplayBuildingPrefab(pair.Key, pair.Value, AttackableBuildings[pair.Key].Info, prefabs));
         }
-        GameObject managerObject = new GameObject("ReplayKingdomManager");
-        managerObject.SetActive(false);
-        ReplayKingdomManager manager = managerObject.AddComponent<ReplayKingdomManager>();
-        FillSerializedDefaults(manager, 0);
-        Set(manager.OriginalBuidings, "buildings", buildings);
-        Wire(manager, managerObject, prefabs, 0);
-        managerObject.SetActive(true);
+        TownManager manager = CreateTownManager(typeof(ReplayKingdomManager), "ReplayKingdomManager", buildings);
+        Wire(manager, manager.gameObject, prefabs, 0);
+        manager.gameObject.SetActive(true);
     }
 
     /// <summary>A replayed building's prefab: the behaviour on the root, the info on a child; a defence also has the stone it throws.</summary>
@@ -290,15 +286,11 @@ public static partial class GameScenes
         TroopAssetsAtEnemyKingdomSettings troopSettings = ScriptableObject.CreateInstance<TroopAssetsAtEnemyKingdomSettings>();
         Set(troopSettings, "troopPrefabs", troops);
 
-        GameObject managerObject = new GameObject(name);
-        managerObject.SetActive(false);
-        EnemyKingdomManager manager = (EnemyKingdomManager)managerObject.AddComponent(managerType);
-        FillSerializedDefaults(manager, 0);
-        Set(manager.OriginalBuidings, "buildings", buildings);
+        EnemyKingdomManager manager = (EnemyKingdomManager)CreateTownManager(managerType, name, buildings);
         Set(manager.TroopAssets, "settings", troopSettings);
         serialize?.Invoke(manager);
-        Wire(manager, managerObject, prefabs, 0);
-        managerObject.SetActive(true);
+        Wire(manager, manager.gameObject, prefabs, 0);
+        manager.gameObject.SetActive(true);
     }
 
     /// <summary>

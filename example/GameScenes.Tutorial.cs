@@ -176,13 +176,9 @@ public static partial class GameScenes
         }
         Set(riders, "riderButtons", riderButtons);
         Create<CommonMessages>("Common Messages");
-        GameObject managerObject = new GameObject("MyTutorialKingdomManager");
-        managerObject.SetActive(false);
-        MyTutorialKingdomManager manager = managerObject.AddComponent<MyTutorialKingdomManager>();
-        FillSerializedDefaults(manager, 0);
-        Set(manager.OriginalBuidings, "buildings", buildings);
-        Wire(manager, managerObject, prefabs, 0);
-        managerObject.SetActive(true);
+        TownManager manager = CreateTownManager(typeof(MyTutorialKingdomManager), "MyTutorialKingdomManager", buildings);
+        Wire(manager, manager.gameObject, prefabs, 0);
+        manager.gameObject.SetActive(true);
     }
 
     /// <summary>The tutorial's panel and the data manager of the kingdom the player builds in the tutorial.</summary>
