@@ -62,7 +62,8 @@ public class StartFlowTests
     public void OlderClientIsKeptOutOfTheSession()
     {
         using var host = new GameHost();
-        GameScenes.Set(BuildConfig.Instance, "version", "0.9");
+        GameScenes.Set(BuildConfig.Instance, "version", "1.9");
+        host.Server.State.Seed["gameVersion"] = "1.10";
         StartGame("aldric");
         Play(host, () => Application.loadedLevelName == GameScenes.StartSession);
         Play(host, () => UnityEngine.Object.FindObjectsOfType<UIPopUp>().Any(p => p.IsVisible));

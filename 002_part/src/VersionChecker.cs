@@ -16,8 +16,7 @@ public class VersionChecker
     public void StartCheck(Action onCheckSuccessed, MonoBehaviour caller)
     {
         comparer = new VersionNumberComparer();
-        // AreEqualOrGreater throws ArgumentException for an empty version or a client string
-        // shorter than the remote one. It isn't caught here.
+        // AreEqualOrGreater throws ArgumentException for an empty version. It isn't caught here.
         clientVersion = BuildConfig.Instance.Version;
         OnCheckSuccessed = onCheckSuccessed;
 

@@ -9,8 +9,7 @@ public class VersionNumberComparer
 
     public bool AreEqualOrGreater(string clientVersion, string remoteVersion)
     {
-        // Rejects a client string shorter than the remote one. For example, "1.2" against "1.2.3"
-        // throws rather than returning false.
+        // Throws for an empty version.
         ValidateNumberVersions(clientVersion, remoteVersion);
         string[] clientSegments = SplitVersion(clientVersion);
         string[] remoteSegments = SplitVersion(remoteVersion);
@@ -40,17 +39,18 @@ public class VersionNumberComparer
     private bool CompareSegments(string[] clientSegments, string[] remoteSegments)
     {
         // Walks the remote segments only, and the first differing segment decides. Extra client
-        // segments are ignored, so "1.1.1" against "1.1" is true. It relies on the client having
-        // at least as many segments.
+        // segments are ignored, so "1.1.1" against "1.1" is true; a segment the client lacks
+        // counts as 0, so "1.0" against "1.0.1" is false.
         for (int i = 0; i < remoteSegments.Length; i++)
         {
             // Segments compare as numbers, so "1.10" beats "1.9". A non-numeric segment makes
             // int.Parse throw FormatException.
-            if (int.Parse(clientSegments[i]) < int.Parse(remoteSegments[i]))
+            int clientSegment = i < clientSegments.Length ? int.Parse(clientSegments[i]) : 0;
+            if (clientSegment < int.Parse(remoteSegments[i]))
             {
                 return false;
             }
-            if (int.Parse(clientSegments[i]) > int.Parse(remoteSegments[i]))
+            if (clientSegment > int.Parse(remoteSegments[i]))
             {
                 return true;
             }
@@ -70,11 +70,6 @@ public class VersionNumberComparer
         if (string.IsNullOrEmpty(clientVersion) || string.IsNullOrEmpty(remoteVersion))
         {
             string exceptionText = string.Format("Version numbers cannot be null or empty");
-            throw new ArgumentException(exceptionText);
-        }
-        else if (clientVersion.Length < remoteVersion.Length)
-        {
-            string exceptionText = string.Format("Client version number [{0}] must be greater or equal than remote version [{1}]", clientVersion, remoteVersion);
             throw new ArgumentException(exceptionText);
         }
     }
