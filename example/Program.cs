@@ -28,6 +28,7 @@ public static class Program
         server.Start(PortIfFree(ServerSettings.Instance.Domain), PortIfFree("http://" + ServerSettings.Instance.ChatServerURL));
         ServerSettings.Instance.Domain = server.Domain;
         ServerSettings.Instance.ChatServerURL = server.ChatServerURL;
+        ServerSettings.Instance.RankingsDomain = server.Domain;
         Resources.Load<AmazonSettings>("AmazonSettings").BucketUrl = server.Domain + "/replays/download/";
 
         // The device already has an account on the server: a new player's, bound to the device's

@@ -21,11 +21,15 @@ namespace Talvania.Server
     /// change the guild in the server's state and go out as UserState to the user they change.
     /// The connections are .NET's own WebSockets: websocket-sharp's server hands a message that
     /// arrives while a session is opening to Delegate.BeginInvoke, which .NET doesn't support,
-    /// and loses the session.
+    /// and loses the session. Its client does the same with a message that arrives while its
+    /// open handler runs, and the game registers from that handler (Messenger.HandleOnOpen); so
+    /// a register is answered a moment later, as a server across the network would answer it,
+    /// and the room's messages reach the client from then on.
     /// </summary>
     public class ChatServer
     {
         private const int HISTORY_LENGTH = 50;
+        private const int REGISTER_ANSWER_DELAY_MILLISECONDS = 200;
 
         private readonly GameState state;
         private readonly Dictionary<string, ChatClient> clients = new Dictionary<string, ChatClient>();
@@ -193,16 +197,7 @@ namespace Talvania.Server
                     client.UserId = userId;
                     client.GuildId = GetGuildId(body);
                     client.Language = Json.GetString(body, "language");
-                    client.IsRegistered = true;
-                    SendTo(sessionId, GetUserState(userId));
-                    if (client.GuildId.Length > 0)
-                    {
-                        SendTo(sessionId, new JsonObject
-                        {
-                            ["type"] = "GuildHistory",
-                            ["history"] = new JsonArray(GetHistory(client.GuildId).Select(entry => (JsonNode)entry.DeepClone()).ToArray())
-                        });
-                    }
+                    Task.Delay(REGISTER_ANSWER_DELAY_MILLISECONDS).ContinueWith(task => AnswerRegister(sessionId, client));
                     break;
 
                 case "text":
@@ -297,6 +292,30 @@ namespace Talvania.Server
                 default:
                     GameServer.Log("chat: unknown message type " + type);
                     break;
+            }
+        }
+
+        /// <summary>
+        /// The answer to a register: the user's state and the guild's history; the client is in
+        /// its rooms from then on.
+        /// </summary>
+        private void AnswerRegister(string sessionId, ChatClient client)
+        {
+            lock (clients)
+            {
+                lock (state.Lock)
+                {
+                    client.IsRegistered = true;
+                    SendTo(sessionId, GetUserState(client.UserId));
+                    if (client.GuildId.Length > 0)
+                    {
+                        SendTo(sessionId, new JsonObject
+                        {
+                            ["type"] = "GuildHistory",
+                            ["history"] = new JsonArray(GetHistory(client.GuildId).Select(entry => (JsonNode)entry.DeepClone()).ToArray())
+                        });
+                    }
+                }
             }
         }
 
