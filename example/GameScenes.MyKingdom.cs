@@ -197,6 +197,24 @@ public static partial class GameScenes
             // The window's list of troops, a button each.
             CreateWired(typeof(DragonTroopsList), "Troops List", troops.transform, prefabs);
         }
+        if (component is UIDragonDenItemButton card)
+        {
+            // The card's info panel (0, the initial one) and its buttons panel (1, saved hidden, with
+            // the level-up, evolve and sacrifice buttons), under its panel manager.
+            UIPanelManager manager = Get<UIPanelManager>(card, "manager");
+            List<UIPanel> panels = Get<List<UIPanel>>(card, "panels");
+            for (int i = 0; i < 2; i++)
+            {
+                panels.Add(Child<UIPanel>(manager.gameObject, "Panel " + i));
+                panels[i].index = i;
+            }
+            manager.initialPanel = panels[0];
+            foreach (string button in new[] { "dragonDenButtonLevelUp", "dragonDenButtonEvolve", "dragonDenButtonSacrifice" })
+            {
+                Get<Component>(card, button).transform.parent = panels[1].transform;
+            }
+            panels[1].gameObject.SetActive(false);
+        }
         if (component is DragonButtonTroop)
         {
             AddWired(component.gameObject, prefabs, typeof(UIListItemContainer));

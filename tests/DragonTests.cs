@@ -17,9 +17,9 @@ public class DragonTests
     private const string WYVERN_2 = "aldric-wyvern-0000e2";
 
     // Job 11: from the den's window, opened from the den's contextual bar, a dragon is selected
-    // for raids and another taken off the active bar, one healed at once, one levelled up in the
-    // dragon window, one evolved with two others as materials and one sacrificed; the server gets
-    // each change.
+    // for raids and another taken off the active bar, one healed at once; from the buttons a tap on
+    // a card brings in, one is levelled up in the dragon window, one evolved with two others as
+    // materials (the den then lists the dragons left) and one sacrificed; the server gets each change.
     [Fact]
     public void DenSelectsHealsLevelsUpEvolvesAndSacrificesDragons()
     {
@@ -32,7 +32,7 @@ public class DragonTests
 
         GameScenes.Get<UIButtonBase>(GameScenes.Get<UIDragonDenActionButtons>(Card(den, WYVERN_1), "dragonDenActionButtons"), "selectButton").Press();
         GameScenes.Get<UIButtonBase[]>(den.GetComponentsInChildren<UIActiveDragon>().Single(s => s.DragonData != null && s.DragonData.Id == DRAKE_2), "removeButtons")[0].Press();
-        CardButton(den, DRAKE_3, "dragonDenButtonFinishHealing").Press();
+        GameScenes.Get<UIButtonBase>(Card(den, DRAKE_3), "dragonDenButtonFinishHealing").Press();
         EngineHost.Step(0.1f);
         DragonKingdom.PopUpAccept().Press();
         CardButton(den, DRAKE_2, "dragonDenButtonLevelUp").Press();
@@ -49,6 +49,8 @@ public class DragonTests
             GameScenes.Get<UIButtonBase>(material, "dragonButton").Press();
         }
         GameScenes.Get<UIButtonBase>(evolution, "evolveButton").Press();
+        EngineHost.Step(0.1f);
+        Assert.Equal(new[] { DRAKE_1, WYVERN_1, WYVERN_2 }, den.GetComponentsInChildren<UIDragonDenItemButton>().Select(c => c.DragonLoadingData.Id));
         CardButton(den, WYVERN_2, "dragonDenButtonSacrifice").Press();
         EngineHost.Step(0.1f);
         DragonKingdom.PopUpAccept().Press();
@@ -159,8 +161,11 @@ public class DragonTests
         return den.GetComponentsInChildren<UIDragonDenItemButton>().Single(c => c.DragonLoadingData.Id == dragonId);
     }
 
+    /// <summary>A button of the dragon's card, tapped to bring in its buttons panel.</summary>
     private static UIButtonBase CardButton(UIDragonDen den, string dragonId, string button)
     {
+        GameScenes.Get<UIButtonBase>(Card(den, dragonId), "dragonButton").Press();
+        EngineHost.Step(0.1f);
         return GameScenes.Get<UIButtonBase>(Card(den, dragonId), button);
     }
 }

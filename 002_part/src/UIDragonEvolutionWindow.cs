@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The window in which the player picks the dragons of the same type to fuse into one dragon so it
 /// evolves. The picks live in a DragonEvolution, made anew for each Setup; the evolve button evolves
-/// the dragon when the picks are enough, and closes the window.
+/// the dragon when the picks are enough, closes the window and has the den list the dragons left.
 /// </summary>
 public class UIDragonEvolutionWindow : UIPopUpBase
 {
@@ -46,5 +46,6 @@ public class UIDragonEvolutionWindow : UIPopUpBase
     {
         dragonEvolution.Clear();
         Close();
+        Locator.UIForMyTown.ServiceLocator.GetService<UIDragonDen>().IsVisible = true;
     }
 }

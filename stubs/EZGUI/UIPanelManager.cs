@@ -3,11 +3,22 @@ using UnityEngine;
 
 public class UIPanelManager : MonoBehaviour
 {
+    /// <summary>The panel that is current once the manager starts.</summary>
+    public UIPanelBase initialPanel;
+
     private UIPanelBase currentPanel;
 
     public UIPanelBase CurrentPanel
     {
         get { return currentPanel; }
+    }
+
+    protected virtual void Start()
+    {
+        if (initialPanel != null)
+        {
+            currentPanel = initialPanel;
+        }
     }
 
     /// <summary>Dismisses the panel shown now and brings in the child panel with that index.</summary>
