@@ -38,6 +38,7 @@ public static partial class GameScenes
     {
         CreateLoadingUI();
         Create<StartTutorialScreen>("StartTutorialScreen");
+        Create<TutorialDataManager>("Tutorial Data");
     }
 
     /// <summary>

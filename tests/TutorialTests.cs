@@ -25,46 +25,20 @@ public class TutorialTests
         PlayToStep(host, "GoToSinglePlayer");
         PressFairyButton(host);
 
-        // The single player level: its settings add a second drake and the tutorial's troops to
-        // the kingdom's drake; the player picks, places the troops, then a drake, and returns.
-        PlayToStep(host, "SinglePlayerSelectTroop");
-        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<UIHudDragonUnit>().Count(u => u.name == "UnitDragon-Drake"));
-        PressFairyButton(host);
-        PlayToStep(host, "SinglePlayerSpawnTroops");
-        SpawnableUnitInfo pikemen = PressUnit<UIHudTroopUnit>("UnitTroop-Pikeman");
-        Assert.Equal(3, pikemen.AvailableUnitCount);
-        TapFloor(new Vector3(9, 0, 9));
-        TapFloor(new Vector3(9, 0, 12));
-        Assert.Equal("SinglePlayerSpawnTroops", CurrentStep().name);
-        TapFloor(new Vector3(12, 0, 9));
-        PlayToStep(host, "SinglePlayerSpawnDragon");
-        PressUnit<UIHudDragonUnit>("UnitDragon-Drake");
-        TapFloor(new Vector3(57, 0, 27));
-        PlayToStep(host, "SinglePlayerPressButtonDragon");
-        PressFairyButton(host);
-        PlayToStep(host, "SinglePlayerReturn");
-        Assert.Equal("TUTORIAL_SINGLE_PLAYER_RETURN", FairyMessage());
-        PressFairyButton(host);
+        PlayTheSinglePlayerLevel(host);
 
         // The last kingdom: its end starts the session, which makes the account, named, with the rider.
-        PlayToStep(host, "KingdomReady");
-        PressFairyButton(host);
-        StartFlowTests.Play(host, () => MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
-        EngineHost.Step(1f / 30f);
+        JsonObject account = PlayTheLastKingdom(host);
         Assert.Equal(GameScenes.FamilyScenes[DragonFamily.Earth], Application.loadedLevelName);
-        JsonObject account;
-        lock (host.Server.State.Lock)
-        {
-            account = host.Server.State.FindUser(DragonSessionInformation.Instance.UserId);
-        }
         Assert.Equal("Rowena", (string)account["userName"]);
         Assert.Equal("Earth", (string)account["riderFamily"]);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<UIMessageFairy>(), message => GameScenes.Get<UILabel>(message, "messageLabel").LocalizationKey == "TUTORIAL_FINAL_FAIRY_MESSAGE");
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // A tutorial left halfway goes on at its saved scene and manager, and asks again for the
-    // name the closed game forgot.
+    // A tutorial left in the single player level goes on there with the kingdom it saved, asks
+    // again for the name the closed game forgot, and makes the account with the rider picked and
+    // the resources saved.
     [Fact]
     public void TutorialLeftHalfwayResumesAtItsSavedScene()
     {
@@ -75,18 +49,25 @@ public class TutorialTests
         PlayToStep(host, "EggStolen");
         PressFairyButton(host);
         PlayToStep(host, "GoToSinglePlayer");
+        PressFairyButton(host);
+        PlayToStep(host, "SinglePlayerSelectTroop");
 
         // The game is closed and started again; the device keeps what the game saved.
         EngineHost.Reset();
         ServerSettings.Instance.Domain = host.Server.Domain;
         ServerSettings.Instance.ChatServerURL = host.Server.ChatServerURL;
         StartFlowTests.StartGame(null);
-        PlayToStep(host, "GoToSinglePlayer");
+        PlayTheSinglePlayerLevel(host);
+        PlayToStep(host, "KingdomReady");
+        UIMessageLogin login = UnityEngine.Object.FindObjectOfType<UIMessageLogin>();
+        Assert.True(login.IsVisible);
+        Type(login, "Rowena");
+        GameScenes.Get<UIButtonBase>(login, "continueButton").Press();
 
-        // The builder kingdom (the one with a controller of managers), at its second manager.
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<TutorialControllerOfManagers>());
-        Assert.Equal("Tutorial Go To Single Player", CurrentStep().transform.parent.name);
-        Assert.True(UnityEngine.Object.FindObjectOfType<UIMessageLogin>().IsVisible);
+        JsonObject account = PlayTheLastKingdom(host);
+        Assert.Equal("Earth", (string)account["riderFamily"]);
+        Assert.Equal(1000, (int)account["resources"]["Lumber"]);
+        Assert.Equal(1000, (int)account["resources"]["Iron"]);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -170,6 +151,45 @@ public class TutorialTests
         Tap(host);
         Assert.Same(raidWon, CurrentStep());
         PressFairyButton(host);
+    }
+
+    /// <summary>
+    /// The single player level: its settings add a second drake and the tutorial's troops to the
+    /// kingdom's drake; the player picks, places the troops, then a drake, and returns.
+    /// </summary>
+    private static void PlayTheSinglePlayerLevel(GameHost host)
+    {
+        PlayToStep(host, "SinglePlayerSelectTroop");
+        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<UIHudDragonUnit>().Count(u => u.name == "UnitDragon-Drake"));
+        PressFairyButton(host);
+        PlayToStep(host, "SinglePlayerSpawnTroops");
+        SpawnableUnitInfo pikemen = PressUnit<UIHudTroopUnit>("UnitTroop-Pikeman");
+        Assert.Equal(3, pikemen.AvailableUnitCount);
+        TapFloor(new Vector3(9, 0, 9));
+        TapFloor(new Vector3(9, 0, 12));
+        Assert.Equal("SinglePlayerSpawnTroops", CurrentStep().name);
+        TapFloor(new Vector3(12, 0, 9));
+        PlayToStep(host, "SinglePlayerSpawnDragon");
+        PressUnit<UIHudDragonUnit>("UnitDragon-Drake");
+        TapFloor(new Vector3(57, 0, 27));
+        PlayToStep(host, "SinglePlayerPressButtonDragon");
+        PressFairyButton(host);
+        PlayToStep(host, "SinglePlayerReturn");
+        Assert.Equal("TUTORIAL_SINGLE_PLAYER_RETURN", FairyMessage());
+        PressFairyButton(host);
+    }
+
+    /// <summary>The last kingdom's button, on to My Kingdom; the account the session made.</summary>
+    private static JsonObject PlayTheLastKingdom(GameHost host)
+    {
+        PlayToStep(host, "KingdomReady");
+        PressFairyButton(host);
+        StartFlowTests.Play(host, () => MyKingdomManager.Instance != null && MyKingdomManager.Instance.IsTownLoaded);
+        EngineHost.Step(1f / 30f);
+        lock (host.Server.State.Lock)
+        {
+            return host.Server.State.FindUser(DragonSessionInformation.Instance.UserId);
+        }
     }
 
     /// <summary>Plays until the step is the one running, and a frame more for its panel.</summary>

@@ -4,8 +4,9 @@ using UnityEngine;
 /// <summary>
 /// The data manager of the tutorial scenes. The kingdom the player builds in the tutorial (its
 /// amber, iron and lumber, its troops and its dragons) is the tutorial's loading data for My
-/// Kingdom; it is kept in PlayerPrefs under the keys of TutorialKeysCollections, in the form that
-/// UserDataEncoder reads when the player's user is created at the end of the tutorial.
+/// Kingdom; it is kept, with the rider picked, in PlayerPrefs under the keys of
+/// TutorialKeysCollections, in the form that UserDataEncoder reads when the player's user is
+/// created at the end of the tutorial.
 /// </summary>
 public class TutorialDataManager : TutorialDataManagerBase
 {
@@ -29,6 +30,7 @@ public class TutorialDataManager : TutorialDataManagerBase
 		kingdom.Add(Keys.AMBER_KEY, GetAmount(ResourceType.Amber));
 		kingdom.Add(Keys.IRON_KEY, GetAmount(ResourceType.Iron));
 		kingdom.Add(Keys.LUMBER_KEY, GetAmount(ResourceType.Lumber));
+		kingdom.Add(Keys.RIDER_FAMILY_KEY, (int)DragonGlobalParams.Instance.RiderFamily);
 		PlayerPrefs.SetString(Keys.KEY_PLAYER_PREFS_AT_KINGDOM, JSON.JsonEncode(kingdom));
 		PlayerPrefs.SetString(Keys.KEY_TROOPS_AT_KINGDOM_PREFS, JSON.JsonEncode(ListUtils.GetListOfHashTables(Kingdom.troops.Troops)));
 		PlayerPrefs.SetString(Keys.KEY_DRAGONS_AT_KINGDOM_PREFS, JSON.JsonEncode(Kingdom.dragons.ToHashTable()));
@@ -36,8 +38,8 @@ public class TutorialDataManager : TutorialDataManagerBase
 	}
 
 	/// <summary>
-	/// Puts what was saved into the tutorial's loading data for My Kingdom; what was never saved
-	/// keeps its value. The lists are refilled rather than replaced, as the kingdom may hold them
+	/// Puts what was saved into the tutorial's loading data for My Kingdom, and the rider back; what
+	/// was never saved keeps its value. The lists are refilled rather than replaced, as the kingdom may hold them
 	/// already.
 	/// </summary>
 	public override void LoadData()
@@ -48,6 +50,10 @@ public class TutorialDataManager : TutorialDataManagerBase
 			LoadAmount(kingdom, Keys.AMBER_KEY, ResourceType.Amber);
 			LoadAmount(kingdom, Keys.IRON_KEY, ResourceType.Iron);
 			LoadAmount(kingdom, Keys.LUMBER_KEY, ResourceType.Lumber);
+			if (kingdom.ContainsKey(Keys.RIDER_FAMILY_KEY))
+			{
+				DragonGlobalParams.Instance.RiderFamily = (DragonFamily)System.Convert.ToInt32(kingdom[Keys.RIDER_FAMILY_KEY]);
+			}
 		}
 
 		if (PlayerPrefs.HasKey(Keys.KEY_TROOPS_AT_KINGDOM_PREFS))

@@ -57,8 +57,9 @@ public class TutorialDataProgress
 
 	/// <summary>
 	/// The raid scenes are raided with the troops and the dragons selected for raids of the saved
-	/// tutorial kingdom; the dragons' raid data comes from dragonData. Going back to the start
-	/// scene starts the tutorial over, as the start scene deletes the saved data.
+	/// tutorial kingdom, which is read back first, as they save it at their end; the dragons' raid
+	/// data comes from dragonData. Going back to the start scene starts the tutorial over, as the
+	/// start scene deletes the saved data.
 	/// </summary>
 	public void LoadScene(DragonDataCollectionContainer dragonData)
 	{
@@ -91,6 +92,7 @@ public class TutorialDataProgress
 
 	private DragonLoadingDataForRaid CreateDataForRaid(DragonDataCollectionContainer dragonData)
 	{
+		Locator.TutorialDataManager.LoadData();
 		DragonLoadingDataForRaid dataForRaid = new DragonLoadingDataForRaid();
 		dataForRaid.troops.Troops.AddRange(new TutorialDataTroops().GetTroops(Keys.KEY_TROOPS_AT_KINGDOM_PREFS));
 		dataForRaid.dragons = new TutorialDataDragons().GetDragons(Keys.KEY_DRAGONS_AT_KINGDOM_PREFS).GetLoadingDatasForRaid(dragonData);

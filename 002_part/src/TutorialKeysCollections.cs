@@ -1,7 +1,7 @@
 /// <summary>
 /// The PlayerPrefs keys under which the tutorial keeps its progress (the scene reached and the
 /// manager index within it) and the kingdom the player builds in it, and the keys of the
-/// resources inside that kingdom's saved table.
+/// resources and the rider inside that kingdom's saved table.
 /// </summary>
 public class TutorialKeysCollections
 {
@@ -16,6 +16,7 @@ public class TutorialKeysCollections
 	public readonly string AMBER_KEY = "amber";
 	public readonly string IRON_KEY = "iron";
 	public readonly string LUMBER_KEY = "lumber";
+	public readonly string RIDER_FAMILY_KEY = "riderFamily";
 
 	public static TutorialKeysCollections Instance
 	{
