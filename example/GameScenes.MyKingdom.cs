@@ -14,7 +14,7 @@ public static partial class GameScenes
     private static readonly Type[] MyKingdomScripts =
     {
         typeof(DragonUIWrapper), typeof(CommonMessages), typeof(UIPopUpBehaviour), typeof(DragonCommonLevelAssetManager),
-        typeof(UIProvider), typeof(SpecialShop), typeof(UITroopsManager)
+        typeof(UIProvider), typeof(SpecialShop), typeof(UITroopsManager), typeof(MyKingdomCameraBehavioursController)
     };
 
     /// <summary>Fields, besides those named as prefabs, that hold a prefab the script instantiates.</summary>
@@ -74,16 +74,20 @@ public static partial class GameScenes
         Set(CreateWired(typeof(DragonUnderConstructionBuildingInfo), "Scaffolding Info", site.transform, prefabs), "size", 1);
         Set(originals, "buildingsUnderConstruction", new List<GameObject> { site.gameObject });
 
-        // The obstacles: the creature that walks the kingdom and the trap a hunt leaves.
+        // The obstacles: a rock that stands, the creature that walks the kingdom and the trap a hunt leaves.
+        Component rock = CreateWired(typeof(PlaceableObstacleBase), "Rock", prefabs, prefabs);
+        Component rockInfo = CreateWired(typeof(ObstacleBasicInfo), "Rock Info", rock.transform, prefabs);
+        Set(rockInfo, "subtype", ObstacleSubtype.Rock);
+        Set(rockInfo, "reward", new ResourceAmount((int)ResourceType.Lumber, 25));
         Component creature = CreateWired(typeof(PlaceableMovingObstaclesForKingdomBase), "Creature", prefabs, prefabs);
         Set(creature, "subtype", ObstacleSubtype.Undefined);
         Component trap = CreateWired(typeof(PlaceableTrapObstacle), "Trap", prefabs, prefabs);
         Set(CreateWired(typeof(TrapObstacleBasicInfo), "Trap Info", trap.transform, prefabs), "subtype", ObstacleSubtype.TrapAvatar);
-        foreach (Component element in new[] { site, creature, trap })
+        foreach (Component element in new[] { site, rock, creature, trap })
         {
             element.gameObject.AddComponent<BoxCollider>().size = new Vector3(TileSize, TileSize, TileSize);
         }
-        Set(originals, "obstacles", new List<GameObject> { creature.gameObject, trap.gameObject });
+        Set(originals, "obstacles", new List<GameObject> { rock.gameObject, creature.gameObject, trap.gameObject });
 
         List<TroopGeneralData> troops = new List<TroopGeneralData>();
         foreach (TroopSubtype subtype in Enum.GetValues(typeof(TroopSubtype)))
@@ -168,6 +172,7 @@ public static partial class GameScenes
                     PopUpDataByAvailability.Item refusal = new PopUpDataByAvailability.Item { type = reason };
                     refusal.data.title.localizationKey = "POPUP_" + reason + "_TITLE";
                     refusal.data.description.localizationKey = "POPUP_" + reason + "_DESCRIPTION";
+                    refusal.data.enableCloseButton = true;
                     refusals.Add(refusal);
                 }
             }

@@ -106,29 +106,6 @@ public class KingdomRulesTests
         Assert.False(validator.IsTileInNonTakenValidLocation(new Tile(15, 15), 1));
     }
 
-    // A rock's removal costs its data's price and a builder for its removal time; then the rock
-    // goes with its reward, on the server too.
-    [Fact]
-    public void RemovedRockCostsItsPriceAndGivesItsReward()
-    {
-        using var host = new GameHost();
-        MyKingdomManager kingdom = Kingdom.Load(host, "staticObstaclesLoadingData", "aldric-rock1");
-        int lumber = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber);
-        PlaceableObstacleBase rock = Kingdom.Element<PlaceableObstacleBase>(kingdom, "aldric-rock1");
-
-        PreEditionOperationValidator.ValidateRemoveObstacle(rock, false);
-        Assert.Equal(lumber - 100, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
-        Assert.Equal(1, kingdom.BuildersManager.NumberOfBusyBuilders);
-        Assert.True(EngineHost.RunUntil(() => kingdom.SlowFindElementInfoById("aldric-rock1") == null, 40, 1f));
-        Assert.Equal(lumber - 100 + 25, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
-        Assert.Equal(0, kingdom.BuildersManager.NumberOfBusyBuilders);
-
-        Kingdom.Report(host);
-        Assert.DoesNotContain(Kingdom.ServerKingdomElements(host), e => (string)e["id"] == "aldric-rock1");
-        Assert.Equal(new[] { 46 }, Kingdom.ReportedTypes(host));
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
     // The queue keeps one entry per troop: it counts the room its troops take and their training
     // time, and a removal takes one troop of the first entry.
     [Fact]

@@ -123,8 +123,8 @@ public class KingdomTests
     }
 
     // Job 10: the pikemen are upgraded from the boot camp's window: the camp's HUD shows the
-    // upgrade's time, the server keeps the new level, and once the wait is skipped the pikemen
-    // stand at level 2.
+    // upgrade's time, the server keeps the new level, and once the wait is skipped from the camp's
+    // bar the pikemen stand at level 2.
     [Fact]
     public void TroopIsUpgradedAtTheBootCamp()
     {
@@ -144,7 +144,8 @@ public class KingdomTests
         JsonNode level = ((JsonArray)Kingdom.ServerKingdomElements(host).Single(e => (string)e["id"] == "aldric-bootCamp-0000b1")["troopsCurrentLevel"]).Single();
         Assert.Equal(("Pikeman", 2), ((string)level["type"], (int)level["level"]));
 
-        camp.TrySkipTimeGate();
+        MyKingdomFlowTests.Tap(kingdom.MainBuilding);
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-bootCamp-0000b1", UIWrapper.Instance.GetSkipButtonType());
         Assert.False(camp.IsResearching || camp.Hud.TimeProgressBar.IsVisible);
         Assert.Equal(2, kingdom.TroopInstanceDescriptions.GetLevel((int)TroopSubtype.Pikeman));
         Assert.Empty(EngineHost.Exceptions);
@@ -173,6 +174,29 @@ public class KingdomTests
         Kingdom.Report(host);
         Assert.DoesNotContain(Kingdom.ServerKingdomElements(host), e => (string)e["id"] == "aldric-c0ffee");
         Assert.Equal(new[] { 47 }, Kingdom.ReportedTypes(host));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Job 9: a rock's removal, pressed on its bar, costs its data's price and a builder for its
+    // removal time; then the rock goes with its reward, on the server too.
+    [Fact]
+    public void RemovedRockCostsItsPriceAndGivesItsReward()
+    {
+        using var host = new GameHost();
+        Kingdom.AddObstacle(host, "staticObstaclesLoadingData", "aldric-rock1", "Rock");
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
+        int lumber = kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber);
+
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-rock1", UIWrapper.Instance.GetRemoveStaticButtonType());
+        Assert.Equal(lumber - 100, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
+        Assert.Equal(1, kingdom.BuildersManager.NumberOfBusyBuilders);
+        Assert.True(EngineHost.RunUntil(() => kingdom.SlowFindElementInfoById("aldric-rock1") == null, 40, 1f));
+        Assert.Equal(lumber - 100 + 25, kingdom.MyTownResources.GetAmount((int)ResourceType.Lumber));
+        Assert.Equal(0, kingdom.BuildersManager.NumberOfBusyBuilders);
+
+        Kingdom.Report(host);
+        Assert.DoesNotContain(Kingdom.ServerKingdomElements(host), e => (string)e["id"] == "aldric-rock1");
+        Assert.Equal(new[] { 46 }, Kingdom.ReportedTypes(host));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -291,11 +315,8 @@ internal static class Kingdom
         return component;
     }
 
-    /// <summary>
-    /// The kingdom, with an obstacle of the given list ("staticObstaclesLoadingData") at tile
-    /// (5, 30) when one is asked for.
-    /// </summary>
-    public static MyKingdomManager Load(GameHost host, string obstacleList = null, string obstacleId = null)
+    /// <summary>The seeded user's kingdom, loaded from the session the server starts.</summary>
+    public static MyKingdomManager Load(GameHost host)
     {
         GameObject globals = new GameObject("Globals");
         globals.SetActive(false);
@@ -312,7 +333,6 @@ internal static class Kingdom
         globals.AddComponent<DefaultTransactionManager>();
         globals.SetActive(true);
         DragonSessionInformation.Instance.SetUserId(USER);
-        AddObstacle(host, obstacleList, obstacleId);
 
         SessionStartService session = new SessionStartService();
         bool done = false;
@@ -361,33 +381,28 @@ internal static class Kingdom
         scaffolding.AddComponent<DragonPlaceableBuildingUnderConstruction>();
         Set(Child(scaffolding.transform, "Scaffolding info").AddComponent<DragonUnderConstructionBuildingInfo>(), "size", 1);
         Set(originals, "buildingsUnderConstruction", new List<GameObject> { scaffolding });
-        Set(originals, "obstacles", new List<GameObject> { MakeObstaclePrefab(prefabs) });
         town.SetActive(true);
         host.RunUntil(() => manager.IsTownLoaded, 100);
         return manager;
     }
 
     /// <summary>
-    /// The server's data of the kingdom's obstacles (removing one costs 100 lumber and takes 30 s),
-    /// and an obstacle of the given list ("staticObstaclesLoadingData" or
-    /// "movingObstaclesLoadingData") at tile (5, 30) when one is asked for.
+    /// The server's data of the obstacles of the subtype (removing one costs 100 lumber and takes
+    /// 30 s), and one of them in the given list ("staticObstaclesLoadingData" or
+    /// "movingObstaclesLoadingData") at tile (5, 30).
     /// </summary>
-    public static void AddObstacle(GameHost host, string obstacleList, string obstacleId)
+    public static void AddObstacle(GameHost host, string obstacleList, string obstacleId, string subtype = "Undefined")
     {
         lock (host.Server.State.Lock)
         {
-            // Removing the kingdom's obstacles costs 100 lumber and takes 30 s.
             ((JsonArray)host.Server.State.GameData["obstaclesData"]["obstacles"]).Add(new JsonObject
             {
-                ["type"] = "Undefined", ["subType"] = "Undefined", ["removalTime"] = 30, ["removalCost"] = 100, ["removalCostResourceType"] = "Lumber"
+                ["type"] = "Undefined", ["subType"] = subtype, ["removalTime"] = 30, ["removalCost"] = 100, ["removalCostResourceType"] = "Lumber"
             });
-            if (obstacleList != null)
+            ((JsonArray)User(host)["kingdom"][obstacleList]).Add(new JsonObject
             {
-                ((JsonArray)User(host)["kingdom"][obstacleList]).Add(new JsonObject
-                {
-                    ["id"] = obstacleId, ["subtype"] = "Undefined", ["lowestTile"] = new JsonObject { ["row"] = 5, ["column"] = 30 }
-                });
-            }
+                ["id"] = obstacleId, ["subtype"] = subtype, ["lowestTile"] = new JsonObject { ["row"] = 5, ["column"] = 30 }
+            });
         }
     }
 
@@ -404,19 +419,6 @@ internal static class Kingdom
             }
             return prefabAssets;
         }
-    }
-
-    /// <summary>A rock: the obstacle's behaviour, and a child with its info (reward 25 lumber) and model.</summary>
-    private static GameObject MakeObstaclePrefab(GameObject parent)
-    {
-        GameObject root = new GameObject("Rock");
-        root.transform.parent = parent.transform;
-        FillSerializedFields(root.AddComponent<PlaceableObstacleBase>());
-        root.AddComponent<BoxCollider>().size = new Vector3(3, 3, 3);
-        ObstacleBasicInfo info = Child(root.transform, "Rock info").AddComponent<ObstacleBasicInfo>();
-        Set(info, "reward", new ResourceAmount((int)ResourceType.Lumber, 25));
-        Set(info, "normalModel", Child(info.transform, "Rock model"));
-        return root;
     }
 
     private static GameObject MakePrefab(GameObject parent, BuildingSubtype subtype, Type behaviour)

@@ -62,17 +62,24 @@ public class MyKingdomFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // An upgrade the town can't pay shows the scene's pop-up for missing resources.
+    // An upgrade the town can't pay shows the scene's pop-up for missing resources; its close
+    // button declines it.
     [Fact]
     public void RefusedUpgradeShowsItsPopUp()
     {
         using var host = new GameHost();
         MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
+        int amber = kingdom.MyTownResources.GetAmount((int)ResourceType.Amber);
 
         TapAndPress(kingdom, "aldric-castle", UIWrapper.Instance.GetUpgradeButtonType());
 
         UIPopUp popUp = UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible);
         Assert.Equal(Locator.Messages.EditionOperationValidator.Find(Availability.NotEnoughResources).title.Text, GameScenes.Get<UILabel>(popUp, "titleLabel").Text);
+        UIButtonBase close = GameScenes.Get<UIButtonBase>(popUp, "closeButton");
+        Assert.True(close.IsVisible);
+        close.Press();
+        Assert.False(popUp.IsVisible);
+        Assert.Equal(amber, kingdom.MyTownResources.GetAmount((int)ResourceType.Amber));
         Assert.Equal(2, kingdom.MainBuilding.BasicBuildingInfo.Level);
         Assert.Empty(EngineHost.Exceptions);
     }

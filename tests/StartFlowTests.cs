@@ -98,7 +98,8 @@ public class StartFlowTests
         Assert.Equal(BuildingCount(host, "aldric"), DragonLevelLoader.Instance.DataForMyKingdom.townLoadingData.BuildingsData.Count);
     }
 
-    // Job 5: My Kingdom is built from the session: buildings placed, resources in the containers, HUD counters.
+    // Job 5: My Kingdom is built from the session: buildings placed, resources in the containers, HUD
+    // counters (brightsteel's too, as the castle holds it).
     [Fact]
     public void MyKingdomIsBuiltFromTheSession()
     {
@@ -113,6 +114,7 @@ public class StartFlowTests
         Assert.Equal(2, kingdom.MainBuilding.BasicBuildingInfo.Level);
         Assert.Equal(4200, kingdom.ResourceContainers.GetAmount((int)ResourceType.Lumber));
         Assert.Contains("Lumber 4200", GameScenes.HudResources());
+        Assert.Contains("Brightsteel 120", GameScenes.HudResources());
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<UIPopUpBase>().Where(window => window.IsVisible).Select(window => window.name));
         Assert.Empty(EngineHost.Exceptions);
     }

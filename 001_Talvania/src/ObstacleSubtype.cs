@@ -4,5 +4,6 @@
 public enum ObstacleSubtype
 {
 	Undefined = -1,
-	TrapAvatar = 0
+	TrapAvatar = 0,
+	Rock = 1
 }

@@ -145,11 +145,14 @@ public abstract class PlaceablePlacedElement : PlaceableElement
 	protected virtual List<ContextualBarButtonData> CreateContextualButtons()
 	{
 		List<ContextualBarButtonData> buttons = new List<ContextualBarButtonData>();
-		if (NeedsBuilder)
+		if (NeedsBuilder || (IsTimeGateActive && TimeGate.Type == TimeGateType.TROOP_UPGRADE))
 		{
 			ContextualBarButtonData skipButton = UIWrapper.Instance.GetContextualBarButtonData(UIWrapper.Instance.GetSkipButtonType());
 			skipButton.cost = TimeGate.CurrentSkipCost;
 			buttons.Add(skipButton);
+		}
+		if (NeedsBuilder)
+		{
 			buttons.Add(UIWrapper.Instance.GetContextualBarButtonData(UIWrapper.Instance.GetCancelButtonType()));
 		}
 		return buttons;

@@ -21,7 +21,7 @@ public abstract class UIPanelBase : MonoBehaviour
         runningTransition = bringInTransition;
     }
 
-    /// <summary>Starts hiding the panel; on the next frame the transition ends and the panel is deactivated.</summary>
+    /// <summary>Starts hiding the panel; on the next frame the transition ends. Its object stays active, and its scripts run on.</summary>
     public virtual void Dismiss()
     {
         if (!gameObject.activeInHierarchy)
@@ -51,10 +51,6 @@ public abstract class UIPanelBase : MonoBehaviour
     {
         EZTransition ended = runningTransition;
         runningTransition = null;
-        if (ended == dismissTransition)
-        {
-            gameObject.SetActive(false);
-        }
         TransitionCompleteDelegate toCall = tempTransitionDelegate;
         tempTransitionDelegate = null;
         if (toCall != null)
