@@ -353,13 +353,14 @@ public static partial class GameScenes
 
     /// <summary>
     /// A troop's prefab: the behaviour on the root, and the model it makes, with the troop's
-    /// type, its levels, its nav agent and its animation.
+    /// type and levels in its general data (a ranged troop's, with its range, for the rifleman),
+    /// its nav agent and its animation.
     /// </summary>
     private static GroundTroopAtEnemyKingdom CreateTroopPrefab(TroopSubtype subtype, Type behaviour, Transform prefabs)
     {
         GameObject model = new GameObject(subtype + " Model");
         model.transform.parent = prefabs;
-        TroopGeneralData generalData = model.AddComponent<TroopGeneralData>();
+        TroopGeneralData generalData = (TroopGeneralData)model.AddComponent(subtype == TroopSubtype.DwarvenRifleman ? typeof(RangedTroopGeneralData) : typeof(TroopGeneralData));
         FillSerializedDefaults(generalData, 0);
         Set(generalData, "subtype", subtype);
         Set(generalData, "levels", new List<AttackerTroopGeneralDataPerLevel> { new AttackerTroopGeneralDataPerLevel() });

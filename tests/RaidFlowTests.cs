@@ -18,11 +18,13 @@ public class RaidFlowTests
 
     /// <summary>
     /// Sir Aldric raids Morwen, who keeps an egg in her nest: a pikeman is refused on the castle's
-    /// tile and placed before the drakecapult, which fires back; the ridden drake burns the nest
-    /// and the chalet, takes some of the castle's resources, casts its spell and is steered with
-    /// the keyboard; the results show the star and the loot. Back home the server has moved the
-    /// loot and the egg and keeps the replay, which is fetched and played back; a second raid, on
-    /// another opponent, reaches the server too.
+    /// tile and placed before the drakecapult, which fires back, and a rifleman fires at it from
+    /// its range; the ridden drake burns the nest and the chalet, takes some of the castle's
+    /// resources, casts its spell and is steered with the keyboard, then, left to itself, burns
+    /// the drakecapult until the retreat, after which nothing burns; the results show the star and
+    /// the loot as the raid's end left it. Back home the server has moved that loot and the egg
+    /// and keeps the replay, with the drake's fire breath, which is fetched and played back; a
+    /// second raid, on another opponent, reaches the server too.
     /// </summary>
     [Fact]
     public void RaidFromTheAttackButtonIsReportedReplayedAndFollowedByASecondRaid()
@@ -55,6 +57,11 @@ public class RaidFlowTests
         Assert.Equal(11, pikemen.AvailableUnitCount);
         TroopAtEnemyTown pikeman = UnityEngine.Object.FindObjectOfType<TroopAtEnemyTown>();
         host.RunUntil(() => pikeman.Health < pikeman.MaxHealth, 100);
+        AttackableElement drakecapult = Target(raid, "morwen-drakecapult1");
+        PressUnit<UIHudTroopUnit>("UnitTroop-DwarvenRifleman");
+        Tap(new Vector3(9, 0, 30));
+        GroundTroopAtEnemyKingdom rifleman = UnityEngine.Object.FindObjectOfType<DwarvenRiflemanAtEnemyKingdom>();
+        host.RunUntil(() => rifleman.ActiveAbility.IsPerformingAbilityNow && rifleman.ActiveAbility.CurrentTarget == drakecapult, 100);
 
         DragonAtEnemyKingdom dragon = DeployAndRideDrake(host, raid, new Vector3(63, 0, 27));
         AttackableElement chalet = Target(raid, "morwen-gnomeChalet1");
@@ -74,9 +81,17 @@ public class RaidFlowTests
         HudPVPKingdom hud = UnityEngine.Object.FindObjectOfType<HudPVPKingdom>();
         GameScenes.Get<UIButtonBase>(hud, "buttonGoBack").Press();
         EngineHost.Step(Frame);
+        host.RunUntil(() => drakecapult.Health < drakecapult.MaxHealth, 900);
         Retreat(hud);
+        int drakecapultHealth = drakecapult.Health;
+        stolenLumber = raid.RaidResources.GetStolenAmount((int)ResourceType.Lumber);
         UILootChest chest = UnityEngine.Object.FindObjectOfType<UILootChest>();
-        EngineHost.Step(Frame);
+        for (int frame = 0; frame < 60; frame++)
+        {
+            // The player looks at the chest for two seconds.
+            EngineHost.Step(Frame);
+        }
+        Assert.Equal(drakecapultHealth, drakecapult.Health);
         GameScenes.Get<UIButtonBase>(chest.GetComponentInChildren<UIOverlay>(), "pressBlocker").Press();
         EngineHost.Step(Frame);
         GameScenes.Get<UIButtonBase>(GameScenes.Get<UILootController>(chest, "lootController"), "continueButton").Press();
@@ -101,6 +116,7 @@ public class RaidFlowTests
         LevelLoader.Instance.DataForReplay.replayId = replayId;
         Application.LoadLevel(GameScenes.ReplaySearch);
         StartFlowTests.Play(host, () => ReplayKingdomManager.Instance != null && ReplayKingdomManager.Instance.State == ReplayState.Running);
+        Assert.Contains(LevelLoader.Instance.DataForReplay.log.Events, e => e.EventType == ReplayEventType.FireBreath);
         EngineHost.Step(Frame);
         HudReplayTown replayHud = UnityEngine.Object.FindObjectOfType<HudReplayTown>();
         GameScenes.Get<UIButtonBase>(replayHud, "fastForwardButton").Press();
@@ -127,8 +143,8 @@ public class RaidFlowTests
 
     /// <summary>
     /// The campaign's map opens from the attack button: a locked level can't be played; level 1
-    /// loads, a troop and the ridden drake are deployed, and the level's start and its star reach
-    /// the server.
+    /// loads with its retreat button, a troop and the ridden drake are deployed, the player
+    /// retreats, and the level's start and its star reach the server.
     /// </summary>
     [Fact]
     public void CampaignLevelFromTheMapReportsItsStartAndStars()
@@ -150,6 +166,8 @@ public class RaidFlowTests
         EngineHost.Step(Frame);
         EnemyKingdomManager level = EnemyKingdomManager.Instance;
         Assert.Equal(GameScenes.FamilyScenes[GameScenes.StoryModeFamilies[1]], Application.loadedLevelName);
+        HudSinglePlayer hud = UnityEngine.Object.FindObjectOfType<HudSinglePlayer>();
+        Assert.False(GameScenes.Get<UIButtonBase>(hud, "buttonRetreat").IsHidden());
 
         PressUnit<UIHudTroopUnit>("UnitTroop-Pikeman");
         Tap(new Vector3(9, 0, 9));
@@ -158,7 +176,6 @@ public class RaidFlowTests
         AttackableElement chalet = (AttackableElement)level.Buildings.Single(b => b is GnomeChaletBasicInfo).ElementBehaviour;
         BreatheFireUntil(dragon, () => chalet.IsDead);
         Assert.Equal(1, level.AwardedStars);
-        HudSinglePlayer hud = UnityEngine.Object.FindObjectOfType<HudSinglePlayer>();
         GameScenes.Get<UIButtonBase>(hud, "buttonGoBack").Press();
         EngineHost.Step(Frame);
         Retreat(hud);

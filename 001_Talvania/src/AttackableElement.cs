@@ -183,9 +183,13 @@ public abstract class AttackableElement : MonoBehaviour, IAttackableElement
 
     #region Damage and health
 
+    /// <summary>
+    /// Nothing is hit once the raid has finished: what was destroyed and stolen stays as the
+    /// raid's end left it.
+    /// </summary>
     public virtual void TakeDamage(int damage, IDamageProducer attacker)
     {
-        if (IsDead)
+        if (IsDead || (EnemyTownManager.Instance != null && EnemyTownManager.Instance.IsRaidFinished))
         {
             return;
         }

@@ -180,7 +180,7 @@ public abstract class EnemyTownManager : TownManager
         get { return false; }
     }
 
-    private bool IsRaidFinished
+    public bool IsRaidFinished
     {
         get { return CurrentState == AttackState.Win || CurrentState == AttackState.Lose || CurrentState == AttackState.Idle; }
     }

@@ -28,16 +28,29 @@ public abstract class HudTownBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The town manager may wake after this HUD, so the HUD waits for it rather than for its
-	/// delegate.
+	/// The town manager may wake after this HUD, so the HUD waits for it, then for its delegate:
+	/// the HUD is set up as the town loads, before the town acts on its load (a level's raid
+	/// starts at once).
 	/// </summary>
 	private IEnumerator InitializeWhenTownIsLoaded()
 	{
-		while (TownManager.Instance == null || !TownManager.Instance.IsTownLoaded)
+		while (TownManager.Instance == null)
 		{
 			yield return null;
 		}
 
+		if (TownManager.Instance.IsTownLoaded)
+		{
+			OnTownLoaded();
+		}
+		else
+		{
+			TownManager.Instance.SceneLoadedDelegate += OnTownLoaded;
+		}
+	}
+
+	private void OnTownLoaded()
+	{
 		Initilialize();
 		IsVisible = true;
 	}

@@ -96,12 +96,14 @@ public abstract class ArmedDefensiveBuildingForReplay : DefenseBuildingForReplay
     }
 
     /// <summary>
-    /// The behaviour takes the building's info and the replay's target selector once loaded.
+    /// The behaviour takes the building's info and the replay's target selector once loaded; the
+    /// selector keeps a target within the building's range.
     /// </summary>
     public override void OnLoaded(ElementLoadingData data)
     {
         base.OnLoaded(data);
         BasicBehavior.Initialize((BasicDefensiveBuildingInfo)BasicInfo, targetSelector, OnActivateEffect);
+        targetSelector.Initialize(BasicDefensiveBuildingInfo.EffectRadiusInTiles, transform, null);
     }
 
     public override void AttackTarget(string targetId)

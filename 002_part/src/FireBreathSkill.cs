@@ -15,6 +15,7 @@ public class FireBreathSkill : DragonSkill
 	[SerializeField] private ParticleSystem fireParticles;
 
 	private float heat;
+	private float startTime;
 	private float timeToNextDamage;
 	private int extraDamageOfNextDamage;
 
@@ -52,14 +53,21 @@ public class FireBreathSkill : DragonSkill
 	public override void OnActivated()
 	{
 		timeToNextDamage = EffectDelayAfterActivation;
+		startTime = EnemyTownManager.Instance.ReplayEventRecorder.CurrentRecordTime;
 		if (fireParticles != null)
 		{
 			fireParticles.Play();
 		}
 	}
 
+	/// <summary>
+	/// The breath is recorded for the replay as it ends, aimed at the target, else ahead.
+	/// </summary>
 	public override void OnDeactivated()
 	{
+		AttackableElement target = ParentDragon.CurrentTarget;
+		Vector3 targetPosition = target != null ? target.Position : ParentDragon.MouthPosition + ParentDragon.Forward;
+		EnemyTownManager.Instance.ReplayEventRecorder.RecordFireBreath(((DragonAtEnemyKingdom)ParentDragon).ID, targetPosition, startTime);
 		if (fireParticles != null)
 		{
 			fireParticles.Stop();
