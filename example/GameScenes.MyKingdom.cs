@@ -29,7 +29,8 @@ public static partial class GameScenes
         { "UIMessageSelectRider.riderButtons", new[] { typeof(UIRiderButton), typeof(UIRiderButton), typeof(UIRiderButton), typeof(UIRiderButton) } },
         { "UIActiveDragonsBar.buttonsPositions", new[] { typeof(Transform), typeof(Transform), typeof(Transform) } },
         { "UIGuildContents.contentPrefabs", new[] { typeof(UIGuildEdition), typeof(UIGuildInfo), typeof(UIGuildSearch), typeof(UIGuildSendMessage), typeof(UIListOfGuilds) } },
-        { "DragonTroopsList.buttonItem", new Type[11] }
+        { "DragonTroopsList.buttonItem", new Type[11] },
+        { "UIChoiceGroup.selectionElements", new[] { typeof(UIButtonBase), typeof(UIButtonBase) } }
     };
 
     /// <summary>The windows whose scripts set their own visibility when they wake: their prefabs are saved shown.</summary>
@@ -37,7 +38,7 @@ public static partial class GameScenes
     {
         typeof(Shop), typeof(UIDragonBreeding), typeof(UIMessageSelectRider), typeof(UIRewardPopup), typeof(UIDragonEssenceInfo),
         typeof(UIAchievement), typeof(UIQuests), typeof(UIDailyMissions), typeof(DragonUIRecentEnemyAttacks), typeof(DragonUIMessageEgg),
-        typeof(UITroopsMessage), typeof(UIRaidResultsScreen), typeof(UIReplayResultsScreen), typeof(UIMessageLogin)
+        typeof(UITroopsMessage), typeof(UIRaidResultsScreen), typeof(UIReplayResultsScreen), typeof(UIMessageLogin), typeof(UIGuildPopUpMenu), typeof(UIChatPopUpMenu)
     };
 
     /// <summary>The buttons the kingdom's HUD prefab holds beside the ones its script references.</summary>
@@ -171,6 +172,12 @@ public static partial class GameScenes
                     refusals.Add(refusal);
                 }
             }
+            // The guild's pop-ups: the leave confirmation, the mail sent, a promotion's or demotion's title.
+            messages.LeaveGuildConfirm.title.localizationKey = "POPUP_LEAVE_GUILD_TITLE";
+            messages.LeaveGuildConfirm.description.localizationKey = "POPUP_LEAVE_GUILD_DESCRIPTION";
+            messages.GuildMessageSentSucess.title.localizationKey = "POPUP_GUILD_MESSAGE_SENT_TITLE";
+            messages.GuildMessageSentSucess.description.localizationKey = "POPUP_GUILD_MESSAGE_SENT_DESCRIPTION";
+            messages.GuildOrcalePromoteDemote.title.localizationKey = "POPUP_GUILD_MEMBER_TYPE_CHANGED_TITLE";
         }
         if (component is BasicElementInfo)
         {
@@ -197,7 +204,7 @@ public static partial class GameScenes
             // The window's list of troops, a button each.
             CreateWired(typeof(DragonTroopsList), "Troops List", troops.transform, prefabs);
         }
-        if (component is DragonButtonTroop)
+        if (component is DragonButtonTroop || component is UIRankingPlayerListItem || component is UIRankingGuildListItem || component is UIGuildItemInfo || component is UIGuildMemberListItem)
         {
             AddWired(component.gameObject, prefabs, typeof(UIListItemContainer));
         }

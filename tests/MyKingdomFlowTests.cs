@@ -42,8 +42,8 @@ public class MyKingdomFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // The HUD's leaderboards button fills both rankings from the server; its settings button opens
-    // the settings.
+    // The HUD's leaderboards button fills both rankings' lists from the server; its settings button
+    // opens the settings, whose help tab shows the player's support code.
     [Fact]
     public void HudOpensTheLeaderboardsAndTheSettings()
     {
@@ -54,11 +54,15 @@ public class MyKingdomFlowTests
         hud.GetComponentInChildren<UILeaderboardButton>().Press();
         UILeaderboards leaderboards = Locator.UIForMyTown.ServiceLocator.GetService<UILeaderboards>();
         host.RunUntil(() => !GameScenes.Get<LeaderboardsService>(leaderboards, "leaderboardService").isLoadingService, 300);
-        Assert.NotEmpty(GameScenes.Get<System.Collections.IList>(GameScenes.Get<UIRankingGuildsTab>(leaderboards, "topGuildsTab"), "lastRankings"));
-        Assert.NotEmpty(GameScenes.Get<System.Collections.IList>(GameScenes.Get<UIRankingPlayersTab>(leaderboards, "topPlayersTab"), "lastRankings"));
+        Assert.Equal(1, GameScenes.Get<UIScrollListUtils>(GameScenes.Get<UIRankingGuildsTab>(leaderboards, "topGuildsTab"), "listUtils").ScrollList.Count);
+        Assert.Equal(3, GameScenes.Get<UIScrollListUtils>(GameScenes.Get<UIRankingPlayersTab>(leaderboards, "topPlayersTab"), "listUtils").ScrollList.Count);
 
         hud.GetComponentInChildren<UISupportButton>().Press();
-        Assert.True(Locator.UIForMyTown.ServiceLocator.GetService<UISettings>().IsVisible);
+        UISettings settings = Locator.UIForMyTown.ServiceLocator.GetService<UISettings>();
+        Assert.True(settings.IsVisible);
+        EngineHost.Step(1f / 30f);
+        GameScenes.Get<UIButtonBase>(settings.GetComponentsInChildren<UITabView>()[1], "button").Press();
+        Assert.Contains(RalratiaManager.Instance.Platform.GetUUID(), GameScenes.Get<UILabel>(GameScenes.Get<UIHelpTab>(settings, "helpTab"), "infoLabel").Text);
         Assert.Empty(EngineHost.Exceptions);
     }
 

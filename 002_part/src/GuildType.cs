@@ -4,5 +4,6 @@
 public enum GuildType
 {
 	Invalid = -1,
-	Public = 0
+	Public = 0,
+	Private = 1
 }
