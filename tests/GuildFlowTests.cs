@@ -29,6 +29,9 @@ public class GuildFlowTests
             ((JsonArray)user["kingdom"][list]).Add(KingdomData.CreateBuilding(host.Server.State.GameData, list, ORACLE, "GuildOracle", new JsonObject { ["row"] = 5, ["column"] = 28 }, 1));
         }
         MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, "torvald");
+        // The player looks at the kingdom for a moment, while the chat answers its registration.
+        System.Diagnostics.Stopwatch moment = System.Diagnostics.Stopwatch.StartNew();
+        SocialTests.WaitFor(host, () => moment.ElapsedMilliseconds > 1000);
         MyKingdomFlowTests.TapAndPress(kingdom, ORACLE, UIWrapper.Instance.GetGuildOracleButtonType());
         UIGuildOracle oracle = Locator.UIForMyTown.ServiceLocator.GetService<UIGuildOracle>();
         UIGuildContents contents = GameScenes.Get<UIGuildContents>(oracle, "contents");
@@ -61,9 +64,9 @@ public class GuildFlowTests
         Assert.Equal(GuildType.Public, GameScenes.Get<GuildOracleOptionsChoiceGroup>(edit, "uiChoiceGroup").SelectedOption);
         PressPrivacy(edit, GuildType.Private);
         GameScenes.Get<UIButtonBase>(edit, "editButton").Press();
+        SocialTests.WaitFor(host, () => Read(host, state => state.FindGuild(member.GuildId)["typeOfGuild"]) == "Private");
         host.RunUntil(() => ListCount(members) == 2, 300);
         EngineHost.Step(1f / 30f);
-        Assert.Equal("Private", Read(host, state => state.FindGuild(member.GuildId)["typeOfGuild"]));
 
         // Morwen's row: one press on its options keeps the menu open; promoted to officer.
         UIGuildMemberListItem row = members.GetComponentsInChildren<UIGuildMemberListItem>().Single(r => GameScenes.Get<UILabel>(r, "nameLevel").Text == "Morwen");
