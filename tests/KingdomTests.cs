@@ -387,18 +387,14 @@ internal static class Kingdom
     }
 
     /// <summary>
-    /// The server's data of the obstacles of the subtype (removing one costs 100 lumber and takes
-    /// 30 s), and one of them in the given list ("staticObstaclesLoadingData" or
-    /// "movingObstaclesLoadingData") at tile (5, 30).
+    /// An obstacle of the subtype in the given list ("staticObstaclesLoadingData" or
+    /// "movingObstaclesLoadingData") at tile (5, 30); the seed's game data has removing one cost
+    /// 100 lumber and take 30 s.
     /// </summary>
     public static void AddObstacle(GameHost host, string obstacleList, string obstacleId, string subtype = "Undefined")
     {
         lock (host.Server.State.Lock)
         {
-            ((JsonArray)host.Server.State.GameData["obstaclesData"]["obstacles"]).Add(new JsonObject
-            {
-                ["type"] = "Undefined", ["subType"] = subtype, ["removalTime"] = 30, ["removalCost"] = 100, ["removalCostResourceType"] = "Lumber"
-            });
             ((JsonArray)User(host)["kingdom"][obstacleList]).Add(new JsonObject
             {
                 ["id"] = obstacleId, ["subtype"] = subtype, ["lowestTile"] = new JsonObject { ["row"] = 5, ["column"] = 30 }

@@ -77,6 +77,9 @@ public class RaidFlowTests
         Input.PressKey(KeyCode.UpArrow);
         host.RunUntil(() => Vector3.Distance(before, dragon.Position) > 3, 100);
         Input.ReleaseKey(KeyCode.UpArrow);
+        // The raid camera follows the ridden dragon.
+        DragonRaidingBehaviour raiding = GameScenes.Get<DragonRaidingBehaviour>(EnemyKingdomCameraBehavioursController.Instance, "raiding");
+        Assert.True(Vector3.Distance(Camera.main.transform.position, raiding.DesiredParams.position) < 2f);
 
         HudPVPKingdom hud = UnityEngine.Object.FindObjectOfType<HudPVPKingdom>();
         GameScenes.Get<UIButtonBase>(hud, "buttonGoBack").Press();

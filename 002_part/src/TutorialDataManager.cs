@@ -39,8 +39,8 @@ public class TutorialDataManager : TutorialDataManagerBase
 
 	/// <summary>
 	/// Puts what was saved into the tutorial's loading data for My Kingdom, and the rider back; what
-	/// was never saved keeps its value. The lists are refilled rather than replaced, as the kingdom may hold them
-	/// already.
+	/// was never saved keeps its value. The lists are refilled rather than replaced, as the kingdom
+	/// may hold them already.
 	/// </summary>
 	public override void LoadData()
 	{
