@@ -121,7 +121,9 @@ public static partial class GameScenes
         Create<ReplaysPersistanceManager>("Replays", replays => Set(replays, "serverSettings", Resources.Load<AmazonSettings>("AmazonSettings")));
         GameObject hudRoot = new GameObject("HUD");
         hudRoot.SetActive(false);
-        CreateWired(typeof(HudPVPKingdom), "Hud PVP Kingdom", hudRoot.transform, prefabs);
+        Component hud = CreateWired(typeof(HudPVPKingdom), "Hud PVP Kingdom", hudRoot.transform, prefabs);
+        AddHudInfoParts(hud, "HudInfoPrefab", prefabs, typeof(HudOpponentName), typeof(HudGuildName), typeof(HudLevelIndicatorForEnemyTown),
+            typeof(HudHonor), typeof(HudHonorOnDefeat), typeof(HudEggsEnemyKingdom), typeof(UIIngameRaidResultStars));
         GiveGlowsTheirSprites(prefabs);
         hudRoot.SetActive(true);
         CreateRaidManager(typeof(PVPKingdomManager), "PVPKingdomManager", prefabs, null);
@@ -191,13 +193,45 @@ public static partial class GameScenes
         }
     }
 
-    /// <summary>A level of the campaign: its buildings placed by the level's edition, as the level's designer left them.</summary>
+    /// <summary>
+    /// The parts of a raid HUD's info panel, the prefab that the HUD copies in as the town loads,
+    /// each on an object of its own: a level's name on its label, the stars saved unlit.
+    /// </summary>
+    private static void AddHudInfoParts(Component hud, string infoField, Transform prefabs, params Type[] parts)
+    {
+        Transform info = Get<HudEnemyResourcesIndicators>(hud, infoField).transform;
+        foreach (Type part in parts)
+        {
+            Component component = CreateWired(part, part.Name, info, prefabs);
+            if (component is UIHUDSingleplayerSceneNameBase)
+            {
+                component.gameObject.AddComponent<UILabel>();
+            }
+            if (component is UIResultStars)
+            {
+                GameObject[] stars = new GameObject[3];
+                for (int i = 0; i < stars.Length; i++)
+                {
+                    stars[i] = Child<Transform>(component.gameObject, "Star " + (i + 1)).gameObject;
+                    stars[i].SetActive(false);
+                }
+                Set(component, "stars", stars);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A level of the campaign: its buildings placed by the level's edition, as the level's designer
+    /// left them, and the level's information that its HUD names it by.
+    /// </summary>
     private static void CreateCampaignLevelScene(int level)
     {
         Transform prefabs = CreateRaidCommon<EnemyKingdomCameraBehavioursController>();
         Create<DefaultTransactionManager>("Transaction Manager");
         Create<TransactionAtSinglePlayer>("TransactionAtEnemyKingdom");
-        CreateWired(typeof(HudSinglePlayer), "Hud Single Player", null, prefabs);
+        Create<SinglePlayerLevelInformationForUI>("Level Information", information => Set(information, "levelNumber", level));
+        Component hud = CreateWired(typeof(HudSinglePlayer), "Hud Single Player", null, prefabs);
+        AddHudInfoParts(hud, "HudInfoPrefab", prefabs, typeof(UIHUDSingleplayerSceneName), typeof(UIIngameRaidResultStars));
         PlaceLevelBuilding(BuildingSubtype.Castle, 15, 15, 300 * level);
         PlaceLevelBuilding(BuildingSubtype.GnomeChalet, 15, 19, 0);
         CreateRaidManager(typeof(EnemyKingdomManager), "Level " + level, prefabs, manager => Set(manager, "singlePlayerLevel", level));

@@ -107,7 +107,8 @@ public static partial class GameScenes
         Transform prefabs = CreateRaidCommon<TutorialEnemyKingdomCameraBehavioursController>();
         Create<TransactionManagerAtPVP>("Transaction Manager");
         Create<TransactionAtSinglePlayer>("TransactionAtEnemyKingdom");
-        CreateWired(typeof(HudSinglePlayerTutorialKingdom), "Hud Single Player Tutorial Kingdom", null, prefabs);
+        Component hud = CreateWired(typeof(HudSinglePlayerTutorialKingdom), "Hud Single Player Tutorial Kingdom", null, prefabs);
+        AddHudInfoParts(hud, "HudTutorialTownInfoPrefab", prefabs, typeof(UIHUDTutorialSinglePlayerSceneName));
         CreateTutorialPanel(prefabs);
         PlaceLevelBuilding(BuildingSubtype.Castle, 15, 15, 300);
         PlaceLevelBuilding(BuildingSubtype.GnomeChalet, 15, 19, 0);

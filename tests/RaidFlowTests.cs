@@ -50,6 +50,9 @@ public class RaidFlowTests
 
         PVPKingdomManager raid = FindMatch(host);
         Assert.Equal("morwen", LevelLoader.Instance.DataForRaid.enemyUserData.UserID);
+        Assert.Equal("Morwen", GameScenes.Get<UILabel>(UnityEngine.Object.FindObjectOfType<HudOpponentName>(), "opponentName").Text);
+        GameObject[] stars = GameScenes.Get<GameObject[]>(UnityEngine.Object.FindObjectOfType<UIIngameRaidResultStars>(), "stars");
+        Assert.Equal(0, stars.Count(star => star.activeSelf));
         SpawnableUnitInfo pikemen = PressUnit<UIHudTroopUnit>("UnitTroop-Pikeman");
         Tap(new Vector3(63, 0, 39));
         Assert.Equal(12, pikemen.AvailableUnitCount);
@@ -66,6 +69,7 @@ public class RaidFlowTests
         DragonAtEnemyKingdom dragon = DeployAndRideDrake(host, raid, new Vector3(63, 0, 27));
         AttackableElement chalet = Target(raid, "morwen-gnomeChalet1");
         BreatheFireUntil(dragon, () => chalet.IsDead);
+        Assert.Equal(1, stars.Count(star => star.activeSelf));
         Assert.True(Target(raid, "morwen-dragonNest-0000a1").IsDead);
         AttackableElement castle = Target(raid, "morwen-castle");
         BreatheFireUntil(dragon, () => castle.Health < castle.MaxHealth);

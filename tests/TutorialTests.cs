@@ -121,7 +121,7 @@ public class TutorialTests
         Assert.True(window.IsVisible);
         PressFairyButton(host);
         EngineHost.RunUntil(() => false, 4, 1f / 30f);
-        Assert.Equal(TutorialInformation.Instance.KeySinglePlayerName, GameScenes.Get<UILabel>(window.GetComponentInChildren<UIMapInformation>(), "nameLabel").Text);
+        Assert.Equal("Gnome Meadow", GameScenes.Get<UILabel>(window.GetComponentInChildren<UIMapInformation>(), "nameLabel").Text);
         GameScenes.Get<UIButtonBase>(window.GetComponentInChildren<UIRaidPvP>(), "findMatchButton").Press();
     }
 
