@@ -128,8 +128,8 @@ public static partial class GameScenes
     }
 
     /// <summary>
-    /// The scripts of a replay: its manager with the replay's building prefabs and the dragon it
-    /// brings in, the camera, and the replay's interface with its HUD.
+    /// The scripts of a replay: its manager with the replay's building prefabs and the troops and
+    /// dragon it brings in, the camera, and the replay's interface with its HUD.
     /// </summary>
     private static void CreateReplayKingdomScene()
     {
@@ -140,15 +140,58 @@ public static partial class GameScenes
         mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
         CreateWired(typeof(DragonUIForReplayKingdom), "UI Replay Kingdom", null, prefabs);
-        CreateWired(typeof(HudReplayTown), "Hud Replay Town", null, prefabs);
+        GameObject hudRoot = new GameObject("HUD");
+        hudRoot.SetActive(false);
+        AddReplayHudParts((HudReplayTown)CreateWired(typeof(HudReplayTown), "Hud Replay Town", hudRoot.transform, prefabs), prefabs);
+        hudRoot.SetActive(true);
         List<GameObject> buildings = new List<GameObject>();
         foreach (KeyValuePair<BuildingSubtype, Type> pair in ReplayBuildings)
         {
             buildings.Add(CreateReplayBuildingPrefab(pair.Key, pair.Value, AttackableBuildings[pair.Key].Info, prefabs));
         }
+        List<TroopAtReplayKingdom> troops = new List<TroopAtReplayKingdom>();
+        foreach (KeyValuePair<TroopSubtype, Type> pair in AttackingTroops)
+        {
+            // The replayed troop shows the model of the raid's troop.
+            TroopAssetsInstance raidAssets = Get<TroopAssetsInstance>(CreateTroopPrefab(pair.Key, pair.Value, prefabs), "assetsInstance");
+            TroopAtReplayKingdom troop = Child<TroopAtReplayKingdom>(prefabs.gameObject, pair.Key + " Replay");
+            FillSerializedDefaults(troop, 0);
+            Set(Get<TroopAssetsInstance>(troop, "assetsInstance"), "assetsPrefab", Get<TroopGeneralData>(raidAssets, "assetsPrefab"));
+            troops.Add(troop);
+        }
         TownManager manager = CreateTownManager(typeof(ReplayKingdomManager), "ReplayKingdomManager", buildings);
+        Set(manager, "troopPrefabs", troops);
         Wire(manager, manager.gameObject, prefabs, 0);
         manager.gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// The replay HUD's info panel, shown with the HUD: the attacker's name, guild, level and eggs,
+    /// the defender's level, and each resource left and stolen; on its results screen the
+    /// defender's name, guild and eggs and each player's honor.
+    /// </summary>
+    private static void AddReplayHudParts(HudReplayTown hud, Transform prefabs)
+    {
+        GameObject panel = new GameObject("Info Panel");
+        panel.transform.parent = hud.transform;
+        foreach (Type part in new[] { typeof(HudReplayAttackerName), typeof(HudReplayAttackerGuildName), typeof(HudLevelIndicatorForReplayAttacker), typeof(HudReplayAttackerEggs), typeof(HudLevelIndicatorForReplayDefender) })
+        {
+            CreateWired(part, part.Name, panel.transform, prefabs);
+        }
+        foreach (ResourceType type in new[] { ResourceType.Lumber, ResourceType.Iron, ResourceType.Brightsteel })
+        {
+            Set(CreateWired(typeof(HudReplayAvailableResourceIndicator), "Available " + type, panel.transform, prefabs), "resourceType", (int)type);
+            Set(CreateWired(typeof(HudReplayStolenResourceIndicator), "Stolen " + type, panel.transform, prefabs), "resourceType", (int)type);
+        }
+        Set(hud, "objectsActiveOnVisible", new[] { panel });
+
+        Transform results = Get<UIReplayResultsScreen>(hud, "resultsScreenPrefab").transform;
+        foreach (Type part in new[] { typeof(HudReplayDefenderName), typeof(HudReplayDefenderGuildName), typeof(HudReplayDefenderEggs) })
+        {
+            CreateWired(part, part.Name, results, prefabs);
+        }
+        Set(CreateWired(typeof(HudReplayPlayerHonor), "Attacker Honor", results, prefabs), "isAttakerPlayer", true);
+        CreateWired(typeof(HudReplayPlayerHonor), "Defender Honor", results, prefabs);
     }
 
     /// <summary>A replayed building's prefab: the behaviour on the root, the info on a child; a defence also has the stone it throws.</summary>

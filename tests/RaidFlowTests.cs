@@ -23,8 +23,9 @@ public class RaidFlowTests
     /// resources, casts its spell and is steered with the keyboard, then, left to itself, burns
     /// the drakecapult until the retreat, after which nothing burns; the results show the star and
     /// the loot as the raid's end left it. Back home the server has moved that loot and the egg
-    /// and keeps the replay, with the drake's fire breath, which is fetched and played back; a
-    /// second raid, on another opponent, reaches the server too.
+    /// and keeps the replay, with the drake's fire breath, which is fetched and played back with
+    /// the troops, the attacker's name and the stolen lumber on its HUD; a second raid, on another
+    /// opponent, reaches the server too.
     /// </summary>
     [Fact]
     public void RaidFromTheAttackButtonIsReportedReplayedAndFollowedByASecondRaid()
@@ -123,10 +124,18 @@ public class RaidFlowTests
         EngineHost.Step(Frame);
         HudReplayTown replayHud = UnityEngine.Object.FindObjectOfType<HudReplayTown>();
         GameScenes.Get<UIButtonBase>(replayHud, "fastForwardButton").Press();
+        Assert.Equal("Sir Aldric", GameScenes.Get<UILabel>(UnityEngine.Object.FindObjectOfType<HudReplayAttackerName>(), "userName").Text);
+        UILabel stolenLumberLabel = GameScenes.Get<UILabel>(UnityEngine.Object.FindObjectsOfType<HudReplayStolenResourceIndicator>().Single(i => GameScenes.Get<int>(i, "resourceType") == (int)ResourceType.Lumber), "label");
+        host.RunUntil(() => stolenLumberLabel.Text == stolenLumber.ToString(), 3000);
         host.RunUntil(() => ReplayKingdomManager.Instance.State == ReplayState.Finished, 3000);
         Assert.Equal(1, ReplayKingdomManager.Instance.AwardedStars);
         Assert.Equal(stolenLumber, ReplayKingdomManager.Instance.RaidResources.GetStolenAmount((int)ResourceType.Lumber));
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<DragonAtReplayKingdom>());
+        // The raid's pikeman and rifleman came in; the pikeman walked off and took its recorded hits.
+        TroopAtReplayKingdom[] replayedTroops = UnityEngine.Object.FindObjectsOfType<TroopAtReplayKingdom>();
+        Assert.Equal(new[] { (int)TroopSubtype.Pikeman, (int)TroopSubtype.DwarvenRifleman }, replayedTroops.Select(t => t.Subtype).OrderBy(s => s));
+        TroopAtReplayKingdom replayedPikeman = replayedTroops.Single(t => t.Subtype == (int)TroopSubtype.Pikeman);
+        Assert.True(replayedPikeman.Health < replayedPikeman.MaxHealth && Vector3.Distance(new Vector3(18, 0, 9), replayedPikeman.Position) > 3);
         GoHome(host, GameScenes.Get<UIButtonBase>(replayHud, "backButton"));
 
         // A second raid finds another opponent; its start reaches the server.

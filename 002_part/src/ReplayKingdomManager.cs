@@ -1,14 +1,18 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Manager of the replay of a raid on a dragon kingdom: beside the town's replay it brings in the
-/// attacker's dragons, keeps the eggs of the defender's nests and the results shown at the end.
+/// attacker's troops and dragons, keeps the eggs of the defender's nests and the results shown at
+/// the end.
 /// </summary>
 public class ReplayKingdomManager : ReplayTownManager
 {
 	#region Members
 	[SerializeField]
 	private DragonAtReplayKingdom dragonPrefab;
+	[SerializeField]
+	private List<TroopAtReplayKingdom> troopPrefabs = new List<TroopAtReplayKingdom>();
 	[SerializeField]
 	private StealResourceEffects stealResourceEffects;
 
@@ -43,6 +47,17 @@ public class ReplayKingdomManager : ReplayTownManager
 	#endregion
 
 	#region Elements
+	/// <summary>
+	/// The troop comes in where it was deployed, from the prefab of its subtype, at the level it had.
+	/// </summary>
+	public override SceneElementForReplay SpawnTroop(ReplayEventForSpawnTroop spawnEvent)
+	{
+		TroopAtReplayKingdom prefab = troopPrefabs.Find(t => t.Subtype == spawnEvent.SubTypeAsInt);
+		TroopAtReplayKingdom troop = (TroopAtReplayKingdom)Instantiate(prefab, spawnEvent.Position, Quaternion.identity);
+		troop.Initialize(spawnEvent);
+		return troop;
+	}
+
 	/// <summary>
 	/// The dragon comes in where it was deployed, with the level, type, family and hit points it had.
 	/// </summary>
