@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: Animation, the legacy animation player; keeps its states and which one plays.
+// Stand-in for the Unity engine: Animation, the legacy animation player; keeps its states and which one plays, and calls the events of the clips that play.
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -42,6 +44,19 @@ namespace UnityEngine
         public AnimationState this[string name]
         {
             get { return GetState(name); }
+        }
+
+        /// <summary>Adds the clip under the name (a state of that name is replaced).</summary>
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            AnimationState state;
+            if (states.TryGetValue(newName, out state))
+            {
+                order.Remove(state);
+            }
+            state = new AnimationState(newName, clip);
+            states[newName] = state;
+            order.Add(state);
         }
 
         public bool Play()
@@ -101,6 +116,86 @@ namespace UnityEngine
         public IEnumerator GetEnumerator()
         {
             return new List<AnimationState>(order).GetEnumerator();
+        }
+
+        /// <summary>Each frame, the events whose times the playing clips have passed.</summary>
+        internal override void OnEngineUpdate(float deltaTime)
+        {
+            if (!enabled)
+            {
+                return;
+            }
+            foreach (AnimationState state in order.ToArray())
+            {
+                if (state.enabled)
+                {
+                    CallEvents(state);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Calls the events of the state's clip from the time reached at the last call to its time
+        /// now: on each loop of a looping clip, up to the end of one that plays once.
+        /// </summary>
+        private void CallEvents(AnimationState state)
+        {
+            float from = state.EventTime;
+            float to = state.time;
+            state.EventTime = to;
+            if (state.clip == null || to <= from)
+            {
+                return;
+            }
+            float length = state.length;
+            WrapMode mode = state.wrapMode == WrapMode.Default ? wrapMode : state.wrapMode;
+            if (mode != WrapMode.Loop && mode != WrapMode.PingPong)
+            {
+                foreach (AnimationEvent evt in state.clip.events)
+                {
+                    if (evt.time >= from && (evt.time < to || (evt.time == length && to >= length)))
+                    {
+                        CallEvent(evt);
+                    }
+                }
+                return;
+            }
+            for (int loop = (int)(from / length); loop <= (int)(to / length); loop++)
+            {
+                foreach (AnimationEvent evt in state.clip.events)
+                {
+                    float time = loop * length + evt.time;
+                    if (time >= from && time < to)
+                    {
+                        CallEvent(evt);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Calls the event's method on the scripts of this object, as SendMessage does, each given
+        /// the event's parameter of the type its method takes.
+        /// </summary>
+        private void CallEvent(AnimationEvent evt)
+        {
+            bool received = false;
+            foreach (Component component in gameObject.ComponentList.ToArray())
+            {
+                MethodInfo method = component is MonoBehaviour && !component.isDestroyed ? EngineHost.FindMethod(component.GetType(), evt.functionName) : null;
+                if (method == null)
+                {
+                    continue;
+                }
+                ParameterInfo[] parameters = method.GetParameters();
+                Type type = parameters.Length == 1 ? parameters[0].ParameterType : null;
+                object argument = type == typeof(int) ? evt.intParameter : type != null && typeof(Object).IsAssignableFrom(type) ? evt.objectReferenceParameter : null;
+                received |= EngineHost.CallMessage(component, evt.functionName, argument);
+            }
+            if (!received)
+            {
+                Debug.LogError("AnimationEvent '" + evt.functionName + "' has no receiver!");
+            }
         }
 
         private void MakeStatesOwn()
@@ -168,6 +263,8 @@ namespace UnityEngine
             WrapMode mode = state.wrapMode == WrapMode.Default ? wrapMode : state.wrapMode;
             if ((mode == WrapMode.Default || mode == WrapMode.Once) && state.time >= state.length)
             {
+                // The events up to the end are due before the clip stops.
+                CallEvents(state);
                 state.enabled = false;
                 return false;
             }

@@ -21,6 +21,9 @@ namespace UnityEngine
 
         public AnimationClip clip { get; private set; }
 
+        /// <summary>The time up to which the clip's events have been called; setting the time moves it there.</summary>
+        internal float EventTime { get; set; }
+
         public float length
         {
             get { return clip != null ? clip.length : PlaceholderLength; }
@@ -38,6 +41,7 @@ namespace UnityEngine
             {
                 Advance();
                 timeValue = value;
+                EventTime = value;
             }
         }
 
