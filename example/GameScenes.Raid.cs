@@ -76,7 +76,18 @@ public static partial class GameScenes
     {
         { TroopSubtype.Pikeman, typeof(SimpleMeleeTroopAtEnemyKingdom) },
         { TroopSubtype.Paladin, typeof(SimpleMeleeTroopAtEnemyKingdom) },
-        { TroopSubtype.DwarvenRifleman, typeof(DwarvenRiflemanAtEnemyKingdom) }
+        { TroopSubtype.DwarvenRifleman, typeof(DwarvenRiflemanAtEnemyKingdom) },
+        { TroopSubtype.Treant, typeof(SimpleMeleeTroopAtEnemyKingdom) },
+        { TroopSubtype.Yeti, typeof(SimpleMeleeTroopAtEnemyKingdom) },
+        { TroopSubtype.AirElemental, typeof(AirElementalAtEnemyKingdom) },
+        { TroopSubtype.EarthElemental, typeof(EarthElementalAtEnemyKingdom) }
+    };
+
+    /// <summary>The melee troops that hold an attack of their own.</summary>
+    private static readonly Dictionary<TroopSubtype, Type> MeleeAttacks = new Dictionary<TroopSubtype, Type>
+    {
+        { TroopSubtype.Treant, typeof(TreantAttackAbility) },
+        { TroopSubtype.Yeti, typeof(YetiAttackAbility) }
     };
 
     /// <summary>Registers the scenes of a raid, of a replay and of the campaign's levels.</summary>
@@ -354,7 +365,9 @@ public static partial class GameScenes
     /// <summary>
     /// A troop's prefab: the behaviour on the root, and the model it makes, with the troop's
     /// type and levels in its general data (a ranged troop's, with its range, for the rifleman),
-    /// its nav agent and its animation.
+    /// its nav agent (an air elemental's character controller too) and its animation, whose attack
+    /// clip calls DoDamage halfway. A treant or a yeti holds its own attack (the yeti's with its
+    /// health band); the earth elemental spawns three small ones.
     /// </summary>
     private static GroundTroopAtEnemyKingdom CreateTroopPrefab(TroopSubtype subtype, Type behaviour, Transform prefabs)
     {
@@ -365,14 +378,39 @@ public static partial class GameScenes
         Set(generalData, "subtype", subtype);
         Set(generalData, "levels", new List<AttackerTroopGeneralDataPerLevel> { new AttackerTroopGeneralDataPerLevel() });
         model.AddComponent<NavMeshAgent>();
+        if (behaviour == typeof(AirElementalAtEnemyKingdom))
+        {
+            model.AddComponent<CharacterController>();
+        }
         GameObject animated = Child<Transform>(model, subtype + " Animation").gameObject;
-        animated.AddComponent<Animation>();
+        Animation animation = animated.AddComponent<Animation>();
         animated.AddComponent<AnimEventPlayer>();
 
         GameObject root = new GameObject(subtype.ToString());
         root.transform.parent = prefabs;
         GroundTroopAtEnemyKingdom troop = (GroundTroopAtEnemyKingdom)root.AddComponent(behaviour);
         FillSerializedDefaults(troop, 0);
+        if (MeleeAttacks.ContainsKey(subtype))
+        {
+            MeleeAttackTroopAbility attack = (MeleeAttackTroopAbility)Activator.CreateInstance(MeleeAttacks[subtype]);
+            FillSerializedDefaults(attack, 0);
+            Set(troop, "attackAbility", attack);
+        }
+        if (subtype == TroopSubtype.Yeti)
+        {
+            YetiAttackParams band = new YetiAttackParams();
+            Set(band, "healthPctRange", new IntRange(0, 100));
+            Set(band, "damageMultiplier", 1f);
+            YetiAttackAbilitySettings yetiSettings = ScriptableObject.CreateInstance<YetiAttackAbilitySettings>();
+            Set(yetiSettings, "parameters", new List<YetiAttackParams> { band });
+            Set(troop.ActiveAbility, "abilitySettings", yetiSettings);
+        }
+        if (subtype == TroopSubtype.EarthElemental)
+        {
+            object spawner = Get<object>(troop, "smallElementalSpawner");
+            Set(spawner, "relativeSpawnPositions", new List<Vector3> { new Vector3(-1, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 0, 1) });
+            Set(spawner, "prefab", CreateTroopPrefab(TroopSubtype.SmallEarthElemental, typeof(SimpleMeleeTroopAtEnemyKingdom), prefabs));
+        }
         Set(Get<TroopAssetsInstance>(troop, "assetsInstance"), "assetsPrefab", generalData);
         ParticleAndSoundReferencesForTroop media = ScriptableObject.CreateInstance<ParticleAndSoundReferencesForTroop>();
         object particles = Get<object>(media, "particles");
@@ -382,6 +420,10 @@ public static partial class GameScenes
         }
         Set(Get<BasicParticlesAndSoundsForGroundTroops>(troop, "media"), "settings", media);
         Wire(troop, root, prefabs, 1);
+        AnimationClip attackClip = new AnimationClip();
+        attackClip.name = troop.ActiveAbility.AnimName;
+        attackClip.AddEvent(new AnimationEvent { functionName = "DoDamage", time = attackClip.length / 2 });
+        animation.AddClip(attackClip, attackClip.name);
         return troop;
     }
 

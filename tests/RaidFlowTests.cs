@@ -19,7 +19,8 @@ public class RaidFlowTests
     /// <summary>
     /// Sir Aldric raids Morwen, who keeps an egg in her nest: a pikeman is refused on the castle's
     /// tile and placed before the drakecapult, which fires back, and a rifleman fires at it from
-    /// its range; the ridden drake burns the nest and the chalet, takes some of the castle's
+    /// its range, and a treant of his army strikes too: the troops damage it before any dragon is
+    /// placed; the ridden drake burns the nest and the chalet, takes some of the castle's
     /// resources, casts its spell and is steered with the keyboard, then, left to itself, burns
     /// the drakecapult until the retreat, after which nothing burns; the results show the star and
     /// the loot as the raid's end left it. Back home the server has moved that loot and the egg
@@ -43,6 +44,7 @@ public class RaidFlowTests
             kingdom["armyBuildingsData"] = new JsonArray();
             kingdom["commonBuildingsData"] = new JsonArray(Building("morwen-gnomeChalet1", "GnomeChalet", 16, 21), Building("morwen-drakecapult1", "Drakecapult", 3, 3));
             Json.GetArray(Json.GetObject(host.Server.State.GameData, "buildingsData"), "dragonNest")[0]["stats"][0]["eggStealProbability0to100"] = 100;
+            Json.GetArray(host.Server.State.FindUser("aldric"), "troops").Add(new JsonObject { ["subtype"] = "Treant", ["amount"] = 1 });
         }
         int morwenLumber = Json.GetInt(Json.GetObject(morwen, "resources"), "Lumber");
         Resources.Load<AmazonSettings>("AmazonSettings").BucketUrl = host.Server.Domain + "/replays/download/";
@@ -62,6 +64,14 @@ public class RaidFlowTests
         Tap(new Vector3(9, 0, 30));
         GroundTroopAtEnemyKingdom rifleman = UnityEngine.Object.FindObjectOfType<DwarvenRiflemanAtEnemyKingdom>();
         host.RunUntil(() => rifleman.ActiveAbility.IsPerformingAbilityNow && rifleman.ActiveAbility.CurrentTarget == drakecapult, 100);
+        host.RunUntil(() => drakecapult.Health < drakecapult.MaxHealth, 100);
+        PressUnit<UIHudTroopUnit>("UnitTroop-Treant");
+        Tap(new Vector3(18, 0, 15));
+        TreantAttackAbility treantAttack = (TreantAttackAbility)UnityEngine.Object.FindObjectsOfType<SimpleMeleeTroopAtEnemyKingdom>().Single(t => t.SubtypeEnum == TroopSubtype.Treant).ActiveAbility;
+        bool treantHit = false;
+        treantAttack.Attacked += target => treantHit = true;
+        host.RunUntil(() => treantHit, 200);
+        int damagedByTroops = drakecapult.Health;
 
         DragonAtEnemyKingdom dragon = DeployAndRideDrake(host, raid, new Vector3(63, 0, 27));
         AttackableElement chalet = Target(raid, "morwen-gnomeChalet1");
@@ -84,7 +94,7 @@ public class RaidFlowTests
         HudPVPKingdom hud = UnityEngine.Object.FindObjectOfType<HudPVPKingdom>();
         GameScenes.Get<UIButtonBase>(hud, "buttonGoBack").Press();
         EngineHost.Step(Frame);
-        host.RunUntil(() => drakecapult.Health < drakecapult.MaxHealth, 900);
+        host.RunUntil(() => drakecapult.Health < damagedByTroops, 900);
         Retreat(hud);
         int drakecapultHealth = drakecapult.Health;
         stolenLumber = raid.RaidResources.GetStolenAmount((int)ResourceType.Lumber);
