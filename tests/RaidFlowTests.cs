@@ -145,9 +145,9 @@ public class RaidFlowTests
         Assert.Equal(1, ReplayKingdomManager.Instance.AwardedStars);
         Assert.Equal(stolenLumber, ReplayKingdomManager.Instance.RaidResources.GetStolenAmount((int)ResourceType.Lumber));
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<DragonAtReplayKingdom>());
-        // The raid's pikeman and rifleman came in; the pikeman walked off and took its recorded hits.
+        // The raid's pikeman, rifleman and treant came in; the pikeman walked off and took its recorded hits.
         TroopAtReplayKingdom[] replayedTroops = UnityEngine.Object.FindObjectsOfType<TroopAtReplayKingdom>();
-        Assert.Equal(new[] { (int)TroopSubtype.Pikeman, (int)TroopSubtype.DwarvenRifleman }, replayedTroops.Select(t => t.Subtype).OrderBy(s => s));
+        Assert.Equal(new[] { (int)TroopSubtype.Pikeman, (int)TroopSubtype.DwarvenRifleman, (int)TroopSubtype.Treant }, replayedTroops.Select(t => t.Subtype).OrderBy(s => s));
         TroopAtReplayKingdom replayedPikeman = replayedTroops.Single(t => t.Subtype == (int)TroopSubtype.Pikeman);
         Assert.True(replayedPikeman.Health < replayedPikeman.MaxHealth && Vector3.Distance(new Vector3(18, 0, 9), replayedPikeman.Position) > 3);
         GoHome(host, GameScenes.Get<UIButtonBase>(replayHud, "backButton"));
