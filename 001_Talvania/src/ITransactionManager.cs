@@ -13,4 +13,6 @@ public interface ITransactionManager
     void EnqueueTransaction(Transaction t);
 
     void ForceTransactionReport();
+
+    void OnSceneChange(Action onSuccess, Action onFail);
 }

@@ -310,12 +310,13 @@ public abstract class MyTownManager : TownManager
 
 	#region Scenes
 	/// <summary>
-	/// Leaves the town for the search of an enemy to raid.
+	/// Leaves the town for the search of an enemy to raid, once what the town has not yet reported
+	/// is reported.
 	/// </summary>
 	public virtual void TryToLoadEnemyTown()
 	{
 		TownEditionHelper.ClearSelectedElement();
-		Application.LoadLevel(enemyTownSearchSceneName);
+		Locator.Transactions.OnSceneChange(() => Application.LoadLevel(enemyTownSearchSceneName), null);
 	}
 	#endregion
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Leaves the player's kingdom for a friend's kingdom or for a level of the story mode. The
-/// selection is cleared first.
+/// selection is cleared first, and the scene loads once what the kingdom has not yet reported is
+/// reported.
 /// </summary>
 public class MyKingdomSceneLoader
 {
@@ -23,7 +24,7 @@ public class MyKingdomSceneLoader
 	{
 		kingdom.TownEditionHelper.ClearSelectedElement();
 		LevelLoader.Instance.DataForFriendTown.friendUserData = new FriendUserDataManager(userId);
-		Application.LoadLevel(FRIEND_KINGDOM_SEARCH_SCENE_NAME);
+		Locator.Transactions.OnSceneChange(() => Application.LoadLevel(FRIEND_KINGDOM_SEARCH_SCENE_NAME), null);
 	}
 
 	/// <summary>
@@ -35,6 +36,6 @@ public class MyKingdomSceneLoader
 		DragonLoadingDataForRaid dataForRaid = new DragonLoadingDataForRaid();
 		dataForRaid.dragons = kingdom.DragonInstanceDescriptions.GetLoadingDatasForRaid(kingdom.DragonDatasForTransactions);
 		dataForRaid.troops = kingdom.TroopInstanceDescriptions;
-		LevelLoader.Instance.LoadSinglePlayerScene(level, dataForRaid);
+		Locator.Transactions.OnSceneChange(() => LevelLoader.Instance.LoadSinglePlayerScene(level, dataForRaid), null);
 	}
 }
