@@ -14,7 +14,7 @@ public static partial class GameScenes
     private static readonly Type[] MyKingdomScripts =
     {
         typeof(DragonUIWrapper), typeof(CommonMessages), typeof(UIPopUpBehaviour), typeof(DragonCommonLevelAssetManager),
-        typeof(UIProvider), typeof(SpecialShop), typeof(UITroopsManager), typeof(MyKingdomCameraBehavioursController)
+        typeof(UIProvider), typeof(SpecialShop), typeof(UITroopsManager), typeof(MyKingdomCameraBehavioursController), typeof(GamingNetworkManager)
     };
 
     /// <summary>Fields, besides those named as prefabs, that hold a prefab the script instantiates.</summary>
@@ -134,6 +134,29 @@ public static partial class GameScenes
             {
                 CreateWired(button, button.Name, hud.transform, prefabs);
             }
+            // The builders counter, beside the resource counters.
+            CreateWired(typeof(HudBuildersIndicator), "BuildersIndicator", hud.transform, prefabs);
+        }
+        if (component is UIAchievementButton || component is UIQuestButton)
+        {
+            // The button's badge, its counter saved hidden.
+            Component badge = CreateWired(component is UIQuestButton ? typeof(UIQuestsBadge) : typeof(UIAchievementsBadge), "Badge", component.transform, prefabs);
+            Get<UIBadgeManager>(badge, "badge").gameObject.SetActive(false);
+            if (badge is UIQuestsBadge)
+            {
+                Set(badge, "newQuestText", "HUD_QUEST_NEW");
+                Set(badge, "questCompleteText", "HUD_QUEST_COMPLETE");
+            }
+        }
+        if (component is UIHelpTab help)
+        {
+            // The support buttons of the default language (EN, which serves the rest of the world too).
+            CreateWired(typeof(UISupportByLanguage), "Support EN", help.transform, prefabs);
+        }
+        if (component is UIDragonDenButtonsList den)
+        {
+            // The den's cards are held by its own list item container.
+            Set(den, "itemContainerPrefab", CreateWired(typeof(UIDragonDenListItemContainer), "itemContainerPrefab", prefabs, prefabs));
         }
         if (component is MyKingdomContextualBar bar)
         {
@@ -183,6 +206,11 @@ public static partial class GameScenes
             messages.GuildMessageSentSucess.title.localizationKey = "POPUP_GUILD_MESSAGE_SENT_TITLE";
             messages.GuildMessageSentSucess.description.localizationKey = "POPUP_GUILD_MESSAGE_SENT_DESCRIPTION";
             messages.GuildOrcalePromoteDemote.title.localizationKey = "POPUP_GUILD_MEMBER_TYPE_CHANGED_TITLE";
+            // A leader's leave refused, and a guild mail the server refused.
+            messages.UnableToLeaveGuildMessage.title.localizationKey = "POPUP_UNABLE_TO_LEAVE_GUILD_TITLE";
+            messages.UnableToLeaveGuildMessage.description.localizationKey = "POPUP_UNABLE_TO_LEAVE_GUILD_DESCRIPTION";
+            messages.GuildMessageSendingError.title.localizationKey = "POPUP_GUILD_MESSAGE_SENDING_ERROR_TITLE";
+            messages.GuildMessageSendingError.description.localizationKey = "POPUP_GUILD_MESSAGE_SENDING_ERROR_DESCRIPTION";
         }
         if (component is BasicElementInfo)
         {

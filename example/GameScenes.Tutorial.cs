@@ -160,6 +160,7 @@ public static partial class GameScenes
         camera.gameObject.tag = "MainCamera";
         camera.transform.position = new Vector3(0, 40, -30);
         camera.transform.LookAt(Vector3.zero);
+        CreateWired(typeof(TutorialMyKingdomCameraBehavioursController), "Camera Behaviours", null, prefabs);
         Create<MyTownManagerSettings>("Town Settings");
         Create<DefaultTransactionManager>("Transaction Manager");
         Create<TutorialMyKingdomLocalNotifications>("Local Notifications");

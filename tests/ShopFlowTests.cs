@@ -5,7 +5,8 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 6 and 8 in the shop, from the start: the HUD's shop button opens it, a building is placed
-// and bought, a dragon sentry is bought; the server stand-in keeps what was bought.
+// and bought, a dragon sentry is bought; the server stand-in keeps what was bought, a wall placed
+// just before a raid too.
 public class ShopFlowTests
 {
     // Job 6: the shop lists its buildings in its order; the iron mine pressed there is placed on a
@@ -80,6 +81,26 @@ public class ShopFlowTests
             JsonNode bought = Assert.Single(host.Server.State.FindUser("aldric")["transactionLog"].AsArray(), t => (int)t["type"] == 35);
             Assert.Equal(1, (int)bought["id"]);
         }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    // Jobs 6 and 14: a wall bought and placed takes the builder, as the HUD's counter shows; the
+    // find match pressed at once reports it before the kingdom is left, so the raid starts with
+    // the wall on the server.
+    [Fact]
+    public void WallPlacedJustBeforeARaidIsOnTheServerWhenTheRaidStarts()
+    {
+        using var host = new GameHost();
+        MyKingdomManager kingdom = StartFlowTests.PlayToMyKingdom(host, "aldric");
+
+        BuyFromShop(BuildingSubtype.Wall);
+        string wall = kingdom.BuildingsUnderConstruction.Single().ElementID;
+        Assert.Equal("0/1", GameScenes.Get<UILabel>(Object.FindObjectOfType<HudBuildersIndicator>(), "label").Text);
+        GameScenes.Get<UIButtonBase>(Locator.UIForMyTown.Hud, "attackButton").Press();
+        EngineHost.Step(1f / 30f);
+        GameScenes.Get<UIButtonBase>(Object.FindObjectOfType<UIRaidPvP>(), "findMatchButton").Press();
+        StartFlowTests.Play(host, () => PVPKingdomManager.Instance != null && PVPKingdomManager.Instance.IsTownLoaded);
+        Assert.Contains(ServerElements(host), e => (string)e["id"] == wall);
         Assert.Empty(EngineHost.Exceptions);
     }
 
