@@ -23,8 +23,9 @@ public static partial class GameScenes
     }
 
     /// <summary>
-    /// The scripts of a friend's kingdom: its manager with the friendly building prefabs and the
-    /// troop prefabs it instantiates, and the visit's interface with its HUD.
+    /// The scripts of a friend's kingdom: its manager with the friendly building, scaffolding, rock,
+    /// creature and troop prefabs it instantiates, the scene's templates, and the visit's interface
+    /// with its HUD.
     /// </summary>
     private static void CreateFriendKingdomScene()
     {
@@ -45,9 +46,14 @@ public static partial class GameScenes
                 troops.Add(troop);
             }
         }
+        CreateWired(typeof(DragonCommonLevelAssetManager), "Common Level Assets", null, prefabs);
         Component ui = CreateWired(typeof(DragonUIForFriendKingdom), "UI Friend Kingdom", null, prefabs);
         CreateWired(typeof(HudVisitTown), "Hud Visit Town", ui.transform, prefabs);
         TownManager manager = CreateTownManager(typeof(FriendKingdomManager), "FriendKingdomManager", buildings);
+        CreateSiteAndRockPrefabs(manager, typeof(DragonFriendlyBuildingUnderConstruction), null, prefabs);
+        Component creature = CreateWired(typeof(MovingObstacleAtFriendKingdom), "Creature", prefabs, prefabs);
+        Set(creature, "subtype", ObstacleSubtype.Undefined);
+        Set(manager, "movingObstaclePrefabs", new List<MovingObstacleAtFriendTownBase> { (MovingObstacleAtFriendTownBase)creature });
         Set(manager, "troopPrefabs", troops);
         Wire(manager, manager.gameObject, prefabs, 0);
         manager.gameObject.SetActive(true);

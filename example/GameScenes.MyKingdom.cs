@@ -44,7 +44,7 @@ public static partial class GameScenes
     /// <summary>The buttons the kingdom's HUD prefab holds beside the ones its script references.</summary>
     private static readonly Type[] HudButtons = { typeof(HudShopButton), typeof(UILeaderboardButton), typeof(UISupportButton) };
 
-    /// <summary>The main camera over the kingdom, the scene's scripts and the level's templates (a scaffolding and an egg of each type).</summary>
+    /// <summary>The main camera over the kingdom, the scene's scripts and the level's templates (an egg of each type).</summary>
     private static void CreateMyKingdomScripts(Transform prefabs)
     {
         Camera camera = Create<Camera>("Main Camera");
@@ -57,7 +57,6 @@ public static partial class GameScenes
         }
 
         Transform templates = new GameObject("Level Templates").transform;
-        CreateWired(typeof(Scaffolding), "Scaffolding", templates, prefabs);
         foreach (DragonType type in new[] { DragonType.Common, DragonType.Uncommon, DragonType.Rare, DragonType.Epic })
         {
             Set(CreateWired(typeof(DragonEgg), type + " Egg", templates, prefabs), "type", type);
@@ -70,25 +69,17 @@ public static partial class GameScenes
     /// </summary>
     private static void CreateMyKingdomPrefabs(MyKingdomManager manager, Transform prefabs)
     {
-        OriginalBuildings originals = manager.OriginalBuidings;
-        Component site = CreateWired(typeof(DragonPlaceableBuildingUnderConstruction), "Scaffolding", prefabs, prefabs);
-        Set(CreateWired(typeof(DragonUnderConstructionBuildingInfo), "Scaffolding Info", site.transform, prefabs), "size", 1);
-        Set(originals, "buildingsUnderConstruction", new List<GameObject> { site.gameObject });
-
         // The obstacles: a rock that stands, the creature that walks the kingdom and the trap a hunt leaves.
-        Component rock = CreateWired(typeof(PlaceableObstacleBase), "Rock", prefabs, prefabs);
-        Component rockInfo = CreateWired(typeof(ObstacleBasicInfo), "Rock Info", rock.transform, prefabs);
-        Set(rockInfo, "subtype", ObstacleSubtype.Rock);
-        Set(rockInfo, "reward", new ResourceAmount((int)ResourceType.Lumber, 25));
+        (GameObject site, GameObject rock) = CreateSiteAndRockPrefabs(manager, typeof(DragonPlaceableBuildingUnderConstruction), typeof(PlaceableObstacleBase), prefabs);
         Component creature = CreateWired(typeof(PlaceableMovingObstaclesForKingdomBase), "Creature", prefabs, prefabs);
         Set(creature, "subtype", ObstacleSubtype.Undefined);
         Component trap = CreateWired(typeof(PlaceableTrapObstacle), "Trap", prefabs, prefabs);
         Set(CreateWired(typeof(TrapObstacleBasicInfo), "Trap Info", trap.transform, prefabs), "subtype", ObstacleSubtype.TrapAvatar);
-        foreach (Component element in new[] { site, rock, creature, trap })
+        foreach (GameObject element in new[] { site, rock, creature.gameObject, trap.gameObject })
         {
-            element.gameObject.AddComponent<BoxCollider>().size = new Vector3(TileSize, TileSize, TileSize);
+            element.AddComponent<BoxCollider>().size = new Vector3(TileSize, TileSize, TileSize);
         }
-        Set(originals, "obstacles", new List<GameObject> { rock.gameObject, creature.gameObject, trap.gameObject });
+        Get<List<GameObject>>(manager.OriginalBuidings, "obstacles").AddRange(new[] { creature.gameObject, trap.gameObject });
 
         List<TroopGeneralData> troops = new List<TroopGeneralData>();
         foreach (TroopSubtype subtype in Enum.GetValues(typeof(TroopSubtype)))
@@ -102,6 +93,25 @@ public static partial class GameScenes
             }
         }
         Set(manager.TroopAssets, "troopsGeneralData", troops);
+    }
+
+    /// <summary>
+    /// The scaffolding and the rock that a town's manager instantiates, set as its originals: the
+    /// behaviour of the scene's kind on each root (a rock has one only in My Kingdom), the info on
+    /// a child; and the scene's template of the scaffolding a site shows.
+    /// </summary>
+    private static (GameObject Site, GameObject Rock) CreateSiteAndRockPrefabs(TownManager manager, Type site, Type rock, Transform prefabs)
+    {
+        CreateWired(typeof(Scaffolding), "Scaffolding Template", null, prefabs);
+        Component scaffolding = CreateWired(site, "Scaffolding", prefabs, prefabs);
+        Set(CreateWired(typeof(DragonUnderConstructionBuildingInfo), "Scaffolding Info", scaffolding.transform, prefabs), "size", 1);
+        Set(manager.OriginalBuidings, "buildingsUnderConstruction", new List<GameObject> { scaffolding.gameObject });
+        GameObject stone = rock != null ? CreateWired(rock, "Rock", prefabs, prefabs).gameObject : Child<Transform>(prefabs.gameObject, "Rock").gameObject;
+        Component rockInfo = CreateWired(typeof(ObstacleBasicInfo), "Rock Info", stone.transform, prefabs);
+        Set(rockInfo, "subtype", ObstacleSubtype.Rock);
+        Set(rockInfo, "reward", new ResourceAmount((int)ResourceType.Lumber, 25));
+        Set(manager.OriginalBuidings, "obstacles", new List<GameObject> { stone });
+        return (scaffolding.gameObject, stone);
     }
 
     /// <summary>A list or array of new objects under the parent, each holding its script (a transform is every object's own).</summary>

@@ -128,8 +128,8 @@ public static partial class GameScenes
     }
 
     /// <summary>
-    /// The scripts of a replay: its manager with the replay's building prefabs and the dragon it
-    /// brings in, the camera, and the replay's interface with its HUD.
+    /// The scripts of a replay: its manager with the replay's building, scaffolding and rock
+    /// prefabs and the dragon it brings in, the camera, and the replay's interface with its HUD.
     /// </summary>
     private static void CreateReplayKingdomScene()
     {
@@ -147,6 +147,7 @@ public static partial class GameScenes
             buildings.Add(CreateReplayBuildingPrefab(pair.Key, pair.Value, AttackableBuildings[pair.Key].Info, prefabs));
         }
         TownManager manager = CreateTownManager(typeof(ReplayKingdomManager), "ReplayKingdomManager", buildings);
+        CreateSiteAndRockPrefabs(manager, typeof(BuildingUnderConstructionForReplay), null, prefabs);
         Wire(manager, manager.gameObject, prefabs, 0);
         manager.gameObject.SetActive(true);
     }
@@ -270,7 +271,7 @@ public static partial class GameScenes
         return prefabs;
     }
 
-    /// <summary>The raid's manager with its building prefabs and the prefabs of the troops it brings.</summary>
+    /// <summary>The raid's manager with its building, scaffolding and rock prefabs and the prefabs of the troops it brings.</summary>
     private static void CreateRaidManager(Type managerType, string name, Transform prefabs, Action<Component> serialize)
     {
         List<GameObject> buildings = new List<GameObject>();
@@ -287,6 +288,7 @@ public static partial class GameScenes
         Set(troopSettings, "troopPrefabs", troops);
 
         EnemyKingdomManager manager = (EnemyKingdomManager)CreateTownManager(managerType, name, buildings);
+        CreateSiteAndRockPrefabs(manager, typeof(DragonAttackableBuildingUnderConstruction), null, prefabs);
         Set(manager.TroopAssets, "settings", troopSettings);
         serialize?.Invoke(manager);
         Wire(manager, manager.gameObject, prefabs, 0);

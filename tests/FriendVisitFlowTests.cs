@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Text.Json.Nodes;
+using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +11,17 @@ public class FriendVisitFlowTests
     public void FriendWithADragonIsVisitedFromTheLeaderboardsAndThePlayerComesHome()
     {
         using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            // Morwen's kingdom also holds a rock, a creature and a building going up.
+            JsonObject kingdom = Json.GetObject(host.Server.State.FindUser("morwen"), "kingdom");
+            JsonObject newKingdom = Json.GetObject(Json.GetObject(host.Server.State.Seed, "newUser"), "kingdom");
+            foreach (string list in new[] { "staticObstaclesLoadingData", "movingObstaclesLoadingData" })
+            {
+                kingdom[list] = newKingdom[list].DeepClone();
+            }
+            kingdom["elementsUnderConstructionData"] = new JsonArray(new JsonObject { ["id"] = "morwen-breedingTunnel1", ["subtype"] = "BreedingTunnel", ["lowestTile"] = new JsonObject { ["row"] = 4, ["column"] = 26 } });
+        }
         StartFlowTests.PlayToMyKingdom(host, "aldric");
 
         // The players' tab of the leaderboards, then Visit on Morwen's row.
@@ -22,6 +35,9 @@ public class FriendVisitFlowTests
 
         Assert.Equal(DragonFamily.Earth, DragonLevelLoader.Instance.CurrentLevelDragonFamily);
         Assert.Contains(FriendKingdomManager.Instance.Buildings, building => building.ElementID == "morwen-castle");
+        Assert.NotNull(FriendKingdomManager.Instance.SlowFindElementInfoById("rock1"));
+        Assert.Equal("morwen-breedingTunnel1", Assert.Single(FriendKingdomManager.Instance.BuildingsUnderConstruction).ElementID);
+        Assert.Single(Object.FindObjectsOfType<MovingObstacleAtFriendKingdom>());
         DragonAtFriendKingdom dragon = Assert.Single(Object.FindObjectsOfType<DragonAtFriendKingdom>());
         Assert.Equal(("morwen-drake-0000d1", DragonSubtype.Drake), (dragon.Id, dragon.Subtype));
         Assert.Equal(8, Object.FindObjectsOfType<TroopAtTownBase>().Count(troop => troop.Subtype == (int)TroopSubtype.Paladin));
