@@ -36,10 +36,14 @@ public static partial class GameScenes
         { BuildingSubtype.GuildOracle, (typeof(AttackableGenericBuilding), typeof(DragonGenericBuildingInfo)) },
         { BuildingSubtype.GnomeChalet, (typeof(AttackableGnomeChalet), typeof(GnomeChaletBasicInfo)) },
         { BuildingSubtype.Wall, (typeof(AttackableWall), typeof(DragonGenericBuildingInfo)) },
+        { BuildingSubtype.DragonBarrier, (typeof(AttackableDragonBarrier), typeof(BoosterBuildingBasicInfo)) },
         { BuildingSubtype.Drakecapult, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
         { BuildingSubtype.GoblinSilo, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
         { BuildingSubtype.IcePillar, (typeof(AttackableIcePillar), typeof(IcePillarBasicInfo)) },
         { BuildingSubtype.InfernoRidge, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
+        { BuildingSubtype.PolymorphTower, (typeof(AttackablePolymorphTower), typeof(PolymorphTowerBasicInfo)) },
+        { BuildingSubtype.PowerTower, (typeof(AttackablePowerTower), typeof(BoosterBuildingBasicInfo)) },
+        { BuildingSubtype.ShacklePeak, (typeof(AttackableShacklePeak), typeof(DragonBasicDamageProducerBuildingInfo)) },
         { BuildingSubtype.SniperBarricade, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) },
         { BuildingSubtype.TrollTower, (typeof(AttackableGenericDamageProducerBuilding), typeof(DragonBasicDamageProducerBuildingInfo)) }
     };
@@ -63,10 +67,14 @@ public static partial class GameScenes
         { BuildingSubtype.GuildOracle, typeof(GenericBuildingForReplay) },
         { BuildingSubtype.GnomeChalet, typeof(GenericBuildingForReplay) },
         { BuildingSubtype.Wall, typeof(WallForReplay) },
+        { BuildingSubtype.DragonBarrier, typeof(BoosterBuildingForReplay) },
         { BuildingSubtype.Drakecapult, typeof(GenericDamageProducerBuildingForReplay) },
         { BuildingSubtype.GoblinSilo, typeof(GenericDamageProducerBuildingForReplay) },
         { BuildingSubtype.IcePillar, typeof(GenericBuildingForReplay) },
         { BuildingSubtype.InfernoRidge, typeof(GenericDamageProducerBuildingForReplay) },
+        { BuildingSubtype.PolymorphTower, typeof(GenericBuildingForReplay) },
+        { BuildingSubtype.PowerTower, typeof(BoosterBuildingForReplay) },
+        { BuildingSubtype.ShacklePeak, typeof(ShacklePeakForReplay) },
         { BuildingSubtype.SniperBarricade, typeof(GenericDamageProducerBuildingForReplay) },
         { BuildingSubtype.TrollTower, typeof(GenericDamageProducerBuildingForReplay) }
     };
@@ -152,7 +160,7 @@ public static partial class GameScenes
         manager.gameObject.SetActive(true);
     }
 
-    /// <summary>A replayed building's prefab: the behaviour on the root, the info on a child; a defence also has the stone it throws.</summary>
+    /// <summary>A replayed building's prefab: the behaviour on the root, the info on a child; a defence also has what it fires.</summary>
     private static GameObject CreateReplayBuildingPrefab(BuildingSubtype subtype, Type behaviour, Type infoType, Transform prefabs)
     {
         GameObject root = new GameObject(NameOf(subtype));
@@ -171,10 +179,16 @@ public static partial class GameScenes
         }
         Wire(info, info.gameObject, prefabs, 1);
         Wire(element, root, prefabs, 1);
-        if (element is GenericDamageProducerBuildingForReplay)
+        if (element is ShacklePeakForReplay)
         {
+            Set(Get<BasicBehaviorForArmedDefensiveBuilding>(element, "basicBehavior"), "effect", root.AddComponent<NonProjectilDamageBuildingEffectForReplay>());
+        }
+        else if (element is GenericDamageProducerBuildingForReplay)
+        {
+            // The goblin silo fires its shell, the others a stone.
             ProjectileDamageBuildingEffectForReplay effect = root.AddComponent<ProjectileDamageBuildingEffectForReplay>();
-            Set(effect, "projectilePrefab", CreateProjectilePrefab("Stone", prefabs));
+            Set(effect, "projectilePrefab", subtype == BuildingSubtype.GoblinSilo ? CreateProjectilePrefab<GoblinSiloProjectileForRelayElements>("Goblin Silo Shell", prefabs)
+                : CreateProjectilePrefab<Projectile>("Stone", prefabs));
             Set(effect, "settings", ScriptableObject.CreateInstance<ProjectileDamageBuildingEffectSettings>());
             Set(Get<BasicBehaviorForDamageProducerBuilding>(element, "basicBehavior"), "effect", effect);
         }
@@ -297,7 +311,7 @@ public static partial class GameScenes
 
     /// <summary>
     /// An attackable building's prefab: the behaviour on the root, the info on a child with its
-    /// model below it; a defence also has its target selector and the stone it throws.
+    /// model below it; an armed defence also has its target selector and what it fires.
     /// </summary>
     private static GameObject CreateAttackableBuildingPrefab(BuildingSubtype subtype, Type behaviour, Type infoType, Transform prefabs)
     {
@@ -323,31 +337,99 @@ public static partial class GameScenes
         BuildingType type = subtype <= BuildingSubtype.BrightsteelDepot ? BuildingType.Generator : subtype == BuildingSubtype.Wall ? BuildingType.Wall
             : subtype >= BuildingSubtype.DragonBarrier ? BuildingType.Defensive : BuildingType.RESEARCH_BUILDING;
         Set(info, "buildingTypeForEnemyKingdom", type);
+        // The element's sounds play from its info.
+        infoObject.AddComponent<AudioSource>();
         Wire(info, infoObject, prefabs, 1);
         Wire(element, root, prefabs, 1);
-        if (element is AttackableGenericDamageProducerBuilding)
+        if (InfoValues.TryGetValue(subtype, out (string Field, object Value) value))
+        {
+            Set(info, value.Field, value.Value);
+        }
+        if (element is AttackableDamageProducerBuilding)
         {
             Set(info, "inflictedDamagePerSecond", 40);
-            Child<FirstFoundTargetSelectorForBuildings>(root, "Target Selector");
-            ProjectileDamageBuildingEffect effect = root.AddComponent<ProjectileDamageBuildingEffect>();
-            Set(effect, "projectilePrefab", CreateProjectilePrefab("Stone", prefabs));
-            Set(effect, "settings", ScriptableObject.CreateInstance<ProjectileDamageBuildingEffectSettings>());
-            Set(Get<BasicBehaviorForDamageProducerBuilding>(element, "basicBehavior"), "effect", effect);
         }
-        if (element is AttackableIcePillar)
+        if (element is AttackableArmedDefensiveBuilding)
         {
-            Child<FirstFoundTargetSelectorForBuildings>(root, "Target Selector");
-            IcePillarEffect effect = root.AddComponent<IcePillarEffect>();
-            Set(effect, "settings", ScriptableObject.CreateInstance<IcePillarEffectSettings>());
-            Set(Get<BasicBehaviorForIcePillar>(element, "basicBehavior"), "effect", effect);
+            // The defence's own target selector, else one that locks on the first target found
+            // (the shackle peak's takes dragons only).
+            Type selectorType = TargetSelectors.TryGetValue(subtype, out Type own) ? own : typeof(FirstFoundTargetSelectorForBuildings);
+            Component selector = Child<Transform>(root, "Target Selector").gameObject.AddComponent(selectorType);
+            if (element is AttackableShacklePeak)
+            {
+                Set(selector, "targetedTroopTypes", new List<TroopType> { TroopType.Dragon });
+            }
+            BasicBehaviorForArmedDefensiveBuilding basicBehavior = Get<BasicBehaviorForArmedDefensiveBuilding>(element, "basicBehavior");
+            Set(basicBehavior, "effect", CreateDefenceEffect(subtype, root, prefabs));
+            if (basicBehavior is BasicBehaviorForPolymorphTower)
+            {
+                Set(basicBehavior, "polymorphCooldownInSeconds", 10f);
+            }
+            if (basicBehavior is BasicBehaviorForShacklePeak)
+            {
+                Set(basicBehavior, "settings", CreateSettings<BasicBehaviorForShacklePeakSettings>(prefabs));
+            }
         }
         return root;
     }
 
-    /// <summary>A projectile's prefab: it flies 20 units a second.</summary>
-    private static Projectile CreateProjectilePrefab(string name, Transform prefabs)
+    /// <summary>The target selector of each defence that has one of its own.</summary>
+    private static readonly Dictionary<BuildingSubtype, Type> TargetSelectors = new Dictionary<BuildingSubtype, Type>
     {
-        Projectile projectile = Child<Projectile>(prefabs.gameObject, name);
+        { BuildingSubtype.IcePillar, typeof(MultiTargetSelector) },
+        { BuildingSubtype.PolymorphTower, typeof(PolymorphTowerTargetSelector) },
+        { BuildingSubtype.TrollTower, typeof(TrollTowerTargetSelector) }
+    };
+
+    /// <summary>What the inspector gives a defence's info beside its subtype: a barrier's health, a power tower's boost in percent, the ice pillar's slowdown, a polymorph's length.</summary>
+    private static readonly Dictionary<BuildingSubtype, (string Field, object Value)> InfoValues = new Dictionary<BuildingSubtype, (string, object)>
+    {
+        { BuildingSubtype.DragonBarrier, ("boostMagnitude", 500) },
+        { BuildingSubtype.PowerTower, ("boostMagnitude", 25) },
+        { BuildingSubtype.IcePillar, ("freezeSlowDownPct", 30) },
+        { BuildingSubtype.PolymorphTower, ("polymorphDurationInSeconds", 5f) }
+    };
+
+    /// <summary>
+    /// What a defence does when it fires: the ice pillar slows its targets, the polymorph tower
+    /// turns a dragon into a sheep, the shackle peak hurts its dragon with no projectile, the
+    /// goblin silo fires its shell and the others a stone.
+    /// </summary>
+    private static ArmedBuildingEffect CreateDefenceEffect(BuildingSubtype subtype, GameObject root, Transform prefabs)
+    {
+        switch (subtype)
+        {
+            case BuildingSubtype.IcePillar:
+                IcePillarEffect ice = root.AddComponent<IcePillarEffect>();
+                Set(ice, "settings", CreateSettings<IcePillarEffectSettings>(prefabs));
+                return ice;
+            case BuildingSubtype.PolymorphTower:
+                PolymorphTowerEffect polymorph = root.AddComponent<PolymorphTowerEffect>();
+                Set(polymorph, "settings", CreateSettings<PolymorphTowerEffectSettings>(prefabs));
+                return polymorph;
+            case BuildingSubtype.ShacklePeak:
+                return root.AddComponent<NonProjectilDamageBuildingEffect>();
+            default:
+                ProjectileDamageBuildingEffect effect = root.AddComponent<ProjectileDamageBuildingEffect>();
+                Set(effect, "projectilePrefab", subtype == BuildingSubtype.GoblinSilo ? CreateProjectilePrefab<GoblinSiloProjectileForAttackableElements>("Goblin Silo Shell", prefabs)
+                    : CreateProjectilePrefab<Projectile>("Stone", prefabs));
+                Set(effect, "settings", ScriptableObject.CreateInstance<ProjectileDamageBuildingEffectSettings>());
+                return effect;
+        }
+    }
+
+    /// <summary>A settings asset with its particles, sounds and prefabs (the sheep) kept with the prefabs.</summary>
+    private static T CreateSettings<T>(Transform prefabs) where T : ScriptableObject
+    {
+        T settings = ScriptableObject.CreateInstance<T>();
+        Wire(settings, prefabs.gameObject, prefabs, 1);
+        return settings;
+    }
+
+    /// <summary>A projectile's prefab: it flies 20 units a second.</summary>
+    private static T CreateProjectilePrefab<T>(string name, Transform prefabs) where T : Projectile
+    {
+        T projectile = Child<T>(prefabs.gameObject, name);
         Set(projectile, "impacts", new List<ProjectileImpactSpecialFX>());
         Set(projectile, "speed", 20f);
         return projectile;

@@ -193,6 +193,59 @@ public class RaidFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    /// <summary>
+    /// Sir Aldric, with a wyvern chosen for raids, raids a new player's kingdom (a rock, a
+    /// creature) grown with the shop's barrier, polymorph tower, power tower and shackle peak, an
+    /// ice pillar and a building going up: the ice pillar slows the drake placed beside it, the
+    /// wyvern is placed too, and the raid is played back.
+    /// </summary>
+    [Fact]
+    public void RaidOnAGrownNewKingdomWithAWyvernIsReplayed()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+        {
+            JsonObject kingdom = (JsonObject)Json.GetObject(Json.GetObject(host.Server.State.Seed, "newUser"), "kingdom").DeepClone();
+            JsonArray common = Json.GetArray(kingdom, "commonBuildingsData");
+            common.Add(Building("icePillar1", "IcePillar", 4, 4));
+            common.Add(Building("dragonBarrier1", "DragonBarrier", 26, 26));
+            common.Add(Building("polymorphTower1", "PolymorphTower", 28, 4));
+            common.Add(Building("powerTower1", "PowerTower", 26, 22));
+            common.Add(Building("shacklePeak1", "ShacklePeak", 4, 18));
+            kingdom["elementsUnderConstructionData"] = new JsonArray(Building("breedingTunnel1", "BreedingTunnel", 4, 26));
+            host.Server.State.FindUser("morwen")["kingdom"] = kingdom;
+            JsonArray dragons = Json.GetArray(host.Server.State.FindUser("aldric"), "dragons");
+            dragons.Single(d => Json.GetString(d, "id") == "aldric-drake-0000d2")["isSelectedForRaid"] = false;
+            dragons.Single(d => Json.GetString(d, "id") == "aldric-wyvern-0000e1")["isSelectedForRaid"] = true;
+        }
+        Resources.Load<AmazonSettings>("AmazonSettings").BucketUrl = host.Server.Domain + "/replays/download/";
+        StartFlowTests.PlayToMyKingdom(host, "aldric");
+
+        PVPKingdomManager raid = FindMatch(host);
+        Assert.NotNull(raid.SlowFindElementInfoById("rock1"));
+        Assert.Single(raid.BuildingsUnderConstruction);
+        PressUnit<UIHudDragonUnit>("UnitDragon-Drake");
+        Tap(new Vector3(9, 0, 21));
+        DragonAtEnemyKingdom drake = UnityEngine.Object.FindObjectOfType<DragonAtEnemyKingdom>();
+        host.RunUntil(() => drake.Status.MovementSpeedMultiplier < 1, 100);
+        PressUnit<UIHudDragonUnit>("UnitDragon-Wyvern");
+        Tap(new Vector3(90, 0, 36));
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<DragonAtEnemyKingdom>(), dragon => dragon.DragonSubtype == DragonSubtype.Wyvern);
+        Retreat(UnityEngine.Object.FindObjectOfType<HudPVPKingdom>());
+        GoHome(host, GameScenes.Get<UIButtonBase>(UnityEngine.Object.FindObjectOfType<UIRaidResultsScreen>(), "backToKingdomButton"));
+
+        lock (host.Server.State.Lock)
+        {
+            JsonArray log = Json.GetArray(host.Server.State.FindUser("aldric"), "transactionLog");
+            LevelLoader.Instance.DataForReplay.replayId = Json.GetString(log.Single(t => Json.GetInt(t, "type") == ReplayId), "replayId");
+        }
+        Application.LoadLevel(GameScenes.ReplaySearch);
+        StartFlowTests.Play(host, () => ReplayKingdomManager.Instance != null && ReplayKingdomManager.Instance.State == ReplayState.Running);
+        Assert.Single(ReplayKingdomManager.Instance.BuildingsUnderConstruction);
+        host.RunUntil(() => ReplayKingdomManager.Instance.State == ReplayState.Finished, 3000);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     private static JsonObject Building(string id, string subtype, int row, int column)
     {
         return new JsonObject { ["id"] = id, ["subtype"] = subtype, ["level"] = 1, ["lowestTile"] = new JsonObject { ["row"] = row, ["column"] = column } };
