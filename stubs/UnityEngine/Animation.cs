@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine: Animation, the legacy animation player; keeps its states and which one plays, and calls the events of the clips that play.
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -173,24 +171,16 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Calls the event's method on the scripts of this object, as SendMessage does, each given
-        /// the event's parameter of the type its method takes.
-        /// </summary>
+        /// <summary>Calls the event's method on the scripts of this object, as SendMessage does.</summary>
         private void CallEvent(AnimationEvent evt)
         {
             bool received = false;
             foreach (Component component in gameObject.ComponentList.ToArray())
             {
-                MethodInfo method = component is MonoBehaviour && !component.isDestroyed ? EngineHost.FindMethod(component.GetType(), evt.functionName) : null;
-                if (method == null)
+                if (component is MonoBehaviour && !component.isDestroyed)
                 {
-                    continue;
+                    received |= EngineHost.CallMessage(component, evt.functionName, null);
                 }
-                ParameterInfo[] parameters = method.GetParameters();
-                Type type = parameters.Length == 1 ? parameters[0].ParameterType : null;
-                object argument = type == typeof(int) ? evt.intParameter : type != null && typeof(Object).IsAssignableFrom(type) ? evt.objectReferenceParameter : null;
-                received |= EngineHost.CallMessage(component, evt.functionName, argument);
             }
             if (!received)
             {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AnimationEvent, a call that a clip makes when its time is passed: a method by name, given the parameter that method takes.
+// Stand-in for the Unity engine: AnimationEvent, a call that a clip makes when its time is passed: a method by name.
 namespace UnityEngine
 {
     public class AnimationEvent
@@ -6,9 +6,5 @@ namespace UnityEngine
         public string functionName { get; set; }
 
         public float time { get; set; }
-
-        public int intParameter { get; set; }
-
-        public Object objectReferenceParameter { get; set; }
     }
 }
