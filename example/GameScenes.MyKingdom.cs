@@ -190,6 +190,9 @@ public static partial class GameScenes
             {
                 buttons[i++].family = family;
             }
+            // The prefixes of the confirmation's title, which the family's name ends.
+            Set(Get<UISelectRider>(riders, "selectRider"), "keyPopUp", "POPUP_RIDER_SELECTION_TITLE_");
+            Set(Get<UISwitchRider>(riders, "switchRider"), "keyPopUp", "POPUP_RIDER_SWITCH_TITLE_");
         }
         if (component is UIBreedingTunnelPrincipalWindow breeding)
         {
@@ -221,6 +224,21 @@ public static partial class GameScenes
             messages.UnableToLeaveGuildMessage.description.localizationKey = "POPUP_UNABLE_TO_LEAVE_GUILD_DESCRIPTION";
             messages.GuildMessageSendingError.title.localizationKey = "POPUP_GUILD_MESSAGE_SENDING_ERROR_TITLE";
             messages.GuildMessageSendingError.description.localizationKey = "POPUP_GUILD_MESSAGE_SENDING_ERROR_DESCRIPTION";
+            SetCommonPopUpKeys(messages);
+        }
+        if (component is DragonUIBuildingInfo)
+        {
+            // The templates of the window's title, filled with the building's name and level.
+            Set(component, "informationTitleKey", "BUILDING_INFO_TITLE");
+            Set(component, "upgradeTitleKey", "BUILDING_UPGRADE_TITLE");
+        }
+        if (component is SummonItemQueueTrainingTroop)
+        {
+            Set(component, "keyQueueHoldOn", "SUMMON_QUEUE_HOLD_ON");
+        }
+        if (component is UISpecialPackageGnomeButton)
+        {
+            Set(component, "packageName", "Gnome");
         }
         if (component is BasicElementInfo)
         {
@@ -269,6 +287,33 @@ public static partial class GameScenes
         {
             AddWired(component.gameObject, prefabs, typeof(UIListItemContainer));
         }
+    }
+
+    /// <summary>The keys of the confirmations and errors of every scene's common messages.</summary>
+    private static void SetCommonPopUpKeys(CommonMessages messages)
+    {
+        Dictionary<string, PopUpData> popUps = new Dictionary<string, PopUpData>
+        {
+            { "CANCEL_BUILDING_TIME_GATE", messages.CancelBuildingTimeGate },
+            { "CANCEL_OBSTACLE_TIME_GATE", messages.CancelObstacleTimeGate },
+            { "RESOURCE_PURCHASE_CONFIRMATION_TO_SHOP", messages.ResourcePurchaseConfirmationToShop },
+            { "STORE_ERROR", messages.StoreError },
+            { "PURCHASE_ERROR", messages.PurchaseError },
+            { "DISABLED_DEVICE", messages.DisabledDevice },
+            { "NOT_ENOUGH_ESSENCE", messages.NotEnoughEssence },
+            { "HEAL_FINISH_NOW_CONFIRMATION", messages.HealFinishNowConfirmation },
+            { "SACRIFICE_CONFIRMATION", messages.SacrificeConfirmation },
+            { "RETREAT_CONFIRMATION", messages.RetreatConfirmation },
+            { "CLOSE_SPECIAL_PACKAGE_CONFIRMATION", messages.CloseSpecialPackageConfirmation },
+            { "CLOSE_SPECIAL_PACKAGE_LAST_TIME_CONFIRMATION", messages.CloseSpecialPackageLastTimeConfirmation }
+        };
+        foreach (KeyValuePair<string, PopUpData> popUp in popUps)
+        {
+            popUp.Value.title.localizationKey = "POPUP_" + popUp.Key + "_TITLE";
+            popUp.Value.description.localizationKey = "POPUP_" + popUp.Key + "_DESCRIPTION";
+        }
+        // The rider's confirmation is titled by the rider window.
+        messages.RiderSelectionConfirmation.description.localizationKey = "POPUP_RIDER_SELECTION_DESCRIPTION";
     }
 
     /// <summary>A prefab saved hidden: its object, and a window's content panel.</summary>

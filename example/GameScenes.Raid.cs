@@ -265,7 +265,7 @@ public static partial class GameScenes
 
     /// <summary>
     /// The parts of a raid HUD's info panel, the prefab that the HUD copies in as the town loads,
-    /// each on an object of its own: a level's name on its label, the stars saved unlit.
+    /// each on an object of its own: a level's name on its label.
     /// </summary>
     private static void AddHudInfoParts(Component hud, string infoField, Transform prefabs, params Type[] parts)
     {
@@ -276,16 +276,6 @@ public static partial class GameScenes
             if (component is UIHUDSingleplayerSceneNameBase)
             {
                 component.gameObject.AddComponent<UILabel>();
-            }
-            if (component is UIResultStars)
-            {
-                GameObject[] stars = new GameObject[3];
-                for (int i = 0; i < stars.Length; i++)
-                {
-                    stars[i] = Child<Transform>(component.gameObject, "Star " + (i + 1)).gameObject;
-                    stars[i].SetActive(false);
-                }
-                Set(component, "stars", stars);
             }
         }
     }
@@ -346,7 +336,7 @@ public static partial class GameScenes
         Transform prefabs = new GameObject("Prefabs").transform;
         prefabs.gameObject.SetActive(false);
         Create<EnemyTownManagerSettings>("Town Settings");
-        Create<CommonMessages>("Common Messages");
+        Create<CommonMessages>("Common Messages", SetCommonPopUpKeys);
         CreateWired(typeof(DragonCommonLevelAssetManager), "Common Level Assets", null, prefabs);
 
         GameObject mainCamera = new GameObject("Main Camera");

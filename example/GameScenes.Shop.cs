@@ -52,8 +52,13 @@ public static partial class GameScenes
             packages.Add(package);
         }
         Set(shop, "dictionaryForInAppPurchases", packages);
-        // The special package the store sells after the amber, by the name the server's store data gives it.
-        Set(manager.SpecialPackagesSettings, "specialPackagesDescriptors", new List<SpecialDescriptor> { new SpecialDescriptor { name = "Starter", id = (IAPProductID)3 } });
+        // The special packages the store sells after the amber (the starter one, and the gnome one
+        // of the HUD's button), by the names the server's store data gives them.
+        Set(manager.SpecialPackagesSettings, "specialPackagesDescriptors", new List<SpecialDescriptor>
+        {
+            new SpecialDescriptor { name = "Starter", id = (IAPProductID)3 },
+            new SpecialDescriptor { name = "Gnome", id = (IAPProductID)4 }
+        });
 
         Transform content = Get<GameObject>(shop, "containerPanel").transform;
         Component header = CreateWired(typeof(DragonShopHeader), "Header", content, prefabs);

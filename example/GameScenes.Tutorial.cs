@@ -178,7 +178,7 @@ public static partial class GameScenes
             riderButtons.Add(rider);
         }
         Set(riders, "riderButtons", riderButtons);
-        Create<CommonMessages>("Common Messages");
+        Create<CommonMessages>("Common Messages", SetCommonPopUpKeys);
         TownManager manager = CreateTownManager(typeof(MyTutorialKingdomManager), "MyTutorialKingdomManager", buildings);
         Wire(manager, manager.gameObject, prefabs, 0);
         manager.gameObject.SetActive(true);

@@ -115,6 +115,7 @@ public class RaidFlowTests
         GameScenes.Get<UIButtonBase>(GameScenes.Get<UILootController>(chest, "lootController"), "continueButton").Press();
         UIRaidResultsScreen results = UnityEngine.Object.FindObjectOfType<UIRaidResultsScreen>();
         Assert.Equal(1, raid.AwardedStars);
+        Assert.Equal(1, GameScenes.Get<GameObject[]>(GameScenes.Get<UIRaidResultStars>(results, "stars"), "stars").Count(star => star.activeSelf));
         Assert.Equal(stolenLumber.ToString(), GameScenes.Get<UILabel[]>(results, "stolenResourceLabels")[0].Text);
         Assert.Equal("1", GameScenes.Get<UILabel>(results, "stolenEggsLabel").Text);
         GoHome(host, GameScenes.Get<UIButtonBase>(results, "backToKingdomButton"));

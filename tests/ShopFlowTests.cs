@@ -32,7 +32,9 @@ public class ShopFlowTests
         Assert.True(EngineHost.RunUntil(() => ServerElements(host).Any(e => (string)e["id"] == site.ElementID && (string)e["subtype"] == "IronMine"), 300));
 
         MyKingdomFlowTests.TapAndPress(kingdom, site.ElementID, UIWrapper.Instance.GetCancelButtonType());
-        GameScenes.Get<UIButtonText>(Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "acceptButton").Press();
+        UIPopUp confirmation = Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible);
+        Assert.Equal("POPUP_CANCEL_BUILDING_TIME_GATE_TITLE", GameScenes.Get<UILabel>(confirmation, "titleLabel").Text);
+        GameScenes.Get<UIButtonText>(confirmation, "acceptButton").Press();
         EngineHost.Step(1f / 30f);
         Assert.Empty(kingdom.BuildingsUnderConstruction);
         Assert.Contains("Lumber 4200", GameScenes.HudResources());
