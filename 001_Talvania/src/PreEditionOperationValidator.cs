@@ -72,7 +72,7 @@ public class PreEditionOperationValidator{
         }
         else
         {
-            ShowPopUpMissingResourceToGoToRaid(resourceToGoToRaid);
+            ShowPopUpMissingResourceToGoToRaid(ResourceAmount.GetMissingResourceAmount(resourceToGoToRaid));
         }
     }
     
@@ -242,6 +242,7 @@ public class PreEditionOperationValidator{
                 resourceToSpend.resourceType,
 				resourceToSpend.amount
 			);
+                EnqueueBuyResourceTransaction(resourceToSpend.amount, resourceToBuy.resourceType, resourceToBuy.amount);
                 // This retries with the currently selected building rather than the captured one,
                 // and marks the resources as bought.
                 ValidateStartUpgrade(MyTownManager.Instance.SelectedBuilding,true, hasAgreeCacelBoost);
@@ -274,7 +275,7 @@ public class PreEditionOperationValidator{
                 resourceToSpend.resourceType,
                 resourceToSpend.amount
             );
-            // Unlike the upgrade path, this also queues the server transaction after the local
+            // Like the upgrade path, this also queues the server transaction after the local
             // purchase.
             EnqueueBuyResourceTransaction(resourceToSpend.amount, resourceToBuy.resourceType, resourceToBuy.amount);
             ValidatePurchaseBuilding(element);
