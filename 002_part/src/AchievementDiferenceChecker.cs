@@ -57,9 +57,9 @@ public class AchievementDiferenceChecker
 	> list1, List<bool
 	> list2)
 	{
-		// An empty list1 leaves this false, so two empty lists compare as not equal. Differing
+		// Starts from the count check, so two empty lists compare as equal. Differing
 		// counts also give false.
-		bool isEqual = false;
+		bool isEqual = list1.Count == list2.Count;
 		for (int i = 0; i < list1.Count; i++) {
 			bool isEqualsCount = list1.Count == list2.Count;
 			isEqual = isEqualsCount ? list1 [i] == list2 [i] : false;
