@@ -83,11 +83,11 @@ public class AttackableDragonBarrier : DragonAttackableBoosterBuilding, IShieldF
 
 
     /// <summary>
-    /// Only melee attackers are affected by this shield.
+    /// Only non-melee attackers are affected by this shield.
     /// </summary>
     public bool HasEffectForAttacker(IDamageProducer attacker)
     {
-        return AttackableElementTypeUtils.IsDamageProducerOfTroopType(attacker, TroopType.MELEE);
+        return !AttackableElementTypeUtils.IsDamageProducerOfTroopType(attacker, TroopType.MELEE);
     }
 
  
