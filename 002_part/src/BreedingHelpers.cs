@@ -85,9 +85,9 @@ public class BreedingHelpers
         Random random = new Random();
         return essences switch
         {
-            1 => random.Next(1, 3),
-            3 => random.Next(3, 9),
-            9 => random.Next(5, ESSENCE_BONUS_9_MAX),
+            1 => random.Next(ESSENCE_BONUS_1_MIN, ESSENCE_BONUS_1_MAX + 1),
+            3 => random.Next(ESSENCE_BONUS_3_MIN, ESSENCE_BONUS_3_MAX + 1),
+            9 => random.Next(ESSENCE_BONUS_9_MIN, ESSENCE_BONUS_9_MAX + 1),
             _ => 0,
         };
     }
