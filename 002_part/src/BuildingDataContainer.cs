@@ -47,25 +47,26 @@ public abstract class BuildingDataContainer : IContainer
 		// reordered.
 		stats.Sort((BuildingLevelData r1, BuildingLevelData r2) => { return r1.Level.CompareTo(r2.Level); });
 		List<BuildingLevelData> results = new List<BuildingLevelData>();
-		// Position i must hold level i: 1,2,2,3 keeps 1 and 2 (after a duplicate every entry lags
-		// its position and is skipped); 1,3 keeps only 1.
+		// Each entry must hold the next expected level: 1,2,2,3 keeps 1, 2 and 3 (a duplicate is
+		// skipped); 1,3 keeps only 1.
 		for(int i=1; i<=stats.Count; i++){
 			int index = i-1;
-			if(stats[index].Level == i) {
+			int expected = results.Count + 1;
+			if(stats[index].Level == expected) {
 				results.Add(stats[index]);
 				continue;
 			}
 			
-			if(stats[index].Level < i) {
+			if(stats[index].Level < expected) {
 				Debug.LogWarning("(skipped) The building stat level received is already in list. " +
 				                    "Received: " + stats[index].Level + ". " +
-				                    "Expected: " + i );
+				                    "Expected: " + expected );
 				continue;
 			}
 			
 			Debug.LogWarning("(stop loading levels) The building stat level received is higher than expected. " +
 			                 "Received: " + stats[index].Level + ". " +
-			                 "Expected: " + i );
+			                 "Expected: " + expected );
 			break;
 		}
 		return results;
