@@ -15,14 +15,14 @@ public class DragonBreedingShared
     }
 
     /// <summary>
-    /// Uses fixed values instead of random dice. Example: levels 10 and 10 with 9 essences give 55
-    /// + 15 + 15 + 9 = 94, which is Epic.
+    /// Uses fixed values instead of random dice. Example: levels 10 and 10 with 9 essences give 54
+    /// + 14 + 14 + 9 = 91, which is Epic.
     /// </summary>
     public static DragonType GetBestPossible(int dragon1Level, int dragon2Level, int essences)
     {
-        int dice = 55;
-        int num = (int)((double)dragon1Level * 1.5);
-        int num2 = (int)((double)dragon2Level * 1.5);
+        int dice = 54;
+        int num = Math.Max(1, (int)((double)dragon1Level * 1.5) - 1);
+        int num2 = Math.Max(1, (int)((double)dragon2Level * 1.5) - 1);
         int diceResult = GetDiceResult(dice, num, num2, essences);
         return GetDragonTypeFromResult(diceResult);
     }
