@@ -160,6 +160,10 @@ public class DragonDataCollectionContainer : IContainer
         }
 
         var stats = GetDataPerBaseType(baseType);
+        if (stats == null)
+        {
+            return null;
+        }
         var typeData = stats.GetDataPerDragonType(currentType);
         DragonDataForTransactions finalData = new DragonDataForTransactions(typeData.Stats);
         return finalData;
