@@ -26,7 +26,7 @@ public class DragonMovementAtReplayKingdom : DragonAutomaticMovement {
                 return base.MovementAcceleration;
             }
             else if (MoveType == MoveTroopType.SpellBackward) {
-                return manualSettings.AngularAccelWhenGoingBackwards;
+                return manualSettings.MovementAccel;
             }
             else {
                 return manualSettings.MovementAccel;
