@@ -32,6 +32,7 @@ public class DragonUIRecentEnemyAttacks :UIRecentEnemyAttacks
 
 	private void CreateItemDataList()
 	{
+		listItemsData.Clear();
 		foreach(var field in DragonSessionInformation.Instance.RaidHistory.unnotifiedFields)
 		{
 			listItemsData.Add(CreateItemData(field));
