@@ -117,7 +117,7 @@ public class PlaceableDragonNest : PlaceableBuildingBase, IBoostable
 
 	/// <summary>
 	/// Seconds until hatch with the boost applied, used as the notification delay. Let R be the
-	/// remaining gate seconds, B the boost seconds and M the multiplier. If R &gt; B the result is
+	/// remaining gate seconds, B the boost seconds and M the multiplier. If R &gt; B*M the result is
 	/// R - B*(M-1): R=600, B=100, M=3 gives 400. Otherwise it is R/M with integer division: R=90,
 	/// M=3 gives 30.
 	/// </summary>
@@ -126,7 +126,7 @@ public class PlaceableDragonNest : PlaceableBuildingBase, IBoostable
 		get
 		{
 			int remainingTimeWithoutGizmo = (int)BasicInfo.TimeGate.RemainingTimeInSeconds;
-			if(remainingTimeWithoutGizmo>BoostRemainingTime)//Boosted phase
+			if(remainingTimeWithoutGizmo>BoostRemainingTime*BoostingSpeedMultiplier)//Boosted phase
 			{
 				return remainingTimeWithoutGizmo-BoostRemainingTime*(BoostingSpeedMultiplier-1);
 			}
