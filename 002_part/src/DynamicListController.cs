@@ -166,14 +166,14 @@ public class DynamicListController
 	private void CheckItemsOnSpecialCase(int index)
 	{
 		// Jumps beyond the edges rebuild the whole window. With 7 views and index 20, the window
-		// becomes 12-18.
+		// becomes 14-20.
 		if(index < LowItemIndex - 1)
 		{
 			RefreshList(index);
 		}
 		else if(index > HighItemIndex)
 		{
-			RefreshList(index - maxItemOnView - 1);
+			RefreshList(index - maxItemOnView + 1);
 		}
 	}
 
