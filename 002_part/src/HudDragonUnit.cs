@@ -60,7 +60,7 @@ public class HudDragonUnit : HudAttackUnit
 
 		Type = (DragonSubtype)(spawneableInfo != null ? spawneableInfo.Subtype : (int)DragonSubtype.Invalid);
 
-		DragonAtEnemyKingdomLoadingData data = spawneableInfo.LoadingData as DragonAtEnemyKingdomLoadingData;
+		DragonAtEnemyKingdomLoadingData data = spawneableInfo != null ? spawneableInfo.LoadingData as DragonAtEnemyKingdomLoadingData : null;
 
 		if (spawneableInfo != null && data != null)
 		{
