@@ -66,7 +66,8 @@ HudEnemyKingdom
 
 	private void OnEndPreRaid()
 	{
-		hudPreRaidPanel.IsVisible = false;
+		if (hudPreRaidPanel != null)
+			hudPreRaidPanel.IsVisible = false;
 	}
 
 	protected override void UpdateHudByTownManagerState()
@@ -84,9 +85,9 @@ HudEnemyKingdom
 
 		case AttackState.Idle:
 			this.buttonGoBack.Hide(true);
-			// Needs the pre-raid panel to have been created; it is only hidden if it is still
+			// The pre-raid panel, if it was created, is only hidden if it is still
 			// showing.
-			if (hudPreRaidPanel.IsVisible)
+			if (hudPreRaidPanel != null && hudPreRaidPanel.IsVisible)
 			{
 				OnEndPreRaid();
 			}
