@@ -75,7 +75,18 @@ public class FacebookAppHelper
 	
 	public FacebookAppHelper()
 	{
-		facebookHelper = new FacebookHelperAndroid();
+		if (Application.isEditor)
+		{
+			facebookHelper = new FacebookHelperEditor();
+		}
+		else if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			facebookHelper = new FacebookHelperiOS();
+		}
+		else
+		{
+			facebookHelper = new FacebookHelperAndroid();
+		}
 	}
 	
 	public void OpenFanPage()
