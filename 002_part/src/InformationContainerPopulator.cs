@@ -158,7 +158,7 @@ public class InformationContainerPopulator
     /// </summary>
     private bool TryPopulateSimulateList(IList collection, IList simulatedValue, Type listType)
     {
-        if (Debug.isDebugBuild)
+        if (Debug.isDebugBuild && simulatedValue != null)
         {
             for (int index = 0; index < simulatedValue.Count; index++)
             {
