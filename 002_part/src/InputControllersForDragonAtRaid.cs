@@ -31,7 +31,10 @@ public class InputControllersForDragonAtRaid : MonoBehaviour
 			{
 				foreach (InputControllerBase controller in this.controllers) 
 				{
-					controller.Activate(value != null);
+					if (controller != null)
+					{
+						controller.Activate(value != null);
+					}
 				}
 				this.actionsController = value;
 			} 
