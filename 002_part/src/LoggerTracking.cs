@@ -26,9 +26,8 @@ public class LoggerTracking : ITrackingAPI
 		if (IsEnable)
 		{
 
-			// The same cents conversion as DragonTracking; a fractional result makes int.Parse
-			// throw.
-			int amountInCents = int.Parse((amount*100).ToString());
+			// Converts the amount to cents, rounded to the nearest whole cent.
+			int amountInCents = (int)System.Math.Round(amount*100);
 			Logger.Log(string.Format("Trace Business event: {0}={1}{2}",
 				packageName,
 				currencyCode,
