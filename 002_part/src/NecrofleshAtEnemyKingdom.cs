@@ -9,9 +9,9 @@ public class NecrofleshAtEnemyKingdom : DragonAtEnemyKingdom
 	{
 		int receivedDamage = base.AdjustReceivedDamage(damage, attacker);
 		
-		// The decision uses the raw damage, not the base-adjusted value. The spell is notified
+		// The decision uses the base-adjusted damage. The spell is notified
 		// once per cancelled hit.
-		if (NecrofleshSpell.ShouldCancelDamage(damage))
+		if (NecrofleshSpell.ShouldCancelDamage(receivedDamage))
 		{
 			receivedDamage = 0;
 			NecrofleshSpell.OnDamageCancelled();
