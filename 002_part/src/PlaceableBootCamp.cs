@@ -128,7 +128,7 @@ public class PlaceableBootCamp : PlaceableBuildingBase, IPortrayable
 		// Cost is for data.Level + 1, the level being upgraded to.
 		conditions.costResourceAmount = GetUpgradeCostByTroopSubType(generalData.Subtype, data.Level + 1);
 		conditions.playerResourceAmount = TownManager.Instance.MyTownResources.GetAmount(
-			(int) GetTroopSummoningResourceType(generalData.Subtype));
+			MyTownManager.Instance.TroopDatasForTransactions.GetData((int)generalData.Subtype).UpgradeResourceType);
 		return conditions;
 	}
 
@@ -158,7 +158,7 @@ public class PlaceableBootCamp : PlaceableBuildingBase, IPortrayable
 		StartUpgradeTimeGate(troopLevelData.UpgradeTimeInSeconds);
 		((ArmyUpgraderBuildingData)BasicInfo.LoadingData).currentlyUpgradingTroop = troopSubtype;
 		MyTownManager.Instance.ResourceContainers.Spend
-			((int)GetTroopSummoningResourceType(troopSubtype), GetUpgradeCostByTroopSubType(troopSubtype, nextLevel));
+			(troopTransactionsData.UpgradeResourceType, GetUpgradeCostByTroopSubType(troopSubtype, nextLevel));
 		EnqueueUpgradeTroopTransaction(troopSubtype, wasResourcePurchased);
 		// The troop level is not raised until the gate ends, so this recomputes the same next
 		// level.
