@@ -25,7 +25,7 @@ public class SetRiderFamilyService : ServiceBase
         }
         else
         {
-            RequestOnlineService(caller, CALL_STRING);
+            RequestOnlineService(caller, CALL_STRING, paramsTable);
         }
     }
 }
