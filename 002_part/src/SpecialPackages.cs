@@ -43,6 +43,11 @@ public class SpecialPackages {
                 availablePackages[i] = GetPackageWithDescriptor(availablePackages[i]);
             }
 
+            availablePackages.RemoveAll(sp => sp == null);
+            if (availablePackages.Count == 0) {
+                return null;
+            }
+
             // Descending order, so index 0 is the most expensive.
             availablePackages.Sort((x, y) => y.PriceValue.CompareTo(x.PriceValue));
             return availablePackages[0];
