@@ -11,7 +11,7 @@ public class SplashScene : MonoBehaviour {
     [SerializeField] private StartScene startScene;
     [SerializeField] private float logoWaitTime = 3;
 
-    private List<SimpleSprite> SplashList { get { return androidSplashList; } }
+    private List<SimpleSprite> SplashList { get { return Application.platform == RuntimePlatform.IPhonePlayer ? iosSplashList : androidSplashList; } }
 
     void Start()
     {
