@@ -47,7 +47,7 @@ public class TreantTargetSelector
         {
             // A research-building path replaces a non-research target even when longer. For
             // example, research at 14 beats barracks at 10.
-            if (testPath.Distance < minDistanceToDestination || (IsPathToPreferedBuilding(testPath) && TargetPath != null && IsPathToPreferedBuilding(TargetPath) == false))
+            if ((testPath.Distance < minDistanceToDestination && (TargetPath == null || IsPathToPreferedBuilding(TargetPath) == false || IsPathToPreferedBuilding(testPath))) || (IsPathToPreferedBuilding(testPath) && TargetPath != null && IsPathToPreferedBuilding(TargetPath) == false))
             {
                 TargetPath = testPath;
                 minDistanceToDestination = testPath.Distance;
