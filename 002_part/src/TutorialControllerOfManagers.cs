@@ -73,9 +73,9 @@ public class TutorialControllerOfManagers : MonoBehaviour
 
 		HideAll ();
 
-		if (currentManagerIndex < managers.Count - 1) {
+		if (currentManagerIndex < managers.Count) {
 			// The saved index points at the next manager, so a restart resumes after the one just
-			// finished. The last manager never advances it.
+			// finished. The last manager moves it past the count, so nothing starts again.
 			SaveNextIndex ();
 			currentManagerIndex++;
 		}
