@@ -129,6 +129,7 @@ public class UICreateGuildOracleManager : MonoBehaviour, IGuildOracleDataForCrea
 
 	void OnDestroy(){
 		createButton.Pressed -= OnCreateButtonPressed;
+		GuildServices.Validations.onSuccessPuchase -= TryCreateGuild;
 	}
 
 	private void OnCreatedSuccess(string guildId){
