@@ -179,6 +179,8 @@ public class UIDragonDenItemButton : UIDragonItemBaseCard
         // are the current amount of the cost's own resource type.
         var validations = new DragonDenValidations();
         var timeGate = DragonLoadingData.GetTimeGate(TimeGateType.DragonHealing);
+        if (timeGate == null)
+            return;
         var skipCost = timeGate.CurrentSkipCost.amount;
         var gold = TownManager.Instance.MyTownResources.GetAmount(timeGate.CurrentSkipCost.resourceType);
         var availability = validations.ValidateSkipTimegateHealing(IsHealing, gold, skipCost, openShop, closeShop);
