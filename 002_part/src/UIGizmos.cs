@@ -91,6 +91,7 @@ public class UIGizmos : UIPopUpBase
 	/// </summary>
 	void CallService ()
 	{
+		offlineLabel.IsVisible = false;
 		preloader.IsVisible = true;
 		gizmosService.StartService(this);		
 		gizmosService.FailedEvent+= OnServiceFailed;
