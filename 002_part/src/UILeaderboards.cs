@@ -48,6 +48,14 @@ public class UILeaderboards : UIPopUpBase
                 {
                     CallService();
                 }
+                else
+                {
+                    preloader.IsVisible = true;
+                    leaderboardService.FailedEvent -= OnServiceFailed;
+                    leaderboardService.SucceededEvent -= OnServiceSucceeded;
+                    leaderboardService.FailedEvent += OnServiceFailed;
+                    leaderboardService.SucceededEvent += OnServiceSucceeded;
+                }
             }
         }
     }
