@@ -28,7 +28,7 @@ public class UIPanelSequence : MonoBehaviour
 		panels[0].BringIn();
 		// The temporary delegate fires once, when this panel's transition finishes.
 		panels[0].AddTempTransitionDelegate(ShowNextPanel);
-		currentPanel++;
+		currentPanel = 1;
 	}
 
 	private void ShowNextPanel(UIPanelBase p, EZTransition t)
