@@ -43,6 +43,7 @@ public class UIProgressAchievementInfo : MonoBehaviour
 			case  MilestoneInfoProgressType.Claim:
 				// OnClaimPressed detaches itself after one press, so each Claim setup allows one
 				// claim.
+				uiClaimElement.ClaimCallBack -= OnClaimPressed;
 				uiClaimElement.ClaimCallBack += OnClaimPressed;
 				uiClaimElement.transform.localPosition = Vector3.zero;
 				uiClaimElement.Setup(data.NonClaimedReward);
