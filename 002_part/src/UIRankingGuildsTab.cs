@@ -84,6 +84,7 @@ public class UIRankingGuildsTab : UIRankingsTabBase
 		listUtils.ResetComponents (listItems);
 		foreach (var item in RankingsData) {
 			listItems[position].Setup (item);
+			listItems[position].ViewGuildButtonPressed -= OnViewGuildButtonPressed;
 			listItems[position].ViewGuildButtonPressed += OnViewGuildButtonPressed;
 			listUtils.AddItemToScrollList (listItems[position].gameObject);
 			// Records what is shown, so HasChangedListElements can compare it against fresh data.
