@@ -33,8 +33,8 @@ public class UITutorialHighLightProjection : UITutorialHighLightBase
 
 	#region Methods
 	/// <summary>
-	/// Start and OnEnable both initialize and create a signal. Each call instantiates another
-	/// signal and stores it in spriteSignal.
+	/// Start and OnEnable both initialize and create a signal. Each call destroys the signal held
+	/// in spriteSignal and stores a new one there.
 	/// </summary>
 	public void Start()
 	{
@@ -54,6 +54,10 @@ public class UITutorialHighLightProjection : UITutorialHighLightBase
 	/// </summary>
 	private void InstanceSignal()
 	{
+		if (this.spriteSignal != null)
+		{
+			Destroy(this.spriteSignal.gameObject);
+		}
 		this.spriteSignal = Instantiate(this.uiTutorial.GetPrefabSign(this.BuildingSignalType)) as UITutorialSpriteAnimation;
 		spriteSignal.transform.parent = container.transform;
 		spriteSignal.transform.localPosition = Vector3.zero;
