@@ -25,9 +25,8 @@ public class DragonTracking : ITrackingAPI
 	public void TraceBusiness(string packageName, string currencyCode, float amount)
 	{
         if (IsEnable) {
-			// int.Parse accepts only a whole-number string, so amount * 100 must format without a
-			// fraction or this throws FormatException.
-			int amountInCents = int.Parse((amount*100).ToString("G7"));
+			// Converts the amount to cents, rounded to the nearest whole cent.
+			int amountInCents = (int)System.Math.Round(amount*100);
             GA.API.Business.NewEvent(packageName, currencyCode, amountInCents);
 
 			Logger.Log(string.Format("Trace Business event: {0}={1} ==== {2}",
