@@ -31,7 +31,8 @@ public class KingdomTests
     }
 
     // Job 7: the wall is upgraded from its contextual bar (paid, built in its time) and the
-    // drakecapult, selected, is dragged to free tiles; the server keeps both.
+    // drakecapult, selected, is dragged to free tiles; the server keeps both, and the lumber
+    // bought for the castle's upgrade.
     [Fact]
     public void BuildingIsUpgradedAndMoved()
     {
@@ -46,7 +47,11 @@ public class KingdomTests
         PlaceableElement catapult = Kingdom.Element<PlaceableElement>(kingdom, "aldric-drakecapult1");
         MyKingdomFlowTests.Tap(catapult);
         MyKingdomFlowTests.Drag(catapult, SceneElementUtils.GetElementCenterPosition(new Tile(5, 6), catapult.Size));
+        // The castle's upgrade lacks 300 lumber, bought for 2 amber at the pop-up.
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-castle", UIWrapper.Instance.GetUpgradeButtonType());
+        GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "resourceButton").Press();
         Kingdom.Report(host);
+        Assert.Equal(298, (int)Kingdom.User(host)["resources"]["Amber"]);
 
         List<JsonNode> elements = Kingdom.ServerKingdomElements(host);
         Assert.Equal(2, (int)elements.Single(e => (string)e["id"] == "aldric-wall1")["level"]);
@@ -141,6 +146,8 @@ public class KingdomTests
         ((UIButtonBase)Kingdom.Field(troopWindow, "upgradeButton")).Press();
         Assert.True(camp.IsResearching && camp.Hud.TimeProgressBar.IsVisible);
         Kingdom.Report(host);
+        // The research is paid in the troop's upgrade resource.
+        Assert.Contains("Iron 1900, Lumber 4200", GameScenes.HudResources());
         JsonNode level = ((JsonArray)Kingdom.ServerKingdomElements(host).Single(e => (string)e["id"] == "aldric-bootCamp-0000b1")["troopsCurrentLevel"]).Single();
         Assert.Equal(("Pikeman", 2), ((string)level["type"], (int)level["level"]));
 

@@ -221,7 +221,8 @@ public class RaidFlowTests
     /// Sir Aldric, with a wyvern chosen for raids, raids a new player's kingdom (a rock, a
     /// creature) grown with the shop's barrier, polymorph tower, power tower and shackle peak, an
     /// ice pillar and a building going up: the ice pillar slows the drake placed beside it, the
-    /// wyvern is placed too, and the raid is played back.
+    /// barrier shields its neighbour from the drake, the wyvern is placed too, and the raid is
+    /// played back.
     /// </summary>
     [Fact]
     public void RaidOnAGrownNewKingdomWithAWyvernIsReplayed()
@@ -252,6 +253,8 @@ public class RaidFlowTests
         Tap(new Vector3(9, 0, 21));
         DragonAtEnemyKingdom drake = UnityEngine.Object.FindObjectOfType<DragonAtEnemyKingdom>();
         host.RunUntil(() => drake.Status.MovementSpeedMultiplier < 1, 100);
+        // The barrier shields the power tower beside it from the drake.
+        Assert.NotEmpty(((AttackableBuildingBase)Target(raid, "powerTower1")).StatusModifierList.GetShieldsForAttacker(drake));
         PressUnit<UIHudDragonUnit>("UnitDragon-Wyvern");
         Tap(new Vector3(90, 0, 36));
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<DragonAtEnemyKingdom>(), dragon => dragon.DragonSubtype == DragonSubtype.Wyvern);
@@ -267,6 +270,27 @@ public class RaidFlowTests
         StartFlowTests.Play(host, () => ReplayKingdomManager.Instance != null && ReplayKingdomManager.Instance.State == ReplayState.Running);
         Assert.Single(ReplayKingdomManager.Instance.BuildingsUnderConstruction);
         host.RunUntil(() => ReplayKingdomManager.Instance.State == ReplayState.Finished, 3000);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>
+    /// With 5 of the raid's 60 iron, find-match offers the rest for amber; the player buys only
+    /// what is missing, and the raid starts.
+    /// </summary>
+    [Fact]
+    public void RaidThePlayerCantFullyPayBuysOnlyTheMissingIron()
+    {
+        using var host = new GameHost();
+        lock (host.Server.State.Lock)
+            Kingdom.User(host)["resources"]["Iron"] = 5;
+        StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
+
+        GameScenes.Get<UIButtonBase>(OpenRaidWindow().GetComponentInChildren<UIRaidPvP>(), "findMatchButton").Press();
+        EngineHost.Step(Frame);
+        GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "resourceButton").Press();
+        StartFlowTests.Play(host, () => PVPKingdomManager.Instance != null && PVPKingdomManager.Instance.IsTownLoaded);
+        lock (host.Server.State.Lock)
+            Assert.Equal(60, (int)Kingdom.User(host)["resources"]["Iron"]);
         Assert.Empty(EngineHost.Exceptions);
     }
 
