@@ -4,7 +4,7 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Job 23: from example/'s start, the achievements, quests and daily missions windows show the
+// From example/'s start, the achievements, quests and daily missions windows show the
 // player's challenges, and a reached reward claimed from them reaches the HUD and the server.
 public class ChallengeFlowTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules under jobs 11 to 13: breeding's conditions, cost and odds, evolution and level-up
+// The dragons' rules: breeding's conditions, cost and odds, evolution and level-up
 // conditions, healing time and cost, and the dragon den's validations.
 public class DragonRulesTests
 {

@@ -6,7 +6,7 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 (dragon den), 12 (breeding and eggs) and 13 (riders), reported to the server stand-in.
+// The dragon den, breeding and eggs, and riders, reported to the server stand-in.
 public class DragonTests
 {
     // The player's dragons (the server's ids end in hex digits, as the local notifications read them).
@@ -16,7 +16,7 @@ public class DragonTests
     private const string WYVERN_1 = "aldric-wyvern-0000e1";
     private const string WYVERN_2 = "aldric-wyvern-0000e2";
 
-    // Job 11: from the den's window, opened from the den's contextual bar, a dragon is selected
+    // From the den's window, opened from the den's contextual bar, a dragon is selected
     // for raids and another taken off the active bar, one healed at once; from the buttons a tap on
     // a card brings in, one is levelled up in the dragon window, one evolved with two others as
     // materials (the den then lists the dragons left) and one sacrificed; the server gets each change.
@@ -68,7 +68,7 @@ public class DragonTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 12: two dragons are bred from the breeding tunnel's window: the server picks the egg,
+    // Two dragons are bred from the breeding tunnel's window: the server picks the egg,
     // which goes to the free nest, is paid for and starts both parents' cooldowns; hatched from
     // the nest's bar, the new dragon joins the player's dragons and the raid team, and the hatch is
     // reported.
@@ -120,7 +120,7 @@ public class DragonTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 13: the rider is switched from the HUD's rider window, which offers the four families:
+    // The rider is switched from the HUD's rider window, which offers the four families:
     // one is picked, the switch confirmed and paid in amber, and the server keeps the new family.
     [Fact]
     public void RiderIsSwitchedAndPaid()

@@ -4,7 +4,7 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Job 17: a friend's kingdom is visited from a row of the leaderboards, and the player comes home.
+// A friend's kingdom is visited from a row of the leaderboards, and the player comes home.
 public class FriendVisitFlowTests
 {
     [Fact]

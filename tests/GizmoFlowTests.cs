@@ -3,7 +3,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 and 20: gizmos received from guild mates heat the eggs of the player's nests.
+// Gizmos received from guild mates heat the eggs of the player's nests.
 public class GizmoFlowTests
 {
     private const string NEST_1 = "aldric-dragonNest-0000a1";

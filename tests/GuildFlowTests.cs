@@ -6,7 +6,7 @@ using UnityEngine;
 using WebSocketSharp;
 using Xunit;
 
-// Job 19: the guild oracle's window from its contextual button: a guild created with its privacy,
+// The guild oracle's window from its contextual button: a guild created with its privacy,
 // joined by another player, edited, and that member promoted from the menu of the member's row.
 public class GuildFlowTests
 {

@@ -7,11 +7,11 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 to 10 and 29: building, upgrading and moving, resources, obstacles, troops and level
+// Building, upgrading and moving, resources, obstacles, troops and level
 // edition in the player's own kingdom, reported to the server stand-in.
 public class KingdomTests
 {
-    // Job 6: an iron mine bought in the shop (ShopFlowTests follows the purchase) waits out its
+    // An iron mine bought in the shop (ShopFlowTests follows the purchase) waits out its
     // construction with a builder, then stands at level 1 and frees it.
     [Fact]
     public void BoughtBuildingIsPlacedAndBuilt()
@@ -30,7 +30,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 7: the wall is upgraded from its contextual bar (paid, built in its time) and the
+    // The wall is upgraded from its contextual bar (paid, built in its time) and the
     // drakecapult, selected, is dragged to free tiles; the server keeps both, and the lumber
     // bought for the castle's upgrade.
     [Fact]
@@ -60,7 +60,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 8: the lumber mill is boosted and its production collected from its contextual bar, and
+    // The lumber mill is boosted and its production collected from its contextual bar, and
     // iron is bought with amber in the shop's resources section, once the pop-up is accepted; the
     // server adds what was collected and bought. (The shield: ShopFlowTests. Nothing in the game's
     // interface claims hard currency.)
@@ -91,7 +91,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 10: from the portal's window two pikemen and a paladin are summoned, the paladin is
+    // From the portal's window two pikemen and a paladin are summoned, the paladin is
     // cancelled from the queue and the training skipped; the server counts the troops.
     [Fact]
     public void TroopsAreSummonedCancelledAndSkipped()
@@ -127,7 +127,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 10: the pikemen are upgraded from the boot camp's window: the camp's HUD shows the
+    // The pikemen are upgraded from the boot camp's window: the camp's HUD shows the
     // upgrade's time, the server keeps the new level, and once the wait is skipped from the camp's
     // bar the pikemen stand at level 2.
     [Fact]
@@ -158,7 +158,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 9: a creature walks the kingdom; hunted, it walks into the trap set on a free tile, and
+    // A creature walks the kingdom; hunted, it walks into the trap set on a free tile, and
     // the trap holds it for the hunt's time, then goes with its reward; the server drops it.
     [Fact]
     public void CreatureWalksAndIsHunted()
@@ -184,7 +184,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 9: a rock's removal, pressed on its bar, costs its data's price and a builder for its
+    // A rock's removal, pressed on its bar, costs its data's price and a builder for its
     // removal time; then the rock goes with its reward, on the server too.
     [Fact]
     public void RemovedRockCostsItsPriceAndGivesItsReward()
@@ -207,7 +207,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 29: a level's scene holds a drakecapult and an obstacle set by hand; the campaign's
+    // A level's scene holds a drakecapult and an obstacle set by hand; the campaign's
     // loading data takes them at the tiles where they stand, and the markers leave the scene.
     [Fact]
     public void LevelEditionMarkersBecomeTheLevelsElements()

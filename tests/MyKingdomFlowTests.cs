@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The My Kingdom scene as example/ builds it: a tapped building's contextual bar and what its
-// buttons open or do (issue 20), the HUD's leaderboards and settings buttons, and a refused
+// buttons open or do, the HUD's leaderboards and settings buttons, and a refused
 // edition's pop-up.
 public class MyKingdomFlowTests
 {

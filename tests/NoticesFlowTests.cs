@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 22 and 24: what My Kingdom tells the player as it loads (the raids on the kingdom), and the
+// What My Kingdom tells the player as it loads (the raids on the kingdom), and the
 // platform's gift.
 public class NoticesFlowTests
 {

@@ -5,7 +5,7 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14, 15, 16 and 28: a raid from My Kingdom's attack button with its replay, and a level of
+// A raid from My Kingdom's attack button with its replay, and a level of
 // the campaign from the map, from the first scene through the scenes example/ registers.
 public class RaidFlowTests
 {

@@ -7,7 +7,7 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Job 16: a replay's encoding and its fetch (a raid kept and played back from the start is in
+// A replay's encoding and its fetch (a raid kept and played back from the start is in
 // RaidFlowTests).
 public class ReplayTests
 {

@@ -6,11 +6,11 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Jobs 23 (achievements, daily missions, quests: progress and rewards claimed) and 24 (amber and
-// special packages bought behind the store's unpaid answer).
+// Achievements, daily missions, quests (progress and rewards claimed), and amber and special
+// packages bought behind the store's unpaid answer.
 public class ShopAndAchievementTests
 {
-    // Job 24: the amber package pressed in the shop's resources section isn't sent to the store
+    // The amber package pressed in the shop's resources section isn't sent to the store
     // while the player is not signed in to the platform's account (the pop-up says so); the
     // store's paid answer (only the test's own call gives one) is confirmed by the server through
     // AddAmberService, and the amber arrives.
@@ -34,7 +34,7 @@ public class ShopAndAchievementTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 24: the special package the server's store data offers shows as My Kingdom loads; its
+    // The special package the server's store data offers shows as My Kingdom loads; its
     // buy button isn't sent to the store while the player is not signed in, and the offer is
     // dismissed. The store's paid answer is confirmed by the server through AddSpecialPackage: its
     // amber and essence arrive and the package counts as bought.

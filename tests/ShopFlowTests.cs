@@ -4,12 +4,12 @@ using Talvania.Server;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 and 8 in the shop, from the start: the HUD's shop button opens it, a building is placed
+// The shop, from the start: the HUD's shop button opens it, a building is placed
 // and bought, a dragon sentry is bought; the server stand-in keeps what was bought, a wall placed
 // just before a raid too.
 public class ShopFlowTests
 {
-    // Job 6: the shop lists its buildings in its order; the iron mine pressed there is placed on a
+    // The shop lists its buildings in its order; the iron mine pressed there is placed on a
     // free tile, bought once its place is confirmed, and kept by the server as a construction site;
     // its cancel, confirmed through the pop-up, gives the cost back and takes the site away.
     [Fact]
@@ -43,7 +43,7 @@ public class ShopFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 6: a building the town can't pay is not bought; the pop-up offers the missing lumber.
+    // A building the town can't pay is not bought; the pop-up offers the missing lumber.
     [Fact]
     public void BuildingThePlayerCantAffordIsRefusedWithItsPopUp()
     {
@@ -64,7 +64,7 @@ public class ShopFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 8: the shortest dragon sentry is bought with amber and reported; its cooldown keeps a
+    // The shortest dragon sentry is bought with amber and reported; its cooldown keeps a
     // second one from being bought.
     [Fact]
     public void DragonSentryIsBoughtOnceUntilItsCooldownEnds()
@@ -86,7 +86,7 @@ public class ShopFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Jobs 6 and 14: a wall bought and placed takes the builder, as the HUD's counter shows; the
+    // A wall bought and placed takes the builder, as the HUD's counter shows; the
     // find match pressed at once reports it before the kingdom is left, so the raid starts with
     // the wall on the server.
     [Fact]

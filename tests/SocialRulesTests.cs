@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using static SocialTests;
 
-// The rules under jobs 18 to 22: chat messages and notifications, guild conditions and ranks,
+// The social rules: chat messages and notifications, guild conditions and ranks,
 // local notifications.
 public class SocialRulesTests
 {

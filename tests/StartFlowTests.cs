@@ -4,11 +4,11 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2, 3 and 5: the start of the game, from the first scene (as example/ builds it) to My
+// The start of the game, from the first scene (as example/ builds it) to My
 // Kingdom, against the server stand-in.
 public class StartFlowTests
 {
-    // Job 1: terms, the splash sprites one after another, then the first load scene.
+    // Terms, the splash sprites one after another, then the first load scene.
     [Fact]
     public void SplashLeadsToFirstLoad()
     {
@@ -23,7 +23,7 @@ public class StartFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 2: without a stored user id the device's account is asked for, and the game reloads into the session.
+    // Without a stored user id the device's account is asked for, and the game reloads into the session.
     [Fact]
     public void FirstLoadValidatesTheDeviceAndStartsTheSession()
     {
@@ -41,7 +41,7 @@ public class StartFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 3: the session the server starts becomes My Kingdom's loading data and picks the family's scenery.
+    // The session the server starts becomes My Kingdom's loading data and picks the family's scenery.
     [Fact]
     public void SessionStartBuildsMyKingdomLoadingData()
     {
@@ -57,7 +57,7 @@ public class StartFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 3: a client older than the server's version is not let into the session.
+    // A client older than the server's version is not let into the session.
     [Fact]
     public void OlderClientIsKeptOutOfTheSession()
     {
@@ -77,7 +77,7 @@ public class StartFlowTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 3: the signed-in network id belongs to another account; the player keeps that one.
+    // The signed-in network id belongs to another account; the player keeps that one.
     [Fact]
     public void SyncConflictIsOfferedAndResolved()
     {
@@ -99,7 +99,7 @@ public class StartFlowTests
         Assert.Equal(BuildingCount(host, "aldric"), DragonLevelLoader.Instance.DataForMyKingdom.townLoadingData.BuildingsData.Count);
     }
 
-    // Job 5: My Kingdom is built from the session: buildings placed, resources in the containers, HUD
+    // My Kingdom is built from the session: buildings placed, resources in the containers, HUD
     // counters (brightsteel's too, as the castle holds it).
     [Fact]
     public void MyKingdomIsBuiltFromTheSession()

@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Job 4: the tutorial, from the start of a new device: its scenes in order, each step's panel and
+// The tutorial, from the start of a new device: its scenes in order, each step's panel and
 // what the player does for it (the raid window, the raid's and the single player level's steps),
 // the name and the rider chosen, and the account made at the end.
 public class TutorialTests

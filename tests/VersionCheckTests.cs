@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Job 3: the session start checks the client's version against the server's.
+// The session start checks the client's version against the server's.
 public class VersionCheckTests
 {
     private readonly VersionNumberComparer comparer = new VersionNumberComparer();
