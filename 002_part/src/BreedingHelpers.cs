@@ -20,9 +20,9 @@ public class BreedingHelpers
     /// </summary>
     public static int CalcBreedingCost_(string dragon1Type, int dragon1Level, string dragon2Type, int dragon2Level)
     {
-        DragonType dragonTypeFromString = DragonTypeUtils.GetTypeFromString(dragon1Type);
-        DragonType dragonTypeFromString2 = DragonTypeUtils.GetTypeFromString(dragon2Type);
-        return CalcBreedingCost(dragonTypeFromString, dragon1Level, dragonTypeFromString2, dragon2Level);
+        DragonType dragon1TypeFromString = DragonTypeUtils.GetTypeFromString(dragon1Type);
+        DragonType dragon2TypeFromString = DragonTypeUtils.GetTypeFromString(dragon2Type);
+        return CalcBreedingCost(dragon1TypeFromString, dragon1Level, dragon2TypeFromString, dragon2Level);
     }
 
     /// <summary>
@@ -31,10 +31,10 @@ public class BreedingHelpers
     /// </summary>
     public static int CalcBreedingCost(DragonType dragon1Type, int dragon1Level, DragonType dragon2Type, int dragon2Level)
     {
-        int dragonTypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragon1Type);
-        int dragonTypeMultiplier2 = DragonTypeUtils.GetDragonTypeMultiplier(dragon2Type);
-        double num = Math.Pow(dragonTypeMultiplier, 3.0) * 100.0 * (double)dragon1Level + Math.Pow(dragonTypeMultiplier2, 3.0) * 100.0 * (double)dragon2Level;
-        return (int)num;
+        int dragon1TypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragon1Type);
+        int dragon2TypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragon2Type);
+        double cost = Math.Pow(dragon1TypeMultiplier, 3.0) * 100.0 * dragon1Level + Math.Pow(dragon2TypeMultiplier, 3.0) * 100.0 * dragon2Level;
+        return (int)cost;
     }
 
     public static int CalcBreedingCooldown_(string dragonType, int dragon1Level)
@@ -50,7 +50,7 @@ public class BreedingHelpers
     public static int CalcBreedingCooldown(DragonType dragonType, int dragonLevel)
     {
         int dragonTypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragonType);
-        return (int)(Math.Abs(Math.Pow(dragonTypeMultiplier, 2.0) * (double)dragonLevel * 2.0) * 60.0);
+        return (int)(Math.Abs(Math.Pow(dragonTypeMultiplier, 2.0) * dragonLevel * 2.0) * 60.0);
     }
 
     /// <summary>
@@ -70,8 +70,8 @@ public class BreedingHelpers
     {
         return essences switch
         {
-            1 => 3,
-            3 => 9,
+            1 => ESSENCE_BONUS_1_MAX,
+            3 => ESSENCE_BONUS_3_MAX,
             9 => ESSENCE_BONUS_9_MAX,
             _ => 0,
         };

@@ -9,9 +9,9 @@ public class DragonBreedingShared
     public static string GetDragonType_(string dragon1Type, string dragon2Type, int dragon1Level, int dragon2Level, int essences)
     {
         // Enum.Parse here is case-sensitive and throws ArgumentException for an unknown name.
-        DragonType dragon1Type2 = (DragonType)(int)Enum.Parse(typeof(DragonType), dragon1Type);
-        DragonType dragon2Type2 = (DragonType)(int)Enum.Parse(typeof(DragonType), dragon2Type);
-        return GetDragonType(dragon1Type2, dragon2Type2, dragon1Level, dragon2Level, essences).ToString();
+        DragonType parsedDragon1Type = (DragonType)Enum.Parse(typeof(DragonType), dragon1Type);
+        DragonType parsedDragon2Type = (DragonType)Enum.Parse(typeof(DragonType), dragon2Type);
+        return GetDragonType(parsedDragon1Type, parsedDragon2Type, dragon1Level, dragon2Level, essences).ToString();
     }
 
     /// <summary>
@@ -21,9 +21,9 @@ public class DragonBreedingShared
     public static DragonType GetBestPossible(int dragon1Level, int dragon2Level, int essences)
     {
         int dice = 54;
-        int num = Math.Max(1, (int)((double)dragon1Level * 1.5) - 1);
-        int num2 = Math.Max(1, (int)((double)dragon2Level * 1.5) - 1);
-        int diceResult = GetDiceResult(dice, num, num2, essences);
+        int dice2 = Math.Max(1, (int)(dragon1Level * 1.5) - 1);
+        int dice3 = Math.Max(1, (int)(dragon2Level * 1.5) - 1);
+        int diceResult = GetDiceResult(dice, dice2, dice3, essences);
         return GetDragonTypeFromResult(diceResult);
     }
 
@@ -40,13 +40,13 @@ public class DragonBreedingShared
     private static int Roll(DragonType dragon1Type, DragonType dragon2Type, int dragon1Level, int dragon2Level, int essences)
     {
         Random random = new Random();
-        int dragonTypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragon1Type);
-        int dragonTypeMultiplier2 = DragonTypeUtils.GetDragonTypeMultiplier(dragon2Type);
+        int dragon1TypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragon1Type);
+        int dragon2TypeMultiplier = DragonTypeUtils.GetDragonTypeMultiplier(dragon2Type);
         // The lower bound grows with both parents' multipliers. A product of 54 or more makes Next
         // throw.
-        int dice = random.Next(1 + dragonTypeMultiplier * dragonTypeMultiplier2, 55);
-        int dice2 = random.Next(1, (int)((double)dragon1Level * 1.5));
-        int dice3 = random.Next(1, (int)((double)dragon2Level * 1.5));
+        int dice = random.Next(1 + dragon1TypeMultiplier * dragon2TypeMultiplier, 55);
+        int dice2 = random.Next(1, (int)(dragon1Level * 1.5));
+        int dice3 = random.Next(1, (int)(dragon2Level * 1.5));
         return GetDiceResult(dice, dice2, dice3, essences);
     }
 
@@ -78,11 +78,11 @@ public class DragonBreedingShared
     /// </summary>
     private static DragonBreedingRange[] GetBreedingRanges()
     {
-        DragonBreedingRange[] array = new DragonBreedingRange[4];
-        array[0] = new DragonBreedingRange(DragonType.Common, 1, 50);
-        array[1] = new DragonBreedingRange(DragonType.Uncommon, 51, 70);
-        array[2] = new DragonBreedingRange(DragonType.Rare, 71, 85);
-        array[3] = new DragonBreedingRange(DragonType.Epic, 86, 114);
-        return array;
+        DragonBreedingRange[] breedingRanges = new DragonBreedingRange[4];
+        breedingRanges[0] = new DragonBreedingRange(DragonType.Common, 1, 50);
+        breedingRanges[1] = new DragonBreedingRange(DragonType.Uncommon, 51, 70);
+        breedingRanges[2] = new DragonBreedingRange(DragonType.Rare, 71, 85);
+        breedingRanges[3] = new DragonBreedingRange(DragonType.Epic, 86, 114);
+        return breedingRanges;
     }
 }
