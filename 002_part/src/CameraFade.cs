@@ -34,9 +34,9 @@ public class CameraFade : MonoBehaviour
 		if (currentScreenOverlayColor != targetScreenOverlayColor)
 		{
 			// The largest channel gap decides when to snap to the target.
-			float deltaColorA = Mathf.Max(Mathf.Abs(currentScreenOverlayColor.r - targetScreenOverlayColor.r), Mathf.Abs(currentScreenOverlayColor.g - targetScreenOverlayColor.g), Mathf.Abs(currentScreenOverlayColor.b - targetScreenOverlayColor.b), Mathf.Abs(currentScreenOverlayColor.a - targetScreenOverlayColor.a));
+			float deltaColor = Mathf.Max(Mathf.Abs(currentScreenOverlayColor.r - targetScreenOverlayColor.r), Mathf.Abs(currentScreenOverlayColor.g - targetScreenOverlayColor.g), Mathf.Abs(currentScreenOverlayColor.b - targetScreenOverlayColor.b), Mathf.Abs(currentScreenOverlayColor.a - targetScreenOverlayColor.a));
 			float deltaChange = Mathf.Max(Mathf.Abs(colorChangePerSecond.r), Mathf.Abs(colorChangePerSecond.g), Mathf.Abs(colorChangePerSecond.b), Mathf.Abs(colorChangePerSecond.a)) * Time.deltaTime;
-			if (deltaColorA < deltaChange || Time.deltaTime < 0.0001f) // very small Time.deltaTime causes flickering so it is handled as if it was too low
+			if (deltaColor < deltaChange || Time.deltaTime < 0.0001f) // very small Time.deltaTime causes flickering so it is handled as if it was too low
 			{
 				SetScreenOverlayColor(targetScreenOverlayColor);
 				colorChangePerSecond = new Color(0.0f, 0.0f, 0.0f, 0.0f);
