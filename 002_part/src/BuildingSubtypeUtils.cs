@@ -254,13 +254,13 @@ public static class BuildingSubtypeUtils
             return -1;
         }
 
-        int[] array = maxBuildingCountPerCastleLevel[subType];
-        if (array.Length < castleLevel)
+        int[] maxCounts = maxBuildingCountPerCastleLevel[subType];
+        if (maxCounts.Length < castleLevel)
         {
             return -1;
         }
 
-        return array[castleLevel - 1];
+        return maxCounts[castleLevel - 1];
     }
 
     /// <summary>

@@ -123,8 +123,8 @@ public class UIGamingNetwork : MonoBehaviour
 	/// </summary>
 	public void SetLabelReplacement(UILabel label, string androidReplacement, string iosReplacement)
 	{
-		string[] array = ((!IsAndroid) ? new string[1] { iosReplacement } : new string[1] { androidReplacement });
+		string[] replacements = ((!IsAndroid) ? new string[1] { iosReplacement } : new string[1] { androidReplacement });
 		string localizedCopy = UITools.GetLocalizedCopy(label.LocalizationKey);
-		label.Text = UITools.GetFormattedText(localizedCopy, array);
+		label.Text = UITools.GetFormattedText(localizedCopy, replacements);
 	}
 }

@@ -78,10 +78,9 @@ public class UILootController : MonoBehaviour
 
 	private void RefreshPlacements()
 	{
-		EZScreenPlacement[] array = placements;
-		foreach (EZScreenPlacement eZScreenPlacement in array)
+		foreach (EZScreenPlacement placement in placements)
 		{
-			eZScreenPlacement.PositionOnScreen();
+			placement.PositionOnScreen();
 		}
 	}
 }
