@@ -7,11 +7,11 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 to 10 and 29: building, upgrading and moving, resources, obstacles, troops and level
+// Building, upgrading and moving, resources, obstacles, troops and level
 // edition in the player's own kingdom, reported to the server stand-in.
 public class KingdomTests
 {
-    // Job 6: an iron mine bought in the shop (ShopFlowTests follows the purchase) waits out its
+    // An iron mine bought in the shop (ShopFlowTests follows the purchase) waits out its
     // construction with a builder, then stands at level 1 and frees it.
     [Fact]
     public void BoughtBuildingIsPlacedAndBuilt()
@@ -30,8 +30,9 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 7: the wall is upgraded from its contextual bar (paid, built in its time) and the
-    // drakecapult, selected, is dragged to free tiles; the server keeps both.
+    // The wall is upgraded from its contextual bar (paid, built in its time) and the
+    // drakecapult, selected, is dragged to free tiles; the server keeps both, and the lumber
+    // bought for the castle's upgrade.
     [Fact]
     public void BuildingIsUpgradedAndMoved()
     {
@@ -46,7 +47,11 @@ public class KingdomTests
         PlaceableElement catapult = Kingdom.Element<PlaceableElement>(kingdom, "aldric-drakecapult1");
         MyKingdomFlowTests.Tap(catapult);
         MyKingdomFlowTests.Drag(catapult, SceneElementUtils.GetElementCenterPosition(new Tile(5, 6), catapult.Size));
+        // The castle's upgrade lacks 300 lumber, bought for 2 amber at the pop-up.
+        MyKingdomFlowTests.TapAndPress(kingdom, "aldric-castle", UIWrapper.Instance.GetUpgradeButtonType());
+        GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "resourceButton").Press();
         Kingdom.Report(host);
+        Assert.Equal(298, (int)Kingdom.User(host)["resources"]["Amber"]);
 
         List<JsonNode> elements = Kingdom.ServerKingdomElements(host);
         Assert.Equal(2, (int)elements.Single(e => (string)e["id"] == "aldric-wall1")["level"]);
@@ -55,7 +60,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 8: the lumber mill is boosted and its production collected from its contextual bar, and
+    // The lumber mill is boosted and its production collected from its contextual bar, and
     // iron is bought with amber in the shop's resources section, once the pop-up is accepted; the
     // server adds what was collected and bought. (The shield: ShopFlowTests. Nothing in the game's
     // interface claims hard currency.)
@@ -86,7 +91,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 10: from the portal's window two pikemen and a paladin are summoned, the paladin is
+    // From the portal's window two pikemen and a paladin are summoned, the paladin is
     // cancelled from the queue and the training skipped; the server counts the troops.
     [Fact]
     public void TroopsAreSummonedCancelledAndSkipped()
@@ -122,7 +127,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 10: the pikemen are upgraded from the boot camp's window: the camp's HUD shows the
+    // The pikemen are upgraded from the boot camp's window: the camp's HUD shows the
     // upgrade's time, the server keeps the new level, and once the wait is skipped from the camp's
     // bar the pikemen stand at level 2.
     [Fact]
@@ -141,6 +146,8 @@ public class KingdomTests
         ((UIButtonBase)Kingdom.Field(troopWindow, "upgradeButton")).Press();
         Assert.True(camp.IsResearching && camp.Hud.TimeProgressBar.IsVisible);
         Kingdom.Report(host);
+        // The research is paid in the troop's upgrade resource.
+        Assert.Contains("Iron 1900, Lumber 4200", GameScenes.HudResources());
         JsonNode level = ((JsonArray)Kingdom.ServerKingdomElements(host).Single(e => (string)e["id"] == "aldric-bootCamp-0000b1")["troopsCurrentLevel"]).Single();
         Assert.Equal(("Pikeman", 2), ((string)level["type"], (int)level["level"]));
 
@@ -151,7 +158,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 9: a creature walks the kingdom; hunted, it walks into the trap set on a free tile, and
+    // A creature walks the kingdom; hunted, it walks into the trap set on a free tile, and
     // the trap holds it for the hunt's time, then goes with its reward; the server drops it.
     [Fact]
     public void CreatureWalksAndIsHunted()
@@ -177,7 +184,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 9: a rock's removal, pressed on its bar, costs its data's price and a builder for its
+    // A rock's removal, pressed on its bar, costs its data's price and a builder for its
     // removal time; then the rock goes with its reward, on the server too.
     [Fact]
     public void RemovedRockCostsItsPriceAndGivesItsReward()
@@ -200,7 +207,7 @@ public class KingdomTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // Job 29: a level's scene holds a drakecapult and an obstacle set by hand; the campaign's
+    // A level's scene holds a drakecapult and an obstacle set by hand; the campaign's
     // loading data takes them at the tiles where they stand, and the markers leave the scene.
     [Fact]
     public void LevelEditionMarkersBecomeTheLevelsElements()
