@@ -282,7 +282,9 @@ public class RaidFlowTests
     {
         using var host = new GameHost();
         lock (host.Server.State.Lock)
+        {
             Kingdom.User(host)["resources"]["Iron"] = 5;
+        }
         StartFlowTests.PlayToMyKingdom(host, Kingdom.USER);
 
         GameScenes.Get<UIButtonBase>(OpenRaidWindow().GetComponentInChildren<UIRaidPvP>(), "findMatchButton").Press();
@@ -290,7 +292,9 @@ public class RaidFlowTests
         GameScenes.Get<UIButtonText>(UnityEngine.Object.FindObjectsOfType<UIPopUp>().Single(p => p.IsVisible), "resourceButton").Press();
         StartFlowTests.Play(host, () => PVPKingdomManager.Instance != null && PVPKingdomManager.Instance.IsTownLoaded);
         lock (host.Server.State.Lock)
+        {
             Assert.Equal(60, (int)Kingdom.User(host)["resources"]["Iron"]);
+        }
         Assert.Empty(EngineHost.Exceptions);
     }
 
