@@ -58,6 +58,10 @@ public class SplashScene : MonoBehaviour {
             whiteBrackground.Hide(true);
         }
 
-        startScene.LoadNextScene();
+        // An Android build with an expansion file loads the next scene from StartScene's callback.
+        if (!(Application.platform == RuntimePlatform.Android && AssetBundleSettings.Instance.BuildWithObb))
+        {
+            startScene.LoadNextScene();
+        }
     }
 }
