@@ -29,8 +29,8 @@ public class HudShopButton : UIButtonBase
 		{
             MyTownManager.Instance.BuildingUpgraded += OnBuildingUpgraded;
             Locator.UIForMyTown.Shop.CategorySelected += OnCategorySelected;
+			RefreshBadge ();
 		}
-		RefreshBadge ();
 	}
 
 	/// <summary>
