@@ -52,10 +52,10 @@ public class DragonUIFexibleContainer :UIFlexibleContainer
         pos = rightBorder.transform.localPosition;
         if(InvertAxisRight)
         {
-            rightBorder.transform.localPosition = new Vector3(Width/2, pos.y, pos.z);
+            rightBorder.transform.localPosition = new Vector3(pos.x, Width/2 , pos.z);
         }else
         {
-            rightBorder.transform.localPosition = new Vector3(pos.x, Width/2 , pos.z);
+            rightBorder.transform.localPosition = new Vector3(Width/2, pos.y, pos.z);
         }
 
         pos = leftBorder.transform.localPosition;
