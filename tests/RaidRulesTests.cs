@@ -148,10 +148,16 @@ public class RaidRulesTests
         Assert.Equal(honor, results.HonorGained);
 
         // The raid history comes last in the results' report.
-        JsonArray log = Json.GetArray(host.Server.State.FindUser(Raid.ATTACKER), "transactionLog");
+        int LoggedCount(int type)
+        {
+            lock (host.Server.State.Lock)
+            {
+                return Json.GetArray(host.Server.State.FindUser(Raid.ATTACKER), "transactionLog").Count(t => Json.GetInt(t, "type") == type);
+            }
+        }
         Locator.Transactions.ForceTransactionReport();
-        host.RunUntil(() => log.Any(t => Json.GetInt(t, "type") == new DragonUpdateHistoryTransaction(new List<ResourceAmount>()).Type), 300);
-        Assert.Equal(stars, log.Count(t => Json.GetInt(t, "type") == new DragonStarWonTransaction().Type));
+        host.RunUntil(() => LoggedCount(new DragonUpdateHistoryTransaction(new List<ResourceAmount>()).Type) > 0, 300);
+        Assert.Equal(stars, LoggedCount(new DragonStarWonTransaction().Type));
     }
 
     /// <summary>
