@@ -148,16 +148,9 @@ public class RaidRulesTests
         Assert.Equal(honor, results.HonorGained);
 
         // The raid history comes last in the results' report.
-        int LoggedCount(int type)
-        {
-            lock (host.Server.State.Lock)
-            {
-                return Json.GetArray(host.Server.State.FindUser(Raid.ATTACKER), "transactionLog").Count(t => Json.GetInt(t, "type") == type);
-            }
-        }
         Locator.Transactions.ForceTransactionReport();
-        host.RunUntil(() => LoggedCount(new DragonUpdateHistoryTransaction(new List<ResourceAmount>()).Type) > 0, 300);
-        Assert.Equal(stars, LoggedCount(new DragonStarWonTransaction().Type));
+        host.RunUntil(() => LoggedCount(host, new DragonUpdateHistoryTransaction(new List<ResourceAmount>()).Type) > 0, 300);
+        Assert.Equal(stars, LoggedCount(host, new DragonStarWonTransaction().Type));
     }
 
     /// <summary>
@@ -213,6 +206,18 @@ public class RaidRulesTests
         Raid.Set(collection, "generalData", new List<DragonGeneralDataByTypes> { types });
         Raid.Set(dragon.GetComponentInChildren<DragonGeneralData>(), "generalDataCollection", collection);
         Raid.Set(Resources.Load<SkillSettings>("settings"), "spellAnimName", "Spell");
+    }
+
+    /// <summary>
+    /// How many transactions of the type the server has logged for the attacker, read under the
+    /// server's lock.
+    /// </summary>
+    private static int LoggedCount(GameHost host, int type)
+    {
+        lock (host.Server.State.Lock)
+        {
+            return Json.GetArray(host.Server.State.FindUser(Raid.ATTACKER), "transactionLog").Count(t => Json.GetInt(t, "type") == type);
+        }
     }
 
     private static AttackableElement Find(EnemyKingdomManager manager, string id)
